@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// General terrain types
+public enum GeneralTerrainType { MainTrack, SecondaryTrack, MetalPathTrack } ;
