@@ -88,10 +88,10 @@ public class UserData
 
     public static void Initialize()
     {
-        // A new id is generated only when the read returns null. It is saved right away so later
+        // A new id is generated only when none is stored. It is saved right away so later
         // launches reuse the same id.
         var userId = ObscuredPrefs.GetString(USER_ID);
-        if (userId == null)
+        if (string.IsNullOrEmpty(userId))
         {
             userId = Guid.NewGuid().ToString();
             ObscuredPrefs.SetString(USER_ID, userId);

@@ -1,0 +1,10 @@
+// The registry that stands in for the scene and prefab files: each scene's builder creates its
+// objects with the game's own components and sets the references the scene would hold.
+using UnityEngine;
+
+public static class Registry
+{
+	public static void Register()
+	{
+	}
+}
