@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using Newtonsoft.Json;
 
 /// <summary>
 /// Generic pool entry for an enum-like value. The pool that uses its priority, distance and
@@ -34,6 +35,7 @@ public class PriorityPoolEntry<T> : ISerializable where T : struct
 		this.priority = initialPriority;
 	}
 
+	[JsonConstructor]
 	public PriorityPoolEntry(T enumValue, int averageDesiredDistance, int initialPriority, int remaining, bool guaranteed = false)
 	{
 		this.enumValue = enumValue;
