@@ -55,7 +55,8 @@ public static class Host
 		if (type == null) throw new ArgumentException("no type " + target.Substring(0, dot));
 		var name = target.Substring(dot + 1);
 		var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
-		var method = type.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length)
+		var method = type.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Length >= args.Length
+				&& m.GetParameters().Count(p => !p.IsOptional) <= args.Length)
 			?? type.GetProperty(name, flags)?.GetGetMethod();
 		if (method == null) throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
 		object instance = null;
@@ -66,7 +67,7 @@ public static class Host
 			if (instance == null) throw new ArgumentException("no live " + type.Name + " in the scene");
 		}
 		var parameters = method.GetParameters();
-		var values = args.Select((a, i) => Parse(a, parameters[i].ParameterType)).ToArray();
+		var values = parameters.Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : Type.Missing).ToArray();
 		var result = method.Invoke(instance, values);
 		Engine.Flush();
 		return result;
