@@ -135,7 +135,7 @@ public class ComputerControl : MonoBehaviour
       car.combatTarget.aggroOnTrigger = difficulty > 0.5f;
       car.combatTarget.deaggroOffScreen = true;
       car.driver.sprite = ResourceSystem.randomDriver(rng);
-      car.assembler.Randomize(rng);
+      car.assembler.Randomize(rng, true);
     }
 
     aggressiveness = ClampSetting02(rng.NextFloat(0.5f, 1.5f) * overallDifficulty);

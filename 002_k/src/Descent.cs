@@ -45,8 +45,8 @@ public GameObject nextAdButton;
         // delegates compare equal by target and method.
         FBProxy.singleton.OnLoginEvent += new FBProxy.OnLogin(OnLogin);
         this.calendarPanel.OnChangeDayEvent += new CalendarUI.OnChangeDay(this.OnChangeDay);
-        // Only players who have not yet reached YouCanHop get this tutorial.
-        if (UserData.MetaTutorialStepProgress < UserData.MetaTutorialStep.YouCanHop)
+        // Only players who have not yet reached Done get this tutorial.
+        if (UserData.MetaTutorialStepProgress < UserData.MetaTutorialStep.Done)
         {
             StartCoroutine(ShowTutorial());
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using TMPro;
 using UnityEngine.SceneManagement;
-using CustomAnalytics;
+using static CustomAnalytics;
 
 
 public class FreeCharacterButton : MonoBehaviour {
@@ -72,7 +72,7 @@ public class FreeCharacterButton : MonoBehaviour {
 		// The scene loads on the next frame, so the lines below still run in this one.
 		SceneManager.LoadScene(R.Scene.Garage);
         PlayerPrefs.SetInt("ChangeCharacter", 1);
-        CustomAnalytics.CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
+        CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
         lastAdDateTime = System.DateTime.UtcNow;
         UserData.LastAdCharacterDate = lastAdDateTime.ToBinary();
     }

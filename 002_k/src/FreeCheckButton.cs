@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using TMPro;
-using CustomAnalytics;
+using static CustomAnalytics;
 
 public class FreeCheckButton : MonoBehaviour {
 
@@ -53,7 +53,7 @@ public class FreeCheckButton : MonoBehaviour {
     {
         // GetInt returns 0 for a missing key, so the first reward stores 1.
         PlayerPrefs.SetInt("CheckPoint", PlayerPrefs.GetInt("CheckPoint")+1);
-        CustomAnalytics.CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
+        CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
         lastAdDateTime = System.DateTime.UtcNow;
         UserData.LastAdCheckDate = lastAdDateTime.ToBinary();
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using TMPro;
-using CustomAnalytics;
+using static CustomAnalytics;
 
 public class FreeEnergyButton : MonoBehaviour {
 
@@ -53,7 +53,7 @@ public class FreeEnergyButton : MonoBehaviour {
     {
         // Adds 10 per ad. A missing "Strength" key reads as 0, so the first reward stores 10.
         PlayerPrefs.SetInt("Strength", PlayerPrefs.GetInt("Strength") + 10);
-        CustomAnalytics.CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
+        CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
         lastAdDateTime = System.DateTime.UtcNow;
         UserData.LastAdEnergyDate = lastAdDateTime.ToBinary();
     }

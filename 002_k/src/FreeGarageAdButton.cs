@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using TMPro;
-using CustomAnalytics;
+using static CustomAnalytics;
 
 
 public class FreeGarageAdButton : MonoBehaviour {
@@ -46,8 +46,8 @@ public class FreeGarageAdButton : MonoBehaviour {
 
     public void WatchAdForCoins()
     {
-        CustomAnalytics.CustomAnalytics.singleton.WatchedAdForCoins(CurrentLocation);
-        CustomAnalytics.CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
+        CustomAnalytics.singleton.WatchedAdForCoins(CurrentLocation);
+        CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
         lastAdDateTime = System.DateTime.UtcNow;
         // This writes LastAdFinishedDate, the key FreeGiftAdButton reads in Awake, so it also sets
         // that button's cooldown start.

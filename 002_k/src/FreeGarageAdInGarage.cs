@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using TMPro;
-using CustomAnalytics;
+using static CustomAnalytics;
 
 public class FreeGarageAdInGarage : MonoBehaviour {
 
@@ -62,7 +62,7 @@ public class FreeGarageAdInGarage : MonoBehaviour {
         showPanel.SetActive(true);
         // The popup is hidden again by the callback handed to Utils.DelayedBlock with 1.5.
         Utils.DelayedBlock(() => { showPanel.SetActive(false); }, 1.5f);
-        CustomAnalytics.CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
+        CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
         lastAdDateTime = System.DateTime.UtcNow;
         // The cooldown is stamped after the reward is granted, using the time of this call.
         UserData.LastAdGarageFinishedDateInGarage = lastAdDateTime.ToBinary();

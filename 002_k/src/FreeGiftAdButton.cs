@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using TMPro;
-using CustomAnalytics;
+using static CustomAnalytics;
 
 public class FreeGiftAdButton : MonoBehaviour {
 
@@ -56,8 +56,8 @@ public class FreeGiftAdButton : MonoBehaviour {
 
     public void WatchAdForCoins()
     {
-        CustomAnalytics.CustomAnalytics.singleton.WatchedAdForCoins(CurrentLocation);
-        CustomAnalytics.CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
+        CustomAnalytics.singleton.WatchedAdForCoins(CurrentLocation);
+        CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
         lastAdDateTime = System.DateTime.UtcNow;
         UserData.LastAdFinishedDate = lastAdDateTime.ToBinary();
         // piggyBankUI must be assigned. The amount is read from COINS_FOR_AD_REWARD at reward

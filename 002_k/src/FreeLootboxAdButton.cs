@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using TMPro;
-using CustomAnalytics;
+using static CustomAnalytics;
 
 public class FreeLootboxAdButton : MonoBehaviour {
 	                                                     
@@ -59,8 +59,8 @@ public class FreeLootboxAdButton : MonoBehaviour {
         LootCrate.ShowLootCrate(null);
         // Logged as a loot crate bought from the shop, in addition to the generic rewarded-ad
         // event.
-        CustomAnalytics.CustomAnalytics.singleton.BoughtLootCrateFromShop();
-        CustomAnalytics.CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
+        CustomAnalytics.singleton.BoughtLootCrateFromShop();
+        CustomAnalytics.singleton.LogEvent("watched_rewarded_ad");
         lastAdDateTime = System.DateTime.UtcNow;
         UserData.LastAdLootboxDate = lastAdDateTime.ToBinary();
     }

@@ -80,7 +80,7 @@ public class Game : MonoBehaviour {
 
 		battleSystem = FindObjectOfType<BattleSystem>();
 		
-		tutorial = UserData.MetaTutorialStepProgress < 2;
+		tutorial = (int)UserData.MetaTutorialStepProgress < 2;
 
 		// Only the chosen generator is left active.
 		if (RaceManager.singleton.IsChallenge) {
@@ -138,7 +138,7 @@ public class Game : MonoBehaviour {
 			if (testAI) {
 				ComputerControl ai = playerCar.GetComponent<ComputerControl>();
 				ai.enabled = true;
-				ai.Setup();
+				ai.Setup(0, 1f);
 			}
 		} else {
 			audioSystem.PlayTutorialTrack();
