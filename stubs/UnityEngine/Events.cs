@@ -1,0 +1,27 @@
+// Stand-in for UnityEngine.Events: an event holds the listeners added at run time and Invoke calls
+// them in order. A copy made by Instantiate starts with none, as in Unity.
+using System;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	[Serializable]
+	public class UnityEvent
+	{
+		UnityAction calls;
+		public void AddListener(UnityAction call) { calls += call; }
+		public void RemoveAllListeners() { calls = null; }
+		public void Invoke() { calls?.Invoke(); }
+	}
+
+	[Serializable]
+	public class UnityEvent<T0>
+	{
+		UnityAction<T0> calls;
+		public void AddListener(UnityAction<T0> call) { calls += call; }
+		public void RemoveAllListeners() { calls = null; }
+		public void Invoke(T0 arg0) { calls?.Invoke(arg0); }
+	}
+}

@@ -1,0 +1,35 @@
+// Stand-in for Unity's ParticleSystem: nothing is drawn; the play state, the particles emitted and
+// the emission module's values are held.
+namespace UnityEngine
+{
+	public class ParticleSystem : Component
+	{
+		bool emissionEnabled = true;
+		MinMaxCurve emissionRate = 10;
+
+		public bool isPlaying { get; private set; }
+		/// <summary>Every particle Emit made (none die here).</summary>
+		public int particleCount { get; private set; }
+		public EmissionModule emission { get { return new EmissionModule(this); } }
+
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Emit(int count) { particleCount += count; }
+
+		/// <summary>A view on the system: setting a value on a copy changes the system, as in Unity.</summary>
+		public struct EmissionModule
+		{
+			readonly ParticleSystem system;
+			internal EmissionModule(ParticleSystem system) { this.system = system; }
+			public bool enabled { get { return system.emissionEnabled; } set { system.emissionEnabled = value; } }
+			public MinMaxCurve rateOverTime { get { return system.emissionRate; } set { system.emissionRate = value; } }
+		}
+
+		public struct MinMaxCurve
+		{
+			public MinMaxCurve(float constant) { this.constant = constant; }
+			public float constant { get; set; }
+			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
+		}
+	}
+}

@@ -1,0 +1,52 @@
+// Stand-in for Unity's WWW: a real HTTP GET (System.Net.Http). When the environment variable
+// WWW_SERVER is set (e.g. "http://127.0.0.1:8080"), requests go to that server with the URL's own
+// path and query, so tests can answer them locally. `yield return www` resumes once the answer is
+// in; the frame waits for it, so runs stay repeatable.
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWW : CustomYieldInstruction
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		readonly Task task;
+		string _text = "", _error;
+
+		public WWW(string url)
+		{
+			this.url = url;
+			task = Fetch(Target(url));
+		}
+
+		public string url { get; private set; }
+		public bool isDone { get { return task.IsCompleted; } }
+		/// <summary>The answer's body ("" until done or on failure).</summary>
+		public string text { get { return isDone ? _text : ""; } }
+		/// <summary>Null on success; otherwise what went wrong (e.g. "404 Not Found").</summary>
+		public string error { get { return isDone ? _error : null; } }
+		public override bool keepWaiting { get { task.Wait(); return false; } }
+
+		static string Target(string url)
+		{
+			var server = Environment.GetEnvironmentVariable("WWW_SERVER");
+			if (string.IsNullOrEmpty(server)) return url;
+			var u = new Uri(url);
+			return server.TrimEnd('/') + u.PathAndQuery;
+		}
+
+		async Task Fetch(string target)
+		{
+			try
+			{
+				using (var response = await client.GetAsync(target).ConfigureAwait(false))
+				{
+					_text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+					if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
+				}
+			}
+			catch (Exception e) { _error = e.Message; }
+		}
+	}
+}
