@@ -1,7 +1,5 @@
-// Stand-in for Unity's WWW: a real HTTP GET (System.Net.Http). When the environment variable
-// WWW_SERVER is set (e.g. "http://127.0.0.1:8080"), requests go to that server with the URL's own
-// path and query, so tests can answer them locally. `yield return www` resumes once the answer is
-// in; the frame waits for it, so runs stay repeatable.
+// Stand-in for Unity's WWW: a real HTTP GET (System.Net.Http). `yield return www` resumes once
+// the answer is in; the frame waits for it, so runs stay repeatable.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -17,7 +15,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			task = Fetch(Target(url));
+			task = Fetch(url);
 		}
 
 		public string url { get; private set; }
@@ -27,14 +25,6 @@ namespace UnityEngine
 		/// <summary>Null on success; otherwise what went wrong (e.g. "404 Not Found").</summary>
 		public string error { get { return isDone ? _error : null; } }
 		public override bool keepWaiting { get { task.Wait(); return false; } }
-
-		static string Target(string url)
-		{
-			var server = Environment.GetEnvironmentVariable("WWW_SERVER");
-			if (string.IsNullOrEmpty(server)) return url;
-			var u = new Uri(url);
-			return server.TrimEnd('/') + u.PathAndQuery;
-		}
 
 		async Task Fetch(string target)
 		{
