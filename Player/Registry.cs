@@ -1,5 +1,6 @@
-// The registry that stands in for the scene and prefab files: each scene's builder creates its
-// objects with the game's own components and sets the references the scene would hold.
+// The registry that stands in for the scene and prefab files: each scene's builder (Scenes/) creates
+// its objects with the game's own components and sets the references the scene would hold; the
+// prefab builders register what the game loads with Resources.Load.
 using UnityEngine;
 
 public static class Registry

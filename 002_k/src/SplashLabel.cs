@@ -31,7 +31,7 @@ public class SplashLabel : MonoBehaviour {
 		label.text = text;
 		LeanTween.cancel(gameObject);
 		transform.localScale = Vector3.zero;
-		LeanTween.scale(gameObject, Vector3.one * size, 0.2f).setEase(LeanTweenType.easeOutBack);
+		LeanTween.scale(gameObject, Vector3.one * size, 0.2f).setEase(LeanTweenType.easeOutQuad);
 		LeanTween.scale(gameObject, Vector3.zero, 0.2f).setDelay(showTime).setOnComplete(() => gameObject.SetActive(false));
 	}
 }

@@ -132,6 +132,11 @@ public static class LeanTween
 	{
 		return move(gameObject, new Vector3(to.x, to.y, gameObject.transform.position.z), time);
 	}
+	public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
+	{
+		var t = gameObject.transform;
+		return Add(gameObject, time, () => { var from = t.localPosition; return e => t.localPosition = Lerp(from, to, e); });
+	}
 	public static LTDescr moveLocalX(GameObject gameObject, float to, float time) { return MoveLocal(gameObject, 0, to, time); }
 	public static LTDescr moveLocalY(GameObject gameObject, float to, float time) { return MoveLocal(gameObject, 1, to, time); }
 	public static LTDescr moveLocalZ(GameObject gameObject, float to, float time) { return MoveLocal(gameObject, 2, to, time); }

@@ -27,6 +27,13 @@ namespace UnityEngine
 			return transform.position + transform.rotation * new Vector3(vx * h * aspect, vy * h, p.z);
 		}
 
+		/// <summary>A world point to pixel x, y and its distance z in front.</summary>
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			var v = WorldToViewportPoint(p);
+			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+		}
+
 		/// <summary>A world point to viewport x, y (0..1 across the view) and its distance z in front.</summary>
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{

@@ -12,6 +12,7 @@ namespace UnityEngine.Events
 	{
 		UnityAction calls;
 		public void AddListener(UnityAction call) { calls += call; }
+		public void RemoveListener(UnityAction call) { calls -= call; }
 		public void RemoveAllListeners() { calls = null; }
 		public void Invoke() { calls?.Invoke(); }
 	}
