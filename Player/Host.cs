@@ -47,7 +47,8 @@ public static class Host
 	}
 
 	/// <summary>Calls a public method on the scene's live object of that type, as a tapped button
-	/// does; a static member of the type answers too.</summary>
+	/// does; a static member of the type answers too, and a message a native plug-in sends by name
+	/// reaches a private one, as UnitySendMessage does.</summary>
 	public static object Call(string target, params string[] args)
 	{
 		int dot = target.LastIndexOf('.');
@@ -57,7 +58,8 @@ public static class Host
 		var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
 		var method = type.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Length >= args.Length
 				&& m.GetParameters().Count(p => !p.IsOptional) <= args.Length)
-			?? type.GetProperty(name, flags)?.GetGetMethod();
+			?? type.GetProperty(name, flags)?.GetGetMethod()
+			?? Engine.Method(type, name, args.Length);
 		if (method == null) throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
 		object instance = null;
 		if (!method.IsStatic)
