@@ -68,6 +68,14 @@ public static class Host
 			instance = live.FirstOrDefault() ?? Engine.AllObjects().SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType);
 			if (instance == null) throw new ArgumentException("no live " + type.Name + " in the scene");
 		}
+		// A button wired to the method is pressed, so every listener of its press runs, as a tap does.
+		var button = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().FirstOrDefault(b => instance != null && b.onClick.Calls(instance, method));
+		if (button != null)
+		{
+			button.onClick.Invoke();
+			Engine.Flush();
+			return null;
+		}
 		var parameters = method.GetParameters();
 		var values = parameters.Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : Type.Missing).ToArray();
 		var result = method.Invoke(instance, values);

@@ -15,6 +15,11 @@ namespace UnityEngine.Events
 		public void RemoveListener(UnityAction call) { calls -= call; }
 		public void RemoveAllListeners() { calls = null; }
 		public void Invoke() { calls?.Invoke(); }
+		/// <summary>Host: whether this event calls that method on that object.</summary>
+		internal bool Calls(object target, System.Reflection.MethodInfo method)
+		{
+			return calls != null && Array.Exists(calls.GetInvocationList(), d => d.Target == target && d.Method == method);
+		}
 	}
 
 	[Serializable]
