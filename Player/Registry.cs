@@ -3,9 +3,14 @@
 // prefab builders register what the game loads with Resources.Load.
 using UnityEngine;
 
-public static class Registry
+public static partial class Registry
 {
 	public static void Register()
 	{
+		Race();
 	}
+
+	/// <summary>The Game scene and the race's prefabs: made in Scenes/GameScene.cs, and left out while
+	/// that file is out of the build.</summary>
+	static partial void Race();
 }

@@ -28,12 +28,14 @@ public class CheckpointData : ISerializable {
 	
 	public ObscuredInt revivesUsed { get; set; }
 	
+	[JsonIgnore]
 	public PriorityPool<Interactive> interactivePool {
-		get;
+		get { return JsonConvert.DeserializeObject<PriorityPool<Interactive>>(serializedInteractivePool); }
 	}
 	
+	[JsonIgnore]
 	public PriorityPool<TrackPart> trackPartPool {
-		get;
+		get { return JsonConvert.DeserializeObject<PriorityPool<TrackPart>>(serializedTrackPartPool); }
 	}
 	
 	public long[] splitTimes;
@@ -66,8 +68,10 @@ public class CheckpointData : ISerializable {
 		serializedTrackPartPool = JsonConvert.SerializeObject(trackPartPool);
 	}
 	
+	[JsonProperty]
 	string serializedInteractivePool;
 	
+	[JsonProperty]
 	string serializedTrackPartPool;
 	
 	/// <summary>
