@@ -4,6 +4,7 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
+using BitOperations = System.Numerics.BitOperations;
 using UnityEngine;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
@@ -45,12 +46,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	[Serializable, TypeConverter(typeof(ObscuredConverter))]
 	public struct ObscuredInt : IEquatable<ObscuredInt>, IComparable<ObscuredInt>
 	{
-		const int Key = 444444;
+		// The bits are turned round, so a default (never set) value reads 0 as in the plug-in.
 		int hidden;
-		ObscuredInt(int value) { hidden = value ^ Key; }
+		ObscuredInt(int value) { hidden = (int)BitOperations.RotateLeft((uint)value, 13); }
 		public int GetEncrypted() { return hidden; }
 		public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
-		public static implicit operator int(ObscuredInt value) { return value.hidden ^ Key; }
+		public static implicit operator int(ObscuredInt value) { return (int)BitOperations.RotateRight((uint)value.hidden, 13); }
 		public static implicit operator ObscuredFloat(ObscuredInt value) { return (int)value; }
 		public static ObscuredInt operator ++(ObscuredInt value) { return (int)value + 1; }
 		public static ObscuredInt operator --(ObscuredInt value) { return (int)value - 1; }
@@ -65,12 +66,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	[Serializable, TypeConverter(typeof(ObscuredConverter))]
 	public struct ObscuredLong : IEquatable<ObscuredLong>
 	{
-		const long Key = 444442;
 		long hidden;
-		ObscuredLong(long value) { hidden = value ^ Key; }
+		ObscuredLong(long value) { hidden = (long)BitOperations.RotateLeft((ulong)value, 13); }
 		public long GetEncrypted() { return hidden; }
 		public static implicit operator ObscuredLong(long value) { return new ObscuredLong(value); }
-		public static implicit operator long(ObscuredLong value) { return value.hidden ^ Key; }
+		public static implicit operator long(ObscuredLong value) { return (long)BitOperations.RotateRight((ulong)value.hidden, 13); }
 		public bool Equals(ObscuredLong other) { return hidden == other.hidden; }
 		public override bool Equals(object obj) { return obj is ObscuredLong && Equals((ObscuredLong)obj); }
 		public override int GetHashCode() { return ((long)this).GetHashCode(); }
@@ -80,12 +80,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	[Serializable, TypeConverter(typeof(ObscuredConverter))]
 	public struct ObscuredFloat : IEquatable<ObscuredFloat>
 	{
-		const int Key = 230887;
 		int hidden;
-		ObscuredFloat(float value) { hidden = BitConverter.SingleToInt32Bits(value) ^ Key; }
+		ObscuredFloat(float value) { hidden = (int)BitOperations.RotateLeft((uint)BitConverter.SingleToInt32Bits(value), 13); }
 		public int GetEncrypted() { return hidden; }
 		public static implicit operator ObscuredFloat(float value) { return new ObscuredFloat(value); }
-		public static implicit operator float(ObscuredFloat value) { return BitConverter.Int32BitsToSingle(value.hidden ^ Key); }
+		public static implicit operator float(ObscuredFloat value) { return BitConverter.Int32BitsToSingle((int)BitOperations.RotateRight((uint)value.hidden, 13)); }
 		public bool Equals(ObscuredFloat other) { return hidden == other.hidden; }
 		public override bool Equals(object obj) { return obj is ObscuredFloat && Equals((ObscuredFloat)obj); }
 		public override int GetHashCode() { return ((float)this).GetHashCode(); }
