@@ -75,10 +75,11 @@ public class CarControl : MonoBehaviour {
 	public float tiltSpeed;
 	/// <summary>
 	/// -1..1 in the air: -1 turns the car nose up (counter-clockwise) at tiltSpeed degrees a second.
+	/// The turn grows with the square of the input, so a slight input only steadies the car.
 	/// </summary>
 	public float tiltInput;
 	/// <summary>
-	/// Asks for one jump; the car takes it at its next step, on the ground or not at all.
+	/// Asks for one jump; the car takes it at its first step on the ground.
 	/// </summary>
 	public bool jumpInput;
 
@@ -149,16 +150,14 @@ public class CarControl : MonoBehaviour {
 		gearTimeProgress = motorEnabled ? Mathf.Min(gearTimeProgress + dt, gearTime) : 0;
 		Drive();
 
-		if (jumpInput) {
+		if (jumpInput && grounded) {
 			jumpInput = false;
-			if (grounded) {
-				Jump();
-			}
+			Jump();
 		}
 
 		if (!grounded) {
 			if (Mathf.Abs(tiltInput) > 0.01f) {
-				body.angularVelocity = -tiltInput * tiltSpeed;
+				body.angularVelocity = -tiltInput * Mathf.Abs(tiltInput) * tiltSpeed;
 			}
 			CountFlips();
 		}

@@ -91,6 +91,7 @@ public static class RacePrefabs
 		bodyObject.layer = carLayer;
 		car.body = bodyObject.AddComponent<Rigidbody2D>();
 		car.body.mass = 1500;
+		car.body.angularDrag = 4;
 		car.followTarget = bodyObject.transform;
 		var box = bodyObject.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(4f, 0.8f);

@@ -1,0 +1,293 @@
+// The daily race in the Game scene, as the Player runs it: the track, coins, checkpoints, resuming,
+// crashes, the finish, pause and photo mode, the pools and the settings bits.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using HedgehogTeam.EasyTouch;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests : EngineTest
+{
+	static Game game { get { return Game.singleton; } }
+	static CarControl car { get { return Game.singleton.playerCar; } }
+
+	/// <summary>A player past the tutorial opens today's race.</summary>
+	static void OpenRace(bool editor = false)
+	{
+		Host.Start(editor);
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
+		Host.Load(R.Scene.Game);
+	}
+
+	bool holding;
+
+	/// <summary>Runs frames until done, tapping to jump when the obstacle warning shows, as a player
+	/// does (held until the car jumps).</summary>
+	bool Drive(Func<bool> done, int maxSeconds)
+	{
+		for (int frame = 0; frame < maxSeconds * 60; frame++)
+		{
+			if (done()) return true;
+			if (!holding && game.inGameUI.warningUI.gameObject.activeSelf && car.isGrounded) Touch(EasyTouch.EvtType.On_TouchStart);
+			else if (holding && !car.jumpInput) Touch(EasyTouch.EvtType.On_TouchUp);
+			Engine.Frame();
+		}
+		return done();
+	}
+
+	void Touch(EasyTouch.EvtType type)
+	{
+		holding = type == EasyTouch.EvtType.On_TouchStart;
+		EasyTouch.Fire(new Gesture { type = type });
+	}
+
+	/// <summary>Drives to the next checkpoint and waits for its screen.</summary>
+	void ReachCheckpoint()
+	{
+		Assert.True(Drive(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
+	}
+
+	List<string> Parts()
+	{
+		// By kind and place: a resumed run counts its parts from the checkpoint.
+		return game.trackGen.activeGeneratedTracks.Select(t => t.gameObject.name.Split(' ')[0] + " " + t.endPoint.position).ToList();
+	}
+
+	[Fact]
+	public void TodaysTrackIsTheSameOnEveryRunStreamedAheadAndReleasedBehindWithCoinsPositionAndClock()
+	{
+		OpenRace();
+		var seen = new List<string>();
+		int coins = 0;
+		Drive(() => { seen.AddRange(Parts().Except(seen)); coins = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
+		Assert.Equal(2, game.trackGen.activeGeneratedTracks.Count);
+		Assert.True(seen.Count >= 6);
+		Assert.StartsWith("Entry ", seen[0]);
+		Assert.Equal(DateTime.UtcNow.ToString("yyyy-MM-dd"), (string)game.trackGen.seed);
+		Assert.True(coins > 0);
+		Assert.Equal(coins.ToString(), game.inGameUI.gameplayPanel.coinCounter.text);
+		Assert.Equal(Localisation.OrdinalForNumber(game.trackGen.position), game.inGameUI.gameplayPanel.positionLabel.text);
+		Assert.True(game.time > 20);
+
+		// Raced again the same day: the same parts, and the coins taken before the checkpoint are gone.
+		Host.Call("RepairUI.Retry");
+		var again = new List<string>();
+		int coinsAgain = 0;
+		Drive(() => { again.AddRange(Parts().Except(again)); coinsAgain = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
+		Assert.Equal(seen, again);
+		Assert.True(coinsAgain < coins);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ACheckpointChargesItsCostOrRefusesThenSavesTheSplitAndBanksTheCoins()
+	{
+		OpenRace();
+		ReachCheckpoint();
+		Assert.Equal(MenuState.CheckPoint, game.menuState);
+		Assert.Equal(0, car.body.velocity.magnitude, 1);
+		Assert.Equal(0, game.coinsThisRound);
+		int banked = UserData.Coins;
+		Assert.True(banked > 0 && banked < 50);
+
+		Host.Call("CheckPointUI.UnlockByCoins");
+		Assert.Null(UserData.SavedCheckpoint);
+		Assert.Equal(banked, UserData.Coins);
+
+		UserData.Coins = 70;
+		Host.Call("CheckPointUI.UnlockByCoins");
+		Assert.Equal(20, UserData.Coins);
+		Assert.Equal(1, (int)UserData.SavedCheckpoint.index);
+		Assert.Equal((long)(game.time * 1000), game.splitTimes[0]);
+		Assert.Equal(game.time, UserData.SavedCheckpoint.checkPointTime, 3);
+
+		Host.Call("CheckPointUI.EndCheckPoint");
+		Assert.True(Drive(() => game.menuState == MenuState.Game, 5));
+		Assert.True(car.body.velocity.x > 10);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void QuittingAfterACheckpointResumesThereWithTheSameTrackTimeAndSplits()
+	{
+		OpenRace();
+		ReachCheckpoint();
+		UserData.Coins = 100;
+		Host.Call("CheckPointUI.UnlockByCoins");
+		Host.Call("CheckPointUI.EndCheckPoint");
+		var ahead = new List<string>();
+		Drive(() => { ahead.AddRange(Parts().Except(ahead)); return ahead.Count > 4; }, 30);
+		float savedTime = UserData.SavedCheckpoint.checkPointTime;
+		long split = game.splitTimes[0];
+
+		Restart();
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
+		Host.Load(R.Scene.Game);
+		Engine.Frames(2);
+		var checkpoint = game.trackGen.activeGeneratedTracks[0].GetComponent<CheckpointTrack>();
+		Assert.Equal(1, checkpoint.index);
+		Assert.Equal(checkpoint.checkpoint.targetStop.position.x, car.position.x, 1);
+		Assert.Equal(savedTime, game.time, 3);
+		Assert.Equal(split, game.splitTimes[0]);
+		Assert.True(Drive(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 10));
+
+		Host.Call("CheckPointUI.EndCheckPoint");
+		var resumed = new List<string>();
+		Drive(() => { resumed.AddRange(Parts().Except(resumed)); return resumed.Count > 4; }, 30);
+		Assert.Equal(ahead.Take(5), resumed.Take(5));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ACrashPastHalfwayOffersTheReviveAndOneBeforeRestartsTheRace()
+	{
+		OpenRace();
+		Drive(() => car.position.x > 200, 30);
+		var first = game;
+		car.combatTarget.Crash(DamageSource.Ground);
+		Engine.Frames(60);
+		Assert.Equal(MenuState.Repair, game.menuState);
+		Assert.True(Time.timeScale < 0.2f);
+		Engine.Frames(70);
+		Assert.NotSame(first, game);
+		Assert.Equal(1, Time.timeScale);
+
+		ReachCheckpoint();
+		UserData.Coins = 100;
+		Host.Call("CheckPointUI.UnlockByCoins");
+		Host.Call("CheckPointUI.EndCheckPoint");
+		float halfway = (game.gameTrackGen.checkpointCurve.Evaluate(0.2f) + game.gameTrackGen.checkpointCurve.Evaluate(0.4f)) / 2 * GameValues.TRACK_SIZE;
+		Assert.True(Drive(() => car.position.x > halfway + 10, 60));
+		float crashX = car.position.x;
+		car.combatTarget.Crash(DamageSource.Ground);
+		Engine.Frames(130);
+		Assert.True(game.inGameUI.reviveUI.gameObject.activeSelf);
+
+		Host.Call("ReviveUI.Revive");
+		Engine.Frames(150);
+		Assert.Equal(1, (int)game.revivesUsed);
+		Assert.Equal(MenuState.Game, game.menuState);
+		Assert.False(car.combatTarget.crashed);
+		Assert.InRange(car.position.x, crashX - 5, crashX + 60);
+		Assert.True(car.body.velocity.x > 10);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheFinishAwardsTheTrophyByPositionAndShowsTheFinishScreen()
+	{
+		OpenRace();
+		UserData.Coins = 1000;
+		while (!game.finished)
+		{
+			Assert.True(Drive(() => game.finished || game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
+			if (game.finished) break;
+			// At each checkpoint: unlocked, the car repaired by the shop's ad, and on.
+			Host.Call("CheckPointUI.UnlockByCoins");
+			Host.Call("BuyButtons.TryRestoreCar");
+			Host.Call("CheckPointUI.EndCheckPoint");
+			Assert.True(Drive(() => game.menuState == MenuState.Game, 5));
+		}
+		int position = game.trackGen.position;
+		long time = (long)(game.time * 1000);
+		Engine.Frames(300);
+
+		Assert.Equal(RaceManager.singleton.TrophyForPosition(position), RaceManager.singleton.TrophyToday());
+		Assert.Equal(time, RaceManager.singleton.RaceDayDataToday().time);
+		Assert.Equal(game.splitTimes, RaceManager.singleton.RaceDayDataToday().splitTimes);
+		Assert.Equal((int)RaceManager.singleton.TrophyToday() > 1 ? 1 : 0, UserData.TotalTrophies);
+		Assert.Null(UserData.SavedCheckpoint);
+		Assert.NotEmpty(RaceManager.singleton.CoinCacheToday());
+		Assert.True(game.inGameUI.finishUI.gameObject.activeSelf);
+		Assert.Equal(Localisation.OrdinalForNumber(position), game.inGameUI.finishUI.positionText.text);
+		Assert.True(game.endGameUI.gameObject.activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void PauseAndPhotoModeFreezeTimeMoveTheCameraAndPutBothBack()
+	{
+		OpenRace();
+		Drive(() => car.position.x > 100, 30);
+		var camera = Camera.main.transform;
+		var parent = camera.parent;
+
+		Host.Call("GameplayUI.Pause");
+		Engine.Frames(2);
+		Assert.Equal(MenuState.Menu, game.menuState);
+		Assert.Equal(0, Time.timeScale);
+		Vector2 at = car.position;
+		Engine.Frames(30);
+		Assert.Equal(at, car.position);
+
+		Host.Call("PauseUI.PhotoMode");
+		Assert.Equal(MenuState.PhotoMode, game.menuState);
+		Vector3 before = camera.position;
+		var photo = UnityEngine.Object.FindObjectOfType<PhotoModeUI>();
+		photo.Dragging(new Gesture { deltaPosition = new Vector2(-3, 0) });
+		Assert.NotEqual(before, camera.position);
+		photo.TakePhoto();
+		Assert.NotNull(photo.polaroidImage.texture);
+		photo.GoBackToPause();
+		photo.GoBackToPause();
+		Engine.Frames(2);
+		Assert.Same(parent, camera.parent);
+		Assert.Equal(Vector3.zero, camera.localPosition);
+		Assert.Equal(MenuState.Menu, game.menuState);
+		Assert.Equal(0, Time.timeScale);
+
+		Host.Call("PauseUI.Resume");
+		Engine.Frames(2);
+		Assert.Equal(MenuState.Game, game.menuState);
+		Assert.Equal(1, Time.timeScale);
+		Engine.Frames(30);
+		Assert.True(car.position.x > at.x + 5);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void PooledObjectsAreHandedOutReleasedAlsoAfterADelayAndReused()
+	{
+		OpenRace();
+		// The track gives its coins back as the car goes by, and the parts ahead take them again.
+		var places = new Dictionary<Coin, HashSet<int>>();
+		Drive(() => {
+			foreach (var c in UnityEngine.Object.FindObjectsOfType<Coin>())
+				(places.TryGetValue(c, out var at) ? at : places[c] = new HashSet<int>()).Add(Mathf.RoundToInt(c.transform.position.x));
+			return car.position.x > 700;
+		}, 60);
+		Assert.Contains(places.Values, at => at.Count > 1);
+
+		var coin = PoolSystem.resource(Resource.Coin);
+		PoolSystem.singleton.Release(coin);
+		Assert.False(coin.activeSelf);
+		Assert.Same(coin, PoolSystem.resource(Resource.Coin));
+		PoolSystem.singleton.Release(coin, 0.5f);
+		Engine.Frames(20);
+		Assert.True(coin.activeSelf);
+		Engine.Frames(20);
+		Assert.False(coin.activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheBatterySaverSetsTheFrameRateAndADebugBuildShowsTheSeed()
+	{
+		Host.Start(true);
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
+		UserData.BatterySaverEnabled = true;
+		Host.Load(R.Scene.Game);
+		Assert.Equal(30, Application.targetFrameRate);
+		Engine.Frames(40);
+		Assert.Equal("seed " + RaceManager.singleton.seed, UnityEngine.Object.FindObjectOfType<DebugUI>().text.Text);
+
+		Restart();
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
+		UserData.BatterySaverEnabled = false;
+		Host.Load(R.Scene.Game);
+		Assert.Equal(60, Application.targetFrameRate);
+		Engine.Frames(40);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<DebugUI>());
+	}
+}
