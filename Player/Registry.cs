@@ -3,9 +3,14 @@
 // prefab builders register what the game loads with Resources.Load.
 using UnityEngine;
 
-public static class Registry
+public static partial class Registry
 {
 	public static void Register()
 	{
+		Hub();
 	}
+
+	/// <summary>The hub's scenes and prefabs (Registry.Hub.cs), left out of the build with the game
+	/// files they need until those build.</summary>
+	static partial void Hub();
 }

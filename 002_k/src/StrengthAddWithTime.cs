@@ -37,12 +37,12 @@ public class StrengthAddWithTime : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Online refill of one point after just over 360 s of play, up to 20. currentStrength is only
-	/// loaded from PlayerPrefs in AddLeaveEnergy.
+	/// Online refill of one point after just over 360 s of play, up to 20, counted from the stored
+	/// energy, which spending and ads change meanwhile.
 	/// </summary>
 	void Update () 
 	{
-		
+		currentStrength = PlayerPrefs.GetInt("Strength");
 		if(currentStrength<20)
 		{
 			if(spinTime<=360)

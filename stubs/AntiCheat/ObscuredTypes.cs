@@ -128,7 +128,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		static char[] Mask(char[] chars) { for (int i = 0; i < chars.Length; i++) chars[i] ^= (char)(0x5A + i % 7); return chars; }
 		public string GetEncrypted() { return new string(hidden); }
 		public static implicit operator ObscuredString(string value) { return value == null ? null : new ObscuredString(value); }
-		public static implicit operator string(ObscuredString value) { return value == null ? null : new string(Mask((char[])value.hidden.Clone())); }
+		public static implicit operator string(ObscuredString value) { return (object)value == null ? null : new string(Mask((char[])value.hidden.Clone())); }
 		public static bool operator ==(ObscuredString a, ObscuredString b) { return (string)a == (string)b; }
 		public static bool operator !=(ObscuredString a, ObscuredString b) { return !(a == b); }
 		public bool Equals(ObscuredString other) { return this == other; }

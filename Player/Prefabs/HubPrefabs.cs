@@ -1,0 +1,111 @@
+// The hub's prefabs: the ResourceSystem the game loads, the gift popup, and the pieces the hub's
+// scenes place from prefabs (dialog, transition panel, coin bank, menu items, ad buttons).
+using System;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class HubPrefabs
+{
+	public static void Register()
+	{
+		Engine.RegisterAsset(k.Resources.RESOURCE_SYSTEM, () => Engine.Prefab("ResourceSystem", go =>
+		{
+			go.AddComponent<ResourceSystem>().trophyImages = Enum.GetNames(typeof(Trophy))
+				.Select(name => Resources.Load<Sprite>("Trophies/" + name)).ToArray();
+		}));
+	}
+
+	/// <summary>The popup PlayerShipEvents shows for a gift part.</summary>
+	public static GameObject TrophyGift()
+	{
+		return Engine.Prefab("TrophyGift", go =>
+		{
+			go.AddComponent<Canvas>();
+			var gift = go.AddComponent<TrophyGiftUI>();
+			gift.partImage = Build.Add<Image>("Part", go.transform);
+			gift.menuItems = new[] { ScaleItem("Frame", go.transform) };
+		});
+	}
+
+	public static Dialog Dialog(Transform parent)
+	{
+		var dialog = Build.Add<Dialog>("Dialog", parent);
+		var t = dialog.transform;
+		dialog.audioSource = dialog.gameObject.AddComponent<AudioSource>();
+		dialog.touchBlocker = Build.Add<Image>("TouchBlocker", t);
+		dialog.dialogFrame = Item("Frame", t);
+		dialog.portrait = Item("Portrait", t);
+		dialog.dialogText = Build.Add<TMPReadText>("Text", dialog.dialogFrame.transform);
+		dialog.dialogText.label = dialog.dialogText.gameObject.AddComponent<TextMeshProUGUI>();
+		dialog.touchIcon = TouchIcon(t);
+		return dialog;
+	}
+
+	public static TouchIcons TouchIcon(Transform parent)
+	{
+		var icon = Build.Add<TouchIcons>("TouchIcon", parent);
+		icon.tapHand = Build.Object("TapHand", icon.transform, false);
+		icon.holdHand = Build.Object("HoldHand", icon.transform, false);
+		return icon;
+	}
+
+	public static TransitionPanel TransitionPanel(Transform parent)
+	{
+		return Build.Add<TransitionPanel>("TransitionPanel", parent);
+	}
+
+	/// <summary>The coin bank; its shop button opens the shop when tapped.</summary>
+	public static PiggyBankUI PiggyBank(Transform parent, UnityEngine.Events.UnityAction openShop)
+	{
+		var bank = Build.Add<PiggyBankUI>("PiggyBank", parent);
+		bank.bankTween = bank.gameObject.AddComponent<MenuTween>();
+		bank.coinLabel = Label("Coins", bank.transform);
+		bank.shopButton = Build.Object("ShopButton", bank.transform, false);
+		if (openShop != null) bank.shopButton.AddComponent<Button>().onClick.AddListener(openShop);
+		return bank;
+	}
+
+	public static DimmerPanel Dimmer(Transform parent)
+	{
+		var dimmer = Build.Add<DimmerPanel>("Dimmer", parent, false);
+		dimmer.image = dimmer.gameObject.AddComponent<Image>();
+		return dimmer;
+	}
+
+	public static MenuTween Item(string name, Transform parent)
+	{
+		return Build.Add<MenuTween>(name, parent);
+	}
+
+	public static MenuScaleTween ScaleItem(string name, Transform parent)
+	{
+		var item = Build.Add<MenuScaleTween>(name, parent);
+		item.endScale = Vector3.one;
+		return item;
+	}
+
+	public static TextMeshProUGUI Label(string name, Transform parent)
+	{
+		return Build.Add<TextMeshProUGUI>(name, parent);
+	}
+
+	/// <summary>A button whose tap calls onTap, as its onClick in the scene does.</summary>
+	public static Button Button(string name, Transform parent, UnityEngine.Events.UnityAction onTap, bool active = true)
+	{
+		var button = Build.Add<Button>(name, parent, active);
+		if (onTap != null) button.onClick.AddListener(onTap);
+		return button;
+	}
+
+	/// <summary>An ad button of type T: its countdown label and the dimmer that covers it while
+	/// it cools down.</summary>
+	public static T AdButton<T>(string name, Transform parent, out TextMeshProUGUI label, out GameObject dimmer) where T : Component
+	{
+		var button = Build.Add<T>(name, parent);
+		label = Label("Label", button.transform);
+		dimmer = Build.Object("Dimmer", button.transform, false);
+		return button;
+	}
+}

@@ -1,0 +1,15 @@
+// Credits: CreditsEvents, its menu items and the transition back to Settings.
+using UnityEngine;
+
+public static class CreditsScene
+{
+	public static void Build()
+	{
+		var canvas = global::Build.Object("Canvas").transform;
+		new GameObject("MenuMusic").AddComponent<MenuMusic>();
+		var credits = global::Build.Add<CreditsEvents>("CreditsEvents");
+		credits.transitionPanel = HubPrefabs.TransitionPanel(canvas);
+		credits.menuItems = new[] { HubPrefabs.Item("Title", canvas), HubPrefabs.Item("Names", canvas) };
+		HubPrefabs.Button("Back", canvas, credits.StartPlayership);
+	}
+}

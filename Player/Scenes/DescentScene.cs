@@ -1,0 +1,56 @@
+// Descent: the calendar and leaderboard screen before a race (Descent, CalendarUI,
+// MiniLeaderboardsUI), its play, today and ad buttons, the energy panel and the tutorial dialog.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class DescentScene
+{
+	public static void Build()
+	{
+		var canvas = global::Build.Object("Canvas").transform;
+		new GameObject("MenuMusic").AddComponent<MenuMusic>();
+		var dialog = HubPrefabs.Dialog(canvas);
+		var descent = global::Build.Add<Descent>("Descent");
+		descent.dialogUI = dialog;
+		descent.touchIcon = HubPrefabs.TouchIcon(canvas);
+		descent.transitionPanel = HubPrefabs.TransitionPanel(canvas);
+		descent.menuTweens = new[] { HubPrefabs.Item("Header", canvas), HubPrefabs.Item("BackButton", canvas) };
+		HubPrefabs.Button("Back", descent.menuTweens[1].transform, descent.GoToShip);
+
+		var calendar = global::Build.Add<CalendarUI>("Calendar", canvas);
+		calendar.menuItems = new[] { calendar.gameObject.AddComponent<MenuTween>() };
+		calendar.dayImages = Enumerable.Range(1, 31).Select(day =>
+		{
+			var cell = global::Build.Add<Image>("Day" + day, calendar.transform);
+			cell.gameObject.AddComponent<Button>().onClick.AddListener(() => calendar.SelectDay(day));
+			return cell;
+		}).ToArray();
+		calendar.yearLabel = HubPrefabs.Label("Year", calendar.transform);
+		calendar.monthLabel = HubPrefabs.Label("Month", calendar.transform);
+		calendar.dayLabel = HubPrefabs.Label("Day", calendar.transform);
+		calendar.trophiesLabel = HubPrefabs.Label("Trophies", calendar.transform);
+		calendar.nextRewardImage = global::Build.Add<Image>("NextReward", calendar.transform);
+		descent.calendarPanel = calendar;
+
+		var board = global::Build.Add<MiniLeaderboardsUI>("Leaderboard", canvas);
+		board.menuItems = new[] { board.gameObject.AddComponent<MenuTween>() };
+		board.rowLabels = Enumerable.Range(1, 5).Select(i => HubPrefabs.Label("Row" + i, board.transform)).ToArray();
+		descent.leaderboardPanel = board;
+
+		// Play races the date shown, today's race only unless the free checkpoints are bought.
+		descent.nextButton = HubPrefabs.Button("NextButton", canvas, descent.GoToGame);
+		descent.uinextbtn = descent.nextButton.gameObject;
+		descent.nextbuttonTween = descent.uinextbtn.AddComponent<MenuTween>();
+		descent.todayButtonTween = HubPrefabs.Button("TodayButton", canvas, descent.BackToToday).gameObject.AddComponent<MenuTween>();
+		descent.todayADButtonTween = HubPrefabs.Button("TodayAdButton", canvas, descent.GoToDate).gameObject.AddComponent<MenuTween>();
+
+		descent.energyBack = global::Build.Object("EnergyPanel", canvas, false);
+		TMPro.TextMeshProUGUI label;
+		GameObject dimmer;
+		var energyAd = HubPrefabs.AdButton<FreeEnergyButton>("FreeEnergyButton", descent.energyBack.transform, out label, out dimmer);
+		energyAd.freeGiftLabel = label;
+		energyAd.dimmerPanel = dimmer;
+		energyAd.gameObject.AddComponent<Button>().onClick.AddListener(energyAd.TryWatchAdForEnergy);
+	}
+}
