@@ -7,5 +7,6 @@ public static class Registry
 {
 	public static void Register()
 	{
+		GaragePrefabs.Register();
 	}
 }
