@@ -7,6 +7,7 @@ public static partial class Registry
 {
 	public static void Register()
 	{
+		GaragePrefabs.Register();
 		Hub();
 	}
 
