@@ -47,8 +47,8 @@ public class GetNetTime : MonoBehaviour {
 	}
 	/// <summary>
 	/// The first run only records the time. Later runs grant one energy per 360 s since the stored
-	/// time and then store the new time. For example, 1000 s gives 2, and the 280 s remainder is
-	/// not carried over.
+	/// time and then store the new time less the remainder. For example, 1000 s gives 2, and the
+	/// 280 s remainder counts towards the next point.
 	/// </summary>
 	void TimeInterval()
 	{
@@ -64,7 +64,7 @@ public class GetNetTime : MonoBehaviour {
 			time1 = time;
 			
 			TimeSpan dvalue = time1.Subtract(Convert.ToDateTime(PlayerPrefs.GetString ("timeInvterval")));//当前时间与贮存时间的间隔
-			PlayerPrefs.SetString ("timeInvterval",time1.ToString ());
+			PlayerPrefs.SetString ("timeInvterval",time1.AddSeconds (-((int)dvalue.TotalSeconds % needAdd)).ToString ());
 			int m_totalSec = (int)dvalue.TotalSeconds;
 			int num = (int)(m_totalSec/needAdd);
 			PlayerPrefs.SetInt ("needAddStrength",num);
