@@ -56,14 +56,12 @@ public static class HubPrefabs
 		return Build.Add<TransitionPanel>("TransitionPanel", parent);
 	}
 
-	/// <summary>The coin bank; its shop button opens the shop when tapped.</summary>
-	public static PiggyBankUI PiggyBank(Transform parent, UnityEngine.Events.UnityAction openShop)
+	public static PiggyBankUI PiggyBank(Transform parent)
 	{
 		var bank = Build.Add<PiggyBankUI>("PiggyBank", parent);
 		bank.bankTween = bank.gameObject.AddComponent<MenuTween>();
 		bank.coinLabel = Label("Coins", bank.transform);
 		bank.shopButton = Build.Object("ShopButton", bank.transform, false);
-		if (openShop != null) bank.shopButton.AddComponent<Button>().onClick.AddListener(openShop);
 		return bank;
 	}
 
@@ -92,10 +90,10 @@ public static class HubPrefabs
 	}
 
 	/// <summary>A button whose tap calls onTap, as its onClick in the scene does.</summary>
-	public static Button Button(string name, Transform parent, UnityEngine.Events.UnityAction onTap, bool active = true)
+	public static Button Button(string name, Transform parent, UnityEngine.Events.UnityAction onTap)
 	{
-		var button = Build.Add<Button>(name, parent, active);
-		if (onTap != null) button.onClick.AddListener(onTap);
+		var button = Build.Add<Button>(name, parent);
+		button.onClick.AddListener(onTap);
 		return button;
 	}
 

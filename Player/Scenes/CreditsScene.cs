@@ -10,6 +10,5 @@ public static class CreditsScene
 		var credits = global::Build.Add<CreditsEvents>("CreditsEvents");
 		credits.transitionPanel = HubPrefabs.TransitionPanel(canvas);
 		credits.menuItems = new[] { HubPrefabs.Item("Title", canvas), HubPrefabs.Item("Names", canvas) };
-		HubPrefabs.Button("Back", canvas, credits.StartPlayership);
 	}
 }

@@ -16,16 +16,10 @@ public static class DescentScene
 		descent.touchIcon = HubPrefabs.TouchIcon(canvas);
 		descent.transitionPanel = HubPrefabs.TransitionPanel(canvas);
 		descent.menuTweens = new[] { HubPrefabs.Item("Header", canvas), HubPrefabs.Item("BackButton", canvas) };
-		HubPrefabs.Button("Back", descent.menuTweens[1].transform, descent.GoToShip);
 
 		var calendar = global::Build.Add<CalendarUI>("Calendar", canvas);
 		calendar.menuItems = new[] { calendar.gameObject.AddComponent<MenuTween>() };
-		calendar.dayImages = Enumerable.Range(1, 31).Select(day =>
-		{
-			var cell = global::Build.Add<Image>("Day" + day, calendar.transform);
-			cell.gameObject.AddComponent<Button>().onClick.AddListener(() => calendar.SelectDay(day));
-			return cell;
-		}).ToArray();
+		calendar.dayImages = Enumerable.Range(1, 31).Select(day => global::Build.Add<Image>("Day" + day, calendar.transform)).ToArray();
 		calendar.yearLabel = HubPrefabs.Label("Year", calendar.transform);
 		calendar.monthLabel = HubPrefabs.Label("Month", calendar.transform);
 		calendar.dayLabel = HubPrefabs.Label("Day", calendar.transform);
@@ -42,8 +36,8 @@ public static class DescentScene
 		descent.nextButton = HubPrefabs.Button("NextButton", canvas, descent.GoToGame);
 		descent.uinextbtn = descent.nextButton.gameObject;
 		descent.nextbuttonTween = descent.uinextbtn.AddComponent<MenuTween>();
-		descent.todayButtonTween = HubPrefabs.Button("TodayButton", canvas, descent.BackToToday).gameObject.AddComponent<MenuTween>();
-		descent.todayADButtonTween = HubPrefabs.Button("TodayAdButton", canvas, descent.GoToDate).gameObject.AddComponent<MenuTween>();
+		descent.todayButtonTween = HubPrefabs.Item("TodayButton", canvas);
+		descent.todayADButtonTween = HubPrefabs.Item("TodayAdButton", canvas);
 
 		descent.energyBack = global::Build.Object("EnergyPanel", canvas, false);
 		TMPro.TextMeshProUGUI label;
@@ -51,6 +45,5 @@ public static class DescentScene
 		var energyAd = HubPrefabs.AdButton<FreeEnergyButton>("FreeEnergyButton", descent.energyBack.transform, out label, out dimmer);
 		energyAd.freeGiftLabel = label;
 		energyAd.dimmerPanel = dimmer;
-		energyAd.gameObject.AddComponent<Button>().onClick.AddListener(energyAd.TryWatchAdForEnergy);
 	}
 }

@@ -45,11 +45,9 @@ public static class PlayerShipScene
 		ship.playButton = HubPrefabs.Button("PlayButton", menu, split.ShowSplitChoice);
 		ship.garageButton = HubPrefabs.Button("GarageButton", menu, ship.startGarage);
 		ship.dailyRaceButton = HubPrefabs.Button("DailyRaceButton", split.transform, split.PlayDaily);
-		HubPrefabs.Button("SettingsButton", menu, ship.startSettings);
-		HubPrefabs.Button("TavernButton", menu, ship.startTavern);
 		ship.mainMenuItems = new[] { ship.playButton, ship.garageButton }.Select(b => b.gameObject.AddComponent<MenuTween>()).ToArray();
 		ship.notificationBlipOnShopButton = global::Build.Add<Image>("ShopBlip", menu);
-		ship.piggyPanel = HubPrefabs.PiggyBank(canvas, ship.startShop);
+		ship.piggyPanel = HubPrefabs.PiggyBank(canvas);
 
 		var clock = global::Build.Add<ClockUI>("Clock", canvas);
 		clock.menuItems = new[] { clock.gameObject.AddComponent<MenuTween>() };
@@ -67,14 +65,11 @@ public static class PlayerShipScene
 		// The daily gift panel is up when the hub opens; EverydayReward closes it once today's gift
 		// is handled.
 		ship.everydayReward = global::Build.Object("EverydayReward", canvas);
-		HubPrefabs.Button("Claim", ship.everydayReward.transform, ship.GetFreeReward);
-		HubPrefabs.Button("ClaimByAd", ship.everydayReward.transform, ship.TryEverydayReward);
-		HubPrefabs.Button("Close", ship.everydayReward.transform, ship.CloseReward);
-		ship.rewardButton = HubPrefabs.Button("RewardButton", menu, ship.OpenRewardPanel, false).gameObject;
+		ship.rewardButton = global::Build.Object("RewardButton", menu, false);
 
-		var freeCoins = HubPrefabs.Button("FreeCoinsButton", menu, ship.TryGetFreeCoinss);
-		ship.freeGiftLabel = HubPrefabs.Label("Label", freeCoins.transform);
-		ship.dimmerPanel = global::Build.Object("Dimmer", freeCoins.transform, false);
+		var freeCoins = global::Build.Object("FreeCoinsButton", menu).transform;
+		ship.freeGiftLabel = HubPrefabs.Label("Label", freeCoins);
+		ship.dimmerPanel = global::Build.Object("Dimmer", freeCoins, false);
 
 		ship.energySlider = global::Build.Add<Slider>("EnergySlider", canvas);
 		ship.currentEnergy = HubPrefabs.Label("Energy", ship.energySlider.transform);

@@ -8,8 +8,6 @@ public static class SettingsScene
 	{
 		var canvas = global::Build.Object("Canvas").transform;
 		new GameObject("MenuMusic").AddComponent<MenuMusic>();
-		var transition = global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
-		HubPrefabs.Button("Back", canvas, () => transition.TransitionTo(R.Scene.PlayerShip));
-		HubPrefabs.Button("Credits", canvas, () => transition.TransitionTo(R.Scene.Credits));
+		global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
 	}
 }

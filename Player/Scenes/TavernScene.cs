@@ -5,7 +5,6 @@ public static class TavernScene
 	public static void Build()
 	{
 		var canvas = global::Build.Object("Canvas").transform;
-		var transition = global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
-		HubPrefabs.Button("Back", canvas, () => transition.TransitionTo(R.Scene.PlayerShip));
+		global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
 	}
 }
