@@ -13,7 +13,6 @@ public class MiniLeaderboardsUI : MonoBehaviour
 	/// One label a row, best first; labels past the last row are cleared.
 	/// </summary>
 	public TextMeshProUGUI[] rowLabels;
-	public LeaderboardResult result;
 
 	/// <summary>
 	/// tweenIn brings the panel in; without it the rows shown are only loaded again.
@@ -45,7 +44,7 @@ public class MiniLeaderboardsUI : MonoBehaviour
 
 	void ShowScores(IScore[] scores)
 	{
-		result = new LeaderboardResult();
+		var result = new LeaderboardResult();
 		foreach (IScore score in scores)
 			result.rows.Add(new LeaderboardRow { rank = score.rank, name = score.userID, time = score.value, isPlayer = score.userID == Social.localUser.id });
 

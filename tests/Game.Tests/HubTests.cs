@@ -133,6 +133,7 @@ public class HubTests : EngineTest
 		int day = today.Day > 1 ? today.Day - 1 : 1;
 		bool alreadyHad;
 		RaceData.SetTrophy(Trophy.Gold, day, today.Month, today.Year, out alreadyHad);
+		RaceData.SetTime(83456, new long[GameValues.CHECKPOINT_COUNT], day, today.Month, today.Year);
 		Host.Start(false);
 		ToDescent();
 		var calendar = Live<CalendarUI>();
@@ -143,6 +144,7 @@ public class HubTests : EngineTest
 		Host.Call("CalendarUI.SelectDay", day.ToString());
 		Assert.Equal(day, RaceManager.singleton.DayNumber());
 		Assert.Equal(day == today.Day, Live<Descent>().uinextbtn.activeSelf);
+		Assert.Equal("1. Player 01:23.456", Live<MiniLeaderboardsUI>().rowLabels[0].text);
 		Host.Call("Descent.GoToDate");
 		Engine.Frames(2);
 		Assert.Equal(19, Energy);
