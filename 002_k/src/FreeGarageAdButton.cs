@@ -16,7 +16,7 @@ public class FreeGarageAdButton : MonoBehaviour {
 
     void Awake()
     {
-        lastAdDateTime = System.DateTime.FromBinary(UserData.LastAdGarageFinishedDate);
+        lastAdDateTime = System.DateTime.FromBinary(UserData.LastAdFinishedDate);
 
         InvokeRepeating("ReloadFreeGiftState", 0, 1);
     }

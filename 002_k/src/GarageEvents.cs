@@ -143,12 +143,12 @@ public class GarageEvents : MonoBehaviour
 
     private void RefreshNewPartBadges()
     {
-        // Badge i maps to PartType value i + 1, and Paint and Character are skipped by adding 2. A
-        // type missing from the dictionary shows no badge.
+        // Badge i maps to PartType value i + 1; Gun and Decoration have no tab, so adding 2 turns
+        // them into Paint and Character. A type missing from the dictionary shows no badge.
         for (int i = 0; i < notificationIconsPartTypeOrder.Length; i++)
         {
             PartType p = (PartType)(i + 1);
-            if (p == PartType.Paint || p == PartType.Character)
+            if (p == PartType.Gun || p == PartType.Decoration)
             {
                 p = (PartType)((int)p + 2);
             }
@@ -232,19 +232,18 @@ public class GarageEvents : MonoBehaviour
         equipParticlesUI.Emit(10);
         equipParticlesCar.Emit(20);
         car.body.AddForce(new Vector2(0, -2000), ForceMode2D.Impulse);
-        // This branches on the category currently shown, not on data.type.
-        if (currentlyShowingPartType == PartType.Paint)
+        if (data.type == PartType.Paint)
         {
             car.assembler.SprayPaintId(data.id);
             UserData.PaintUsedProgression++;
         }
-        else if (currentlyShowingPartType == PartType.Character)
+        else if (data.type == PartType.Character)
         {
             car.driver.sprite = Resources.Load<Sprite>(data.imagePath);
         }
         else
         {
-            if (currentlyShowingPartType.SupportsDecoration())
+            if (data.type.SupportsDecoration())
             {
                 // Decorations rotate through Parts.Decoration.All. With 3 entries, successive
                 // equips use 0, 1, 2, 0.
@@ -626,6 +625,7 @@ public class GarageEvents : MonoBehaviour
             Utils.DelayedBlock(() =>
             {
                 EquipPart(part);
+                ReloadStats();
             }, 1.25f);
         }
 

@@ -16,9 +16,9 @@ public class LootCrate : MonoBehaviour
 	/// <summary>
 	/// Reset by each showing: opened once the part is rolled, completed once the popup is closed.
 	/// </summary>
-	public static bool openedLootCrate;
-	public static bool completedLootCrate;
-	public static Button equipButtonStatic;
+	public static bool openedLootCrate { get; private set; }
+	public static bool completedLootCrate { get; private set; }
+	public static Button equipButtonStatic { get; private set; }
 
 	public Button openButton;
 	public Button equipButton;
