@@ -17,7 +17,7 @@ public class GetNetTime : MonoBehaviour {
 	IEnumerator GetTime ()
 	{
 		
-		WWW www = new WWW ("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
+		WWW www = new WWW (timeURL);
 		yield return www;
 		string timeStr=string.Empty;
 		try
@@ -32,18 +32,23 @@ public class GetNetTime : MonoBehaviour {
 			
 
 		}
+		// A failed request leaves the stored time as it is, so the energy owed is granted by the
+		// next request that succeeds.
+		double ms;
+		if (!double.TryParse(timeStr, out ms))
+			yield break;
 		
 		time = DateTime.MinValue;//DateTime 类的MinValue 字段表示最小可能的 DateTime 值，它等效于 0001 年 1 月 1 日 0:00:00.000（公历）。
 		// The epoch is converted to local time, so this time and the stored one are both local.
 		DateTime startTime=TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));//该方法将当前时区的 Universal Time (UTC) 转换为本地时间。
-		time = startTime.AddMilliseconds (Convert.ToDouble (timeStr));
+		time = startTime.AddMilliseconds (ms);
 		Debug.Log("time00="+time);
 		TimeInterval();
 	}
 	/// <summary>
 	/// The first run only records the time. Later runs grant one energy per 360 s since the stored
-	/// time and then store the new time. For example, 1000 s gives 2, and the 280 s remainder is
-	/// not carried over.
+	/// time and then store the new time less the remainder. For example, 1000 s gives 2, and the
+	/// 280 s remainder counts towards the next point.
 	/// </summary>
 	void TimeInterval()
 	{
@@ -59,7 +64,7 @@ public class GetNetTime : MonoBehaviour {
 			time1 = time;
 			
 			TimeSpan dvalue = time1.Subtract(Convert.ToDateTime(PlayerPrefs.GetString ("timeInvterval")));//当前时间与贮存时间的间隔
-			PlayerPrefs.SetString ("timeInvterval",time1.ToString ());
+			PlayerPrefs.SetString ("timeInvterval",time1.AddSeconds (-((int)dvalue.TotalSeconds % needAdd)).ToString ());
 			int m_totalSec = (int)dvalue.TotalSeconds;
 			int num = (int)(m_totalSec/needAdd);
 			PlayerPrefs.SetInt ("needAddStrength",num);
