@@ -3,10 +3,14 @@
 // prefab builders register what the game loads with Resources.Load.
 using UnityEngine;
 
-public static class Registry
+public static partial class Registry
 {
 	public static void Register()
 	{
-		GaragePrefabs.Register();
+		Garage();
 	}
+
+	/// <summary>The Garage scene and the garage's prefabs: made in Scenes/GarageScene.cs, and left out
+	/// while that file is out of the build.</summary>
+	static partial void Garage();
 }
