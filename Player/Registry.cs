@@ -7,8 +7,13 @@ public static partial class Registry
 {
 	public static void Register()
 	{
+		Race();
 		Garage();
 	}
+
+	/// <summary>The Game scene and the race's prefabs: made in Scenes/GameScene.cs, and left out while
+	/// that file is out of the build.</summary>
+	static partial void Race();
 
 	/// <summary>The Garage scene and the garage's prefabs: made in Scenes/GarageScene.cs, and left out
 	/// while that file is out of the build.</summary>
