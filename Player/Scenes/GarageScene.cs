@@ -142,6 +142,7 @@ public static class GarageScene
 	/// which takes no input here. It drives in to its stop and holds there until backToShip lets it go.</summary>
 	static CarControl Car()
 	{
+		B.Add<Camera>("Main Camera").tag = R.Tag.MainCamera;
 		var floor = B.Object("Floor");
 		floor.layer = LayerMask.NameToLayer(R.Layer.Ground);
 		floor.AddComponent<EdgeCollider2D>().points = new[] { new Vector2(-100, 0), new Vector2(100, 0) };

@@ -49,7 +49,8 @@ public class GarageTests : EngineTest
 		garage.EquipPart();
 		Engine.Frames(30);
 		Assert.Equal(Parts.Middle.Classic.id, UserData.CarSetup.midId);
-		Assert.Equal(Resources.Load<GameObject>(Parts.Middle.Classic.prefabPath).name + " Middle", garage.car.assembler.middlePart.name);
+		var middle = Resources.Load<GameObject>(Parts.Middle.Classic.prefabPath).name + " Middle";
+		Assert.Equal(middle, garage.car.assembler.middlePart.name);
 		Assert.False(garage.speedStatBar.modifierBar.enabled);
 
 		Tap(garage.upgradeButton);
@@ -58,6 +59,11 @@ public class GarageTests : EngineTest
 		Assert.Equal(1000 - GameValues.COINS_PER_UPGRADE_LEVEL, UserData.Coins);
 		Assert.Equal(1000 - GameValues.JUNK_PER_UPGRADE_LEVEL, UserData.Junk);
 		Assert.False(garage.upgradeModalUI.IsVisible);
+		Assert.Empty(Engine.errors);
+
+		Host.Load(R.Scene.Game);
+		Engine.Frames(2);
+		Assert.Equal(middle, Game.singleton.playerCar.assembler.middlePart.name);
 	}
 
 	[Fact]
