@@ -34,12 +34,9 @@ public static class GaragePrefabs
 		cell.buttonSound = go.AddComponent<AudioSource>();
 		cell.glow = Build.Add<Image>("Glow", go.transform);
 		cell.glowRect = cell.glow.rectTransform;
-		cell.glowColor = Color.white;
 		cell.partImage = Build.Add<Image>("Part", go.transform);
 		cell.equipButton = Build.Add<Image>("Equipped", go.transform);
 		cell.menuItems = new[] { Build.Add<MenuTween>("Name", go.transform) };
-		cell.starEnabledColor = Color.white;
-		cell.starDisabledColor = new Color(1, 1, 1, 0.3f);
 		cell.stars = new Image[GameValues.MAX_UPGRADE_LEVEL];
 		for (int i = 0; i < cell.stars.Length; i++) cell.stars[i] = Build.Add<Image>("Star" + i, go.transform);
 	}
@@ -53,10 +50,6 @@ public static class GaragePrefabs
 		crate.partImage = Build.Add<Image>("Part", go.transform);
 		crate.titleLabel = Build.Add<TextMeshProUGUI>("Title", go.transform);
 		crate.messageLabel = Build.Add<TextMeshProUGUI>("Message", go.transform);
-		var frame = Build.Add<MenuScaleTween>("Frame", go.transform);
-		frame.startScale = Vector3.zero;
-		frame.endScale = Vector3.one;
-		frame.duration = frame.backDuration = 0.3f;
-		crate.menuItems = new[] { frame };
+		crate.menuItems = new[] { Build.Add<MenuScaleTween>("Frame", go.transform) };
 	}
 }

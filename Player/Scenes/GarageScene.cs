@@ -45,8 +45,6 @@ public static class GarageScene
 		ge.errorSound = B.Add<AudioSource>("ErrorSound", t);
 		ge.equipParticlesCar = B.Add<ParticleSystem>("EquipParticlesCar", t);
 		ge.equipParticlesUI = B.Add<ParticleSystem>("EquipParticlesUI", t);
-		ge.goldenPlate = Resources.Load<Sprite>("Textures/UI/GoldenPlate");
-		ge.paintIcon = Resources.Load<Sprite>("Textures/UI/PaintIcon");
 
 		// Tabs in PartType order, each with its new-part badge; a tab loads its parts, then pops out.
 		var loads = new UnityEngine.Events.UnityAction[] { ge.LoadBackParts, ge.LoadMiddleParts, ge.LoadFrontParts,
@@ -94,7 +92,7 @@ public static class GarageScene
 		ge.equipButton.gameObject.AddComponent<Button>().onClick.AddListener(ge.EquipPart);
 		ge.upgradeButton = B.Add<MenuScaleTween>("UpgradeButton", t);
 		ge.upgradeButton.gameObject.AddComponent<Button>().onClick.AddListener(ge.ShowUpgradeModal);
-		ge.menuScaleItems = new[] { ge.upgradeButton };
+		ge.menuScaleItems = new MenuScaleTween[0];
 
 		// The upgrade modal; the free upgrade's cooldown dimmer and countdown lie on its free button.
 		var modal = ge.upgradeModalUI = B.Add<UpgradeModalUI>("UpgradeModal", t, false);
@@ -123,8 +121,6 @@ public static class GarageScene
 		junkAd.freeGiftLabel = B.Add<TextMeshProUGUI>("Countdown", junkAd.dimmerPanel.transform);
 		junkAd.showPanel = B.Object("RewardPopup", junkAd.transform, false);
 		junkAd.rewardShow = B.Add<TextMeshProUGUI>("Amount", junkAd.showPanel.transform);
-
-		B.Add<GarageMusic>("GarageMusic").gameObject.AddComponent<AudioSource>();
 
 		var garage = B.Add<Garage>("Garage");
 		garage.car = ge.car = Car();
