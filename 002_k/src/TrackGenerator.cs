@@ -282,6 +282,7 @@ public class TrackGenerator : MonoBehaviour
 	public void TransferTrackGen(TrackGenerator previousTrackGenerator)
 	{
 		Reset();
+		racersPool = interactivePool.entries.First(e => e.enumValue == Interactive.EnemyToShoot);
 		activeGeneratedTracks = previousTrackGenerator.activeGeneratedTracks;
 		previousTrackGenerator.enabled = false;
 	}
