@@ -8,7 +8,7 @@ public class Crosshair : MonoBehaviour {
 	public enum State { Hidden, Shown, LockOn }
 
 	public State state;
-	public ObjectFollowUI objectFollow;
+	public ObjectFollow objectFollow;
 	public CrosshairButton button;
 
 	/// <summary>
