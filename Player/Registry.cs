@@ -7,5 +7,7 @@ public static class Registry
 {
 	public static void Register()
 	{
+		Engine.RegisterScene(R.Scene.GalaxyMap, GalaxyMapScene.Build);
+		Engine.RegisterScene(R.Scene.ChallengeCinematic, ChallengeCinematicScene.Build);
 	}
 }

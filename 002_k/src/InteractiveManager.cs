@@ -65,6 +65,7 @@ public class InteractiveManager : MonoBehaviour
             case "UnlockByAd": CheckPointUI.singleton.UnlockByAd(); break;
             case "GoToDate": Descent.singleton.GoToDateByAd(); break;
             case "AdRestoreHealth": RestoreCar.singleton.AdRestoreHealth(); break;
+            case "SpinRewardWheel": RewardSpinnerUI.singleton.SpinByAd(); break;
             default: Debug.LogWarning("No reward for ad type " + adType); break;
         }
     }
