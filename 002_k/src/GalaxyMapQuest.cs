@@ -79,6 +79,7 @@ public class GalaxyMapQuest : MonoBehaviour
         coinFrame.SetActive(false);
         junkFrame.SetActive(false);
         characterFrame.SetActive(false);
+        paintFrame.SetActive(false);
     }
 
     private void Start()
@@ -211,6 +212,7 @@ public class GalaxyMapQuest : MonoBehaviour
 
     public void TryGetStartBuffByAd()
     {
+        singleton = this;
         InteractiveManager.AdType = "GetStartBuff";
         InteractiveManager.Instance.ShowVideoAD();
     }

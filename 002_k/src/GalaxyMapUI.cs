@@ -57,7 +57,7 @@ public class GalaxyMapUI : BaseBehavior
             // Any value above the last pack index keeps every pack visible.
             progress = 999; //All unlocked
         }
-        if(UserData.BananaCounter > GameValues.BANANA_COUNT_REQUIRED)
+        if(UserData.BananaCounter >= GameValues.BANANA_COUNT_REQUIRED)
         {
             bananaQuest.SetActive(true);
         }

@@ -15,7 +15,12 @@ namespace UnityEngine
 		static int nextId;
 		readonly int id = ++nextId;
 
-		public string name { get { return _name ?? GetType().Name; } set { _name = value; } }
+		/// <summary>A component's name is its object's, as in Unity.</summary>
+		public string name
+		{
+			get { var c = this as Component; return c != null && c.gameObject != null ? c.gameObject.name : _name ?? GetType().Name; }
+			set { var c = this as Component; if (c != null && c.gameObject != null) c.gameObject.name = value; else _name = value; }
+		}
 		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() { return id; }
 
