@@ -9,5 +9,6 @@ public static class Registry
 	{
 		Engine.RegisterScene(R.Scene.GalaxyMap, GalaxyMapScene.Build);
 		Engine.RegisterScene(R.Scene.ChallengeCinematic, ChallengeCinematicScene.Build);
+		ChallengePrefabs.Register();
 	}
 }

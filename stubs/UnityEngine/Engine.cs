@@ -59,7 +59,8 @@ namespace UnityEngine
 		/// <summary>Drops every object, scene and stored state: a fresh engine (tests).</summary>
 		public static void Reset()
 		{
-			foreach (var go in live.ToArray()) go.destroyed = true;
+			// components too, so the game's lazy singletons start afresh
+			foreach (var go in live.ToArray()) { foreach (var c in go.components) c.destroyed = true; go.destroyed = true; }
 			live.Clear(); pending.Clear(); routines.Clear(); destroys.Clear(); errors.Clear();
 			assets.Clear();
 			deferDepth = 0; pendingScene = null; currentScene = ""; fixedAccumulator = 0; inFrame = false;
