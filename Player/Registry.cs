@@ -3,12 +3,19 @@
 // prefab builders register what the game loads with Resources.Load.
 using UnityEngine;
 
-public static class Registry
+public static partial class Registry
 {
 	public static void Register()
 	{
-		Engine.RegisterScene(R.Scene.GalaxyMap, GalaxyMapScene.Build);
-		Engine.RegisterScene(R.Scene.ChallengeCinematic, ChallengeCinematicScene.Build);
-		ChallengePrefabs.Register();
+		Race();
+		Galaxy();
 	}
+
+	/// <summary>The Game scene and the race's prefabs: made in Scenes/GameScene.cs, and left out while
+	/// that file is out of the build.</summary>
+	static partial void Race();
+
+	/// <summary>The GalaxyMap and ChallengeCinematic scenes and the boss's prefabs: made in
+	/// Scenes/GalaxyMapScene.cs, and left out while that file is out of the build.</summary>
+	static partial void Galaxy();
 }
