@@ -5,7 +5,6 @@ public static partial class Registry
 	public static void Register()
 	{
 		Race();
-		GaragePrefabs.Register();
 		Garage();
 		Hub();
 		Galaxy();

@@ -1,4 +1,4 @@
-// The hub's prefabs: the ResourceSystem the game loads, the gift popup, and the pieces the hub's
+// The hub's prefabs: the gift popup, and the pieces the hub's
 // scenes place from prefabs (dialog, transition panel, coin bank, menu items, ad buttons).
 using System;
 using System.Linq;
@@ -10,11 +10,6 @@ public static class HubPrefabs
 {
 	public static void Register()
 	{
-		Engine.RegisterAsset(k.Resources.RESOURCE_SYSTEM, () => Engine.Prefab("ResourceSystem", go =>
-		{
-			go.AddComponent<ResourceSystem>().trophyImages = Enum.GetNames(typeof(Trophy))
-				.Select(name => Resources.Load<Sprite>("Trophies/" + name)).ToArray();
-		}));
 	}
 
 	/// <summary>The popup PlayerShipEvents shows for a gift part.</summary>

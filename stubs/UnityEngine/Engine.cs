@@ -60,8 +60,6 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (var go in live.ToArray()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
-			// components too, so the game's lazy singletons start afresh
-			foreach (var go in live.ToArray()) { foreach (var c in go.components) c.destroyed = true; go.destroyed = true; }
 			live.Clear(); pending.Clear(); routines.Clear(); destroys.Clear(); errors.Clear();
 			assets.Clear();
 			deferDepth = 0; pendingScene = null; currentScene = ""; fixedAccumulator = 0; inFrame = false;
