@@ -77,6 +77,8 @@ public static class RacePrefabs
 	{
 		int carLayer = LayerMask.NameToLayer(R.Layer.Car);
 		var car = root.AddComponent<CarControl>();
+		// The player's controls set it from the upgrades; a rival keeps this.
+		car.tiltSpeed = GameValues.CAR_TILTSPEED;
 		root.AddComponent<PlayerControl>();
 		var ai = root.AddComponent<ComputerControl>();
 		ai.enabled = false;

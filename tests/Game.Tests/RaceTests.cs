@@ -13,9 +13,9 @@ public class RaceTests : EngineTest
 	static CarControl car { get { return Game.singleton.playerCar; } }
 
 	/// <summary>A player past the tutorial opens today's race.</summary>
-	static void OpenRace(bool editor = false)
+	static void OpenRace()
 	{
-		Host.Start(editor);
+		Host.Start(false);
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		Host.Load(R.Scene.Game);
 	}
@@ -269,6 +269,35 @@ public class RaceTests : EngineTest
 		Engine.Frames(20);
 		Assert.False(coin.activeSelf);
 		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheCarLandsOnceForBothWheelsAndAFullTurnInTheAirBoostsOnLanding()
+	{
+		OpenRace();
+		int landings = 0, flips = 0, boosts = 0;
+		car.OnLandEvent += v => landings++;
+		car.OnGainFlipEvent += n => flips = n;
+		car.OnBoostEvent += (level, front, free) => { if (!free) boosts = level; };
+		Engine.Frame();
+		Assert.False(car.crashCheck.timedCrashEnabled);
+		Assert.True(Drive(() => game.menuState == MenuState.Game, 15));
+		Assert.Equal(1, landings);
+		Assert.True(car.crashCheck.timedCrashEnabled);
+
+		// A jump, held to turn the car over backwards, let go to level it.
+		Assert.True(Drive(() => car.isGrounded && !game.inGameUI.warningUI.gameObject.activeSelf, 5));
+		Touch(EasyTouch.EvtType.On_TouchStart);
+		for (int frame = 0; frame < 75; frame++)
+		{
+			Engine.Frame();
+			EasyTouch.Fire(new Gesture { type = EasyTouch.EvtType.On_TouchDown });
+		}
+		Touch(EasyTouch.EvtType.On_TouchUp);
+		Assert.True(Drive(() => landings == 2, 5));
+		Assert.Equal(1, flips);
+		Assert.Equal(1, boosts);
+		Assert.False(car.combatTarget.crashed);
 	}
 
 	[Fact]
