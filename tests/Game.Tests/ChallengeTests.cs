@@ -45,6 +45,7 @@ public class ChallengeTests : EngineTest
 		Host.Start(false);
 		UserData.ChallengesSaveData.RewardedJunkForChallenge(GalaxyMapScene.Challenge("DiscoDuck"));
 		OpenMap();
+		PlayerPrefs.SetInt("Strength", 0);
 		Quest("Phoenix").BuffStartChallenge();
 		Quest("Phoenix").StartChallenge();
 		Engine.Frames(2);
