@@ -40,7 +40,7 @@ public static class Host
 			case "frames": Engine.Frames(int.Parse(words[1])); break;
 			case "call":
 				var result = Call(words[1], words.Skip(2).ToArray());
-				if (result != null) Console.WriteLine(words[1] + " = " + result);
+				if (result != null) Console.WriteLine(words[1] + " = " + Show(result));
 				break;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
@@ -48,26 +48,31 @@ public static class Host
 
 	/// <summary>Calls a public method on the scene's live object of that type, as a tapped button
 	/// does; a static member of the type answers too, and a message a native plug-in sends by name
-	/// reaches a private one, as UnitySendMessage does.</summary>
+	/// reaches a private one, as UnitySendMessage does. A field answers as well, and members named
+	/// after it are read from what it answers (from each element of a list).</summary>
 	public static object Call(string target, params string[] args)
 	{
-		int dot = target.LastIndexOf('.');
-		var type = Type.GetType(target.Substring(0, dot) + ", Game") ?? Type.GetType(target.Substring(0, dot) + ", Stubs");
-		if (type == null) throw new ArgumentException("no type " + target.Substring(0, dot));
-		var name = target.Substring(dot + 1);
+		var names = target.Split('.');
+		int n = names.Length - 1;
+		Type type = null;
+		while (n > 0 && (type = Type.GetType(string.Join(".", names, 0, n) + ", Game") ?? Type.GetType(string.Join(".", names, 0, n) + ", Stubs")) == null) n--;
+		if (type == null) throw new ArgumentException("no type " + target.Substring(0, target.LastIndexOf('.')));
+		var name = names[n];
 		var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
 		var method = type.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Length >= args.Length
 				&& m.GetParameters().Count(p => !p.IsOptional) <= args.Length)
 			?? type.GetProperty(name, flags)?.GetGetMethod()
 			?? Engine.Method(type, name, args.Length);
-		if (method == null) throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
+		var field = method == null ? type.GetField(name, flags) : null;
+		if (method == null && field == null) throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
 		object instance = null;
-		if (!method.IsStatic)
+		if (!(method?.IsStatic ?? field.IsStatic))
 		{
 			var live = UnityEngine.Object.FindObjectsOfType<UnityEngine.Object>().Where(type.IsInstanceOfType).ToArray();
 			instance = live.FirstOrDefault() ?? Engine.AllObjects().SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType);
 			if (instance == null) throw new ArgumentException("no live " + type.Name + " in the scene");
 		}
+		if (field != null) return names.Skip(n + 1).Aggregate(field.GetValue(instance), Read);
 		// A button wired to the method is pressed, so every listener of its press runs, as a tap does.
 		var button = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().FirstOrDefault(b => instance != null && b.onClick.Calls(instance, method));
 		if (button != null)
@@ -80,12 +85,54 @@ public static class Host
 		var values = parameters.Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : Type.Missing).ToArray();
 		var result = method.Invoke(instance, values);
 		Engine.Flush();
-		return result;
+		return names.Skip(n + 1).Aggregate(result, Read);
 	}
 
+	/// <summary>A property, field or argument-less method of value, of each element of a list.</summary>
+	static object Read(object value, string member)
+	{
+		if (value == null) return null;
+		if (value is System.Collections.IEnumerable list && !(value is string) && !(value is Component)) return list.Cast<object>().Select(e => Read(e, member)).ToList();
+		var type = value.GetType();
+		var flags = BindingFlags.Public | BindingFlags.Instance;
+		var property = type.GetProperty(member, flags);
+		if (property != null) return property.GetValue(value);
+		var field = type.GetField(member, flags);
+		if (field != null) return field.GetValue(value);
+		var method = type.GetMethod(member, flags, null, Type.EmptyTypes, null);
+		if (method != null) return method.Invoke(value, null);
+		throw new ArgumentException("no member " + member + " on " + type.Name);
+	}
+
+	/// <summary>A value as the console shows it: a list or table by its entries.</summary>
+	public static string Show(object value)
+	{
+		if (value is string || value == null || value is UnityEngine.Object o && !o) return value as string ?? "null";
+		if (value is System.Collections.IDictionary table)
+			return "{" + string.Join(", ", table.Keys.Cast<object>().Select(k => Show(k) + "=" + Show(table[k]))) + "}";
+		if (value is System.Collections.IEnumerable list && !(value is Component)) return "[" + string.Join(", ", list.Cast<object>().Select(Show)) + "]";
+		var type = value.GetType();
+		if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.KeyValuePair<,>))
+			return Show(type.GetProperty("Key").GetValue(value)) + " " + Show(type.GetProperty("Value").GetValue(value));
+		return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>An argument from text: a number, word or enum name; a vector as x:y; an object (a
+	/// touch gesture) as field=value,field=value.</summary>
 	static object Parse(string text, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, text);
+		if (type == typeof(Vector2)) return new Vector2(float.Parse(text.Split(':')[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(text.Split(':')[1], System.Globalization.CultureInfo.InvariantCulture));
+		if (type.IsClass && type != typeof(string))
+		{
+			var value = Activator.CreateInstance(type);
+			foreach (var pair in text.Split(',').Select(p => p.Split('=')))
+			{
+				var field = type.GetField(pair[0]);
+				field.SetValue(value, Parse(pair[1], field.FieldType));
+			}
+			return value;
+		}
 		return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

@@ -8,9 +8,11 @@ public static partial class Registry
 		Garage();
 		Hub();
 		Galaxy();
+		Extras();
 	}
 	static partial void Race();
 	static partial void Garage();
 	static partial void Hub();
 	static partial void Galaxy();
+	static partial void Extras();
 }

@@ -10,5 +10,6 @@ public static class CreditsScene
 		var credits = global::Build.Add<CreditsEvents>("CreditsEvents");
 		credits.transitionPanel = HubPrefabs.TransitionPanel(canvas);
 		credits.menuItems = new[] { HubPrefabs.Item("Title", canvas), HubPrefabs.Item("Names", canvas) };
+		ExtrasPrefabs.Label("Label", credits.menuItems[0].transform, LocaleKey.CreditsTitle);
 	}
 }

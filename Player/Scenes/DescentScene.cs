@@ -37,6 +37,7 @@ public static class DescentScene
 		descent.uinextbtn = descent.nextButton.gameObject;
 		descent.nextbuttonTween = descent.uinextbtn.AddComponent<MenuTween>();
 		descent.todayButtonTween = HubPrefabs.Item("TodayButton", canvas);
+		ExtrasPrefabs.Label("Label", descent.todayButtonTween.transform, LocaleKey.DescentTodayButton);
 		descent.todayADButtonTween = HubPrefabs.Item("TodayAdButton", canvas);
 
 		descent.energyBack = global::Build.Object("EnergyPanel", canvas, false);

@@ -28,7 +28,7 @@ public static class GameScene
 		game.repairRaycastLayerMask = R.Layer.GroundMask;
 		game.finaleCheerSource = game.gameObject.AddComponent<AudioSource>();
 		var battle = global::Build.Add<BattleSystem>("BattleSystem");
-		game.audioSystem = Audio();
+		game.audioSystem = ExtrasPrefabs.AudioSystem(null);
 		Background();
 		Weather();
 
@@ -109,21 +109,6 @@ public static class GameScene
 		generator.playerStartTransform = start;
 		generator.trackParent = track;
 		return generator;
-	}
-
-	static AudioSystem Audio()
-	{
-		var audio = global::Build.Add<AudioSystem>("AudioSystem");
-		audio.audioMixer = new AudioMixer();
-		audio.normalAudio = audio.audioMixer.FindSnapshot("Normal");
-		audio.bulletTime = audio.audioMixer.FindSnapshot("BulletTime");
-		audio.noMusic = audio.audioMixer.FindSnapshot("NoMusic");
-		audio.musicPlayer = audio.gameObject.AddComponent<AudioSource>();
-		audio.sfxPlayer = audio.gameObject.AddComponent<AudioSource>();
-		audio.ambientSound = audio.gameObject.AddComponent<AudioSource>();
-		audio.playlist = new[] { "Race", "Tutorial", "Action" }.Select(n => Resources.Load<AudioClip>("Audio/Music/" + n)).ToArray();
-		audio.audioButtons = new[] { "SfxOn", "SfxOff", "MusicOn", "MusicOff" }.Select(n => Resources.Load<Sprite>("Textures/UI/" + n)).ToArray();
-		return audio;
 	}
 
 	static void Background()
@@ -252,6 +237,7 @@ public static class GameScene
 			made.photoMode = PhotoMode(canvas, hud.gameObject);
 			ingame.pausePanel = Add<PauseUI>("Pause", canvas);
 			ingame.pausePanel.menuItems = Tweens(ingame.pausePanel.transform, "Resume", "PhotoMode", "Restart", "Quit");
+			ExtrasPrefabs.Label("Title", ingame.pausePanel.transform, LocaleKey.PauseScreenTitle);
 			ingame.pausePanel.photoModeUI = made.photoMode;
 			return made;
 		}

@@ -33,6 +33,7 @@ public static class GarageScene
 		dialog.audioSource = dialog.gameObject.AddComponent<AudioSource>();
 		dialog.touchBlocker = dialog.gameObject.AddComponent<Image>();
 
+		ExtrasPrefabs.GarageMusic();
 		var ge = B.Add<GarageEvents>("GarageEvents");
 		var t = ge.transform;
 		ge.touchIcon = touchIcon;

@@ -29,6 +29,7 @@ public static class PlayerShipScene
 		ship.menuTweens = new[] { HubPrefabs.Item("Ship", canvas) };
 		ship.hatchDoors = new[] { HubPrefabs.Item("HatchLeft", canvas), HubPrefabs.Item("HatchRight", canvas) };
 		ship.menuScaleTweens = new[] { HubPrefabs.ScaleItem("TodaysRace", canvas) };
+		ExtrasPrefabs.WorldLabel("Title", ship.menuScaleTweens[0].transform, LocaleKey.ShipTodaysRace);
 		ship.wooshSound = shipObject.AddComponent<AudioSource>();
 		ship.buySound = shipObject.AddComponent<AudioSource>();
 
@@ -42,8 +43,8 @@ public static class PlayerShipScene
 		ship.playSplit = split;
 
 		var menu = global::Build.Object("MainMenu", canvas).transform;
-		ship.playButton = HubPrefabs.Button("PlayButton", menu, split.ShowSplitChoice);
-		ship.garageButton = HubPrefabs.Button("GarageButton", menu, ship.startGarage);
+		ship.playButton = ExtrasPrefabs.Button("PlayButton", menu, split.ShowSplitChoice);
+		ship.garageButton = ExtrasPrefabs.Button("GarageButton", menu, ship.startGarage);
 		ship.dailyRaceButton = HubPrefabs.Button("DailyRaceButton", split.transform, split.PlayDaily);
 		ship.mainMenuItems = new[] { ship.playButton, ship.garageButton }.Select(b => b.gameObject.AddComponent<MenuTween>()).ToArray();
 		ship.notificationBlipOnShopButton = global::Build.Add<Image>("ShopBlip", menu);
@@ -79,6 +80,8 @@ public static class PlayerShipScene
 		offer.dimmerPanel = HubPrefabs.Dimmer(canvas);
 		offer.endsInLabel = HubPrefabs.Label("EndsIn", offer.transform);
 		ship.specialOfferUI = offer;
+
+		ExtrasPrefabs.Popups(canvas, menu);
 
 		ship.giftPrefab = HubPrefabs.TrophyGift();
 		ship.uiCamera = global::Build.Add<Camera>("UICamera");

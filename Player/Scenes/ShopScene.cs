@@ -8,6 +8,7 @@ public static class ShopScene
 	public static void Build()
 	{
 		var canvas = global::Build.Object("Canvas").transform;
+		ExtrasPrefabs.GarageMusic();
 		var shop = global::Build.Add<Shop>("Shop");
 		shop.transitionPanel = HubPrefabs.TransitionPanel(canvas);
 		shop.piggyBankUI = HubPrefabs.PiggyBank(canvas);
