@@ -27,12 +27,12 @@ public class Boss : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Goes backwards so that RemoveAt does not skip entries. Destroyed bullets compare equal
-		// to null.
+		// Goes backwards so that RemoveAt does not skip entries. Removed rockets go back to the
+		// pool, so they are dropped here before a later shot reuses them.
 		for (var i= activeBullets.Count - 1; i >= 0; i--)
 		{
 			BulletControl bulletControl = activeBullets[i];
-			if (bulletControl != null)
+			if (bulletControl != null && !bulletControl.willBeRemoved)
 			{
 				// Each frame adds 0.16, so a speed of -8 reaches 0 after 50 frames.
 				bulletControl.speed = bulletControl.speed + 0.16f;

@@ -28,6 +28,9 @@ public class IngameUI : MonoBehaviour {
 	public MenuTween trackIntro;
 	public TextMeshProUGUI trackIntroLabel;
 	public TextMeshProUGUI trophyCountLabel;
+	public ChallengeVictoryUI challengeVictoryUI;
+	public ChallengeDefeatUI challengeDefeatUI;
+	public RewardSpinnerUI rewardSpinnerUI;
 
 	[HideInInspector]
 	public bool startOfTrack;
@@ -78,6 +81,23 @@ public class IngameUI : MonoBehaviour {
 			Game.singleton.endGameUI.ShowEndButtons();
 			endBuyPanel.ShowAfterUnlockButtons();
 		}, 2.5f);
+
+		if (RaceManager.singleton.IsChallenge) {
+			ChallengeEnd(finishPosition);
+		}
+	}
+
+	/// <summary>
+	/// A challenge is won by passing the ghost: the victory screen, then the reward wheel once it
+	/// has gone; behind the ghost, the defeat screen.
+	/// </summary>
+	void ChallengeEnd(int finishPosition) {
+		if (finishPosition == 1) {
+			challengeVictoryUI.ShowVictory();
+			Utils.DelayedBlock(() => rewardSpinnerUI.ShowRewardSpinner(false), 5f);
+		} else {
+			challengeDefeatUI.ShowDefeat();
+		}
 	}
 
 	public void RestartScene() {

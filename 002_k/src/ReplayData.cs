@@ -31,7 +31,7 @@ public class ReplayCollection<T> {
         value = Values[0].value;
 
         // Starts at the last matched index, so queries must use non-decreasing times.
-        for (int j = _replayIndex; j < Values.Count - 2; j++) {
+        for (int j = _replayIndex; j < Values.Count - 1; j++) {
 
             var position1 = Values[j];
             var position2 = Values[j + 1];

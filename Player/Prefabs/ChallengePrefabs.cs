@@ -15,7 +15,7 @@ public static class ChallengePrefabs
 			boss.objectFollow.currentOffset = new Vector3(12, 5, 0);
 			var gun = Build.Add<GunControl>("Gun", go.transform);
 			// Tilted so a rocket flying back (negative speed) heads down towards the player.
-			gun.transform.localRotation = Quaternion.AngleAxis(22, Vector3.forward);
+			gun.transform.localRotation = Quaternion.AngleAxis(48, Vector3.forward);
 			gun.gunAnchor = gun.gameObject;
 			gun.bulletSpawnPoint = Build.Object("SpawnPoint", gun.transform);
 			gun.audioSource = gun.gameObject.AddComponent<AudioSource>();

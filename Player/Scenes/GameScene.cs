@@ -66,6 +66,7 @@ public static class GameScene
 		game.challengeTrackGen.lakitu = lakitu;
 		game.challengeTrackGen.games = game;
 		game.bossTrackGen = Generator<BossBattleTrackGenerator>(car, start, track);
+		game.bossTrackGen.bossPrefab = Resources.Load<GameObject>(ChallengePrefabs.Boss);
 
 		game.dropship = global::Build.Object("Dropship");
 		game.dropship.AddComponent<AudioSource>();
@@ -239,6 +240,7 @@ public static class GameScene
 			ingame.trackIntro = Tween("TrackIntro", hud);
 			ingame.trackIntroLabel = Label("Title", ingame.trackIntro.transform);
 			ingame.trophyCountLabel = Label("TrophyCount", ingame.finishUI.transform);
+			ChallengePanels.Build(ingame, hud);
 
 			var splash = Add<SplashLabel>("SplashLabel", hud);
 			splash.label = splash.gameObject.AddComponent<TextMeshProUGUI>();

@@ -210,7 +210,8 @@ namespace UnityEngine
 			if (was == now) return;
 			foreach (var g in Tree(go))
 			{
-				if (g.destroyed || !g.activeSelf || Held(g)) continue;
+				// the object switched itself is inactive now: it still goes to sleep
+				if (g.destroyed || (g != go && !g.activeSelf) || Held(g)) continue;
 				if (now && g.activeInHierarchy) Wake(g);
 				else if (!now)
 				{
@@ -452,6 +453,7 @@ namespace UnityEngine
 			{
 				var cc = (Component)Activator.CreateInstance(c.GetType(), true);
 				cc.gameObject = copy;
+				if (c is Behaviour) ((Behaviour)cc)._enabled = ((Behaviour)c)._enabled;
 				copy.components.Add(cc);
 				map[c] = cc;
 			}

@@ -183,7 +183,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		bool _enabled = true;
+		internal bool _enabled = true;
 		public bool enabled
 		{
 			get { return _enabled; }
