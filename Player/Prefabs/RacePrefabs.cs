@@ -77,6 +77,8 @@ public static class RacePrefabs
 	{
 		int carLayer = LayerMask.NameToLayer(R.Layer.Car);
 		var car = root.AddComponent<CarControl>();
+		// The ghost drives on at this speed once its replay ends; the controls set their own.
+		car.motorspeedValue = GameValues.CAR_MOTOR_START_SPEED;
 		root.AddComponent<PlayerControl>();
 		var ai = root.AddComponent<ComputerControl>();
 		ai.enabled = false;

@@ -1,4 +1,6 @@
 using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Bson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -13,6 +15,30 @@ public class ChallengeTests : EngineTest
 	static void OpenMap()
 	{
 		Host.Load(R.Scene.GalaxyMap);
+		Engine.Frames(90);
+	}
+
+	/// <summary>From the map through the cinematic into the race, as a tap on the quest does.</summary>
+	static Game StartFromMap(string challenge)
+	{
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
+		PlayerPrefs.SetInt("Strength", 1);
+		OpenMap();
+		Quest(challenge).StartChallenge();
+		Engine.Frames(700);
+		return Game.singleton;
+	}
+
+	static void RaceToTheFinish(Game game, bool boost)
+	{
+		Host.Call("GameplayUI.SkipBuffStartGame");
+		Engine.Frames(500);
+		for (int i = 0; i < 2 && boost; i++)
+		{
+			Host.Call("CarControl.Boost", "3", "True");
+			Engine.Frames(240);
+		}
+		for (int i = 0; i < 40 && game.menuState != MenuState.Finish; i++) Engine.Frames(60);
 		Engine.Frames(90);
 	}
 
@@ -37,6 +63,136 @@ public class ChallengeTests : EngineTest
 		Assert.True(Quest("Phoenix").gameObject.activeSelf);
 		Assert.Equal(new Vector2(0.2f, 0.8f), GalaxyMapUI.singleton.scrollRect.normalizedPosition);
 		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void AChallengeRacesItsTrackAgainstTheGhostAndAWinSpinsTheWheelForAReward()
+	{
+		Host.Start(false);
+		var game = StartFromMap("Disco Duck");
+		Assert.Same(game.challengeTrackGen, game.trackGen);
+		Assert.Equal(new[] { "Entry 0", "BasicDesert 1" }, game.trackGen.activeGeneratedTracks.Select(t => t.name));
+		Assert.True(game.inGameUI.gameplayPanel.buffPanel.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+
+		Host.Call("GameplayUI.SkipBuffStartGame");
+		Engine.Frames(900);
+		var ghost = game.trackGen.raceCars.Single().car;
+		ReplayData replay;
+		using (var reader = new BsonReader(new System.IO.MemoryStream(RaceManager.singleton.Challenge.replayData.bytes)))
+			replay = new JsonSerializer().Deserialize<ReplayData>(reader);
+		replay.Positions.LerpMethod = Vector2.Lerp;
+		Vector2 expected;
+		Assert.True(replay.Positions.FindValueForTime(Time.time - game.startTime, out expected));
+		Assert.Equal(expected.x, ghost.position.x, 2);
+
+		Host.Call("CarControl.Boost", "3", "True");
+		Engine.Frames(240);
+		Host.Call("CarControl.Boost", "3", "True");
+		for (int i = 0; i < 40 && game.menuState != MenuState.Finish; i++) Engine.Frames(60);
+		Assert.Equal("Finish 6", game.trackGen.activeGeneratedTracks.Last().name);
+		Engine.Frames(90);
+		Assert.True(game.inGameUI.challengeVictoryUI.gameObject.activeSelf);
+		Assert.NotEmpty(UserData.ChallengesSaveData.CoinCacheForChallenge(RaceManager.singleton.Challenge));
+
+		Engine.Frames(300);
+		int coins = UserData.Coins;
+		Host.Call("RewardSpinnerUI.Spin");
+		Engine.Frames(200);
+		var saved = UserData.ChallengesSaveData.ChallengeSaveDataForChallenge(RaceManager.singleton.Challenge);
+		Assert.Equal(ChallengeCompleteState.Partial, saved.State);
+		Assert.Equal(1, new[] { saved.CoinsRewarded, saved.JunkRewarded, saved.CharacterRewarded, saved.SpecialPaintRewarded }.Count(f => f));
+		var part = saved.CharacterRewarded ? Parts.Character.discoduck : Parts.Paint.WindStorm;
+		Assert.True(saved.CoinsRewarded ? UserData.Coins == coins + 300 : saved.JunkRewarded ? UserData.Junk == 50
+			: Unlocked.UnlockedPartsForType(part.type).Any(p => p.partData.id == part.id));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void BehindTheGhostIsADefeatWithNoWheelAndTheCollectedCoinsStayCollected()
+	{
+		Host.Start(false);
+		var game = StartFromMap("Disco Duck");
+		RaceToTheFinish(game, false);
+		Assert.True(game.inGameUI.challengeDefeatUI.gameObject.activeSelf);
+		Engine.Frames(400);
+		Assert.False(game.inGameUI.rewardSpinnerUI.gameObject.activeSelf);
+
+		UserData.ResetCache();
+		var cache = UserData.ChallengesSaveData.CoinCacheForChallenge(RaceManager.singleton.Challenge);
+		Assert.Contains(0, cache);
+		Host.Load(R.Scene.Game);
+		Engine.Frames(1);
+		Assert.Equal(cache, Game.singleton.challengeTrackGen.coinCache.Take(cache.Count));
+	}
+
+	[Fact]
+	public void TheWheelOffersOnlyUnclaimedRewardsAndTheAdSpinPaysGiftCoinsOnce()
+	{
+		Host.Start(false);
+		var duck = GalaxyMapScene.Challenge("DiscoDuck");
+		RaceManager.singleton.SetChallenge(duck);
+		UserData.ChallengesSaveData.RewardedJunkForChallenge(duck);
+		UserData.ChallengesSaveData.RewardedCharacterForChallenge(duck);
+		UserData.ChallengesSaveData.RewardedSpecialPaintForChallenge(duck);
+		RemoteConfig.singleton.doubleReward = true;
+		Host.Load(R.Scene.Game);
+		Engine.Frames(2);
+		var wheel = Game.singleton.inGameUI.rewardSpinnerUI;
+
+		wheel.ShowRewardSpinner(false);
+		Assert.Equal(new[] { true, false, false, false }, wheel.slots.Select(s => s.gameObject.activeSelf));
+		wheel.HideRewardSpinner();
+		Engine.Frames(90);
+		wheel.ShowRewardSpinner(true);
+		Assert.False(wheel.spinButton.activeSelf);
+		int coins = UserData.Coins;
+		Host.Call("RewardSpinnerUI.TrySpinByAd");
+		Engine.Frames(400);
+		Assert.Equal(coins + duck.coinReward, UserData.Coins);
+		Assert.Equal(ChallengeCompleteState.Done, UserData.ChallengesSaveData.ChallengeSaveDataForChallenge(duck).State);
+		Assert.False(wheel.gameObject.activeSelf);
+
+		wheel.ShowRewardSpinner(true);
+		wheel.SpinByAd();
+		Engine.Frames(400);
+		Assert.False(wheel.gameObject.activeSelf);
+		Assert.Equal(coins + duck.coinReward, UserData.Coins);
+	}
+
+	[Fact]
+	public void TheBossFollowsThePlayerAndItsRocketsEndTheRun()
+	{
+		Host.Start(false);
+		UserData.ChallengesSaveData.RewardedJunkForChallenge(GalaxyMapScene.Challenge("DiscoDuck"));
+		var game = StartFromMap("Phoenix");
+		Assert.Same(game.bossTrackGen, game.trackGen);
+		Assert.All(game.trackGen.activeGeneratedTracks, t => Assert.IsType<BossStraightTrack>(t));
+		Engine.Frames(60);
+		Assert.Equal(MenuState.Game, game.menuState);
+		var boss = Object.FindObjectOfType<Boss>();
+		Assert.Equal(game.playerCar.body.transform.position + new Vector3(12, 5), boss.transform.position);
+		Assert.NotNull(Object.FindObjectOfType<BulletControl>());
+
+		for (int i = 0; i < 20 && !game.playerCar.combatTarget.crashed; i++) Engine.Frames(60);
+		Assert.True(game.playerCar.combatTarget.crashed);
+		Engine.Frames(200);
+		Assert.NotSame(game, Game.singleton);
+		Assert.Same(Game.singleton.bossTrackGen, Game.singleton.trackGen);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void AReusedRocketSpeedsUpAsAFreshOneDoes()
+	{
+		Host.Start(false);
+		RaceManager.singleton.SetChallenge(GalaxyMapScene.Challenge("Phoenix"));
+		Host.Load(R.Scene.Game);
+		Engine.Frames(604);
+		var rocket = Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<BulletControl>()).Single(b => b != null && !b.willBeRemoved);
+		float speed = rocket.speed;
+		Engine.Frames(10);
+		Assert.Equal(speed + 1.6f, rocket.speed, 2);
 	}
 
 	[Fact]
@@ -85,5 +241,16 @@ public class ChallengeTests : EngineTest
 		UserData.BananaCounter = GameValues.BANANA_COUNT_REQUIRED;
 		OpenMap();
 		Assert.True(GalaxyMapUI.singleton.bananaQuest.activeSelf);
+	}
+
+	[Fact]
+	public void AGhostReplaysUpToItsLastSample()
+	{
+		var positions = new ReplayCollection<Vector2> { LerpMethod = Vector2.Lerp };
+		positions.AddValueForTime(Vector2.zero, 0);
+		positions.AddValueForTime(new Vector2(10, 0), 0.2f);
+		Vector2 at;
+		Assert.True(positions.FindValueForTime(0.1f, out at));
+		Assert.Equal(5, at.x, 3);
 	}
 }
