@@ -77,7 +77,9 @@ public static class RacePrefabs
 	{
 		int carLayer = LayerMask.NameToLayer(R.Layer.Car);
 		var car = root.AddComponent<CarControl>();
-		// The ghost drives on at this speed once its replay ends; the controls set their own.
+		// The player's controls set these from the upgrades; a rival keeps the tilt speed, and the
+		// ghost drives on at the motor speed once its replay ends.
+		car.tiltSpeed = GameValues.CAR_TILTSPEED;
 		car.motorspeedValue = GameValues.CAR_MOTOR_START_SPEED;
 		root.AddComponent<PlayerControl>();
 		var ai = root.AddComponent<ComputerControl>();
@@ -93,6 +95,7 @@ public static class RacePrefabs
 		bodyObject.layer = carLayer;
 		car.body = bodyObject.AddComponent<Rigidbody2D>();
 		car.body.mass = 1500;
+		car.body.angularDrag = 4;
 		car.followTarget = bodyObject.transform;
 		var box = bodyObject.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(4f, 0.8f);
