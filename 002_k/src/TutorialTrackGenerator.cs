@@ -16,6 +16,11 @@ public class TutorialTrackGenerator : TrackGenerator
 {
 	enum Lesson { Straight, Obstacle, Flip, Combat, Checkpoint }
 
+	/// <summary>
+	/// A lesson is taught this far before its first piece, so the rock can still be jumped.
+	/// </summary>
+	const float LESSON_LEAD = 20f;
+
 	static readonly Lesson[] course = {
 		Lesson.Straight, Lesson.Straight, Lesson.Obstacle, Lesson.Flip, Lesson.Flip, Lesson.Flip,
 		Lesson.Combat, Lesson.Straight, Lesson.Checkpoint
@@ -27,7 +32,7 @@ public class TutorialTrackGenerator : TrackGenerator
 	static int crashes;
 
 	/// <summary>
-	/// Lessons already built, with the x at which the car reaches them.
+	/// Lessons already built, with the x at which their first piece starts.
 	/// </summary>
 	readonly Queue<KeyValuePair<float, Lesson>> lessons = new Queue<KeyValuePair<float, Lesson>>();
 	int nextPiece;
@@ -173,7 +178,7 @@ public class TutorialTrackGenerator : TrackGenerator
 		if (combat && combat.enemyCar && combat.enemyCar.combatTarget.crashed) {
 			combat = null;
 			StartCoroutine(Say(LocaleKey.TutorialDialogCombatComplete));
-		} else if (lessons.Count > 0 && playerCar.position.x > lessons.Peek().Key) {
+		} else if (lessons.Count > 0 && playerCar.position.x > lessons.Peek().Key - LESSON_LEAD) {
 			Lesson lesson = lessons.Dequeue().Value;
 			if (lesson == Lesson.Flip) {
 				control.tiltEnabled = true;

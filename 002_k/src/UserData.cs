@@ -501,7 +501,7 @@ public class UserData
             }
             else
             {
-                using (FileStream writer = File.Open("Assets/Resources/replaydata.bytes", FileMode.Create))
+                using (FileStream writer = File.Open("002_k/Resources/replaydata.bytes", FileMode.Create))
                 {
                     using (BsonWriter bsonWriter = new BsonWriter(writer))
                     {
