@@ -77,6 +77,8 @@ public static class RacePrefabs
 	{
 		int carLayer = LayerMask.NameToLayer(R.Layer.Car);
 		var car = root.AddComponent<CarControl>();
+		// The player's controls set it from the upgrades; a rival keeps this.
+		car.tiltSpeed = GameValues.CAR_TILTSPEED;
 		root.AddComponent<PlayerControl>();
 		var ai = root.AddComponent<ComputerControl>();
 		ai.enabled = false;
@@ -91,6 +93,7 @@ public static class RacePrefabs
 		bodyObject.layer = carLayer;
 		car.body = bodyObject.AddComponent<Rigidbody2D>();
 		car.body.mass = 1500;
+		car.body.angularDrag = 4;
 		car.followTarget = bodyObject.transform;
 		var box = bodyObject.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(4f, 0.8f);
