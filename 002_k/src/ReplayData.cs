@@ -31,14 +31,13 @@ public class ReplayCollection<T> {
         value = Values[0].value;
 
         // Starts at the last matched index, so queries must use non-decreasing times.
-        for (int j = _replayIndex; j < Values.Count - 2; j++) {
+        for (int j = _replayIndex; j < Values.Count - 1; j++) {
 
             var position1 = Values[j];
             var position2 = Values[j + 1];
 
-            // Strict comparisons: a time exactly equal to a sample time is not inside any
-            // interval.
-            if (time > position1.time && time < position2.time) {
+            // A time exactly equal to a sample time falls in the interval that starts there.
+            if (time >= position1.time && time < position2.time) {
                 // Fraction of the way from position1 to position2. Samples at 0.2 and 0.4 with
                 // time 0.25 give 1 - 0.15 / 0.2 = 0.25.
                 float lerp = 1 - (position2.time - time) / (position2.time - position1.time);

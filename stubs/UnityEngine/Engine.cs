@@ -452,6 +452,7 @@ namespace UnityEngine
 				var cc = (Component)Activator.CreateInstance(c.GetType(), true);
 				cc.gameObject = copy;
 				copy.components.Add(cc);
+				if (c is Behaviour) ((Behaviour)cc).enabled = ((Behaviour)c).enabled;
 				map[c] = cc;
 			}
 			foreach (var child in src.transform.children)
