@@ -454,6 +454,7 @@ namespace UnityEngine
 				cc.gameObject = copy;
 				if (c is Behaviour) ((Behaviour)cc)._enabled = ((Behaviour)c)._enabled;
 				copy.components.Add(cc);
+				if (c is Behaviour) ((Behaviour)cc).enabled = ((Behaviour)c).enabled;
 				map[c] = cc;
 			}
 			foreach (var child in src.transform.children)
