@@ -452,7 +452,6 @@ namespace UnityEngine
 			{
 				var cc = (Component)Activator.CreateInstance(c.GetType(), true);
 				cc.gameObject = copy;
-				if (c is Behaviour) ((Behaviour)cc)._enabled = ((Behaviour)c)._enabled;
 				copy.components.Add(cc);
 				if (c is Behaviour) ((Behaviour)cc).enabled = ((Behaviour)c).enabled;
 				map[c] = cc;

@@ -183,7 +183,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		internal bool _enabled = true;
+		bool _enabled = true;
 		public bool enabled
 		{
 			get { return _enabled; }
