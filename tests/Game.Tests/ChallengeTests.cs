@@ -71,12 +71,19 @@ public class ChallengeTests : EngineTest
 		Host.Start(false);
 		var game = StartFromMap("Disco Duck");
 		Assert.Same(game.challengeTrackGen, game.trackGen);
-		Assert.Equal(new[] { "Entry 0", "BasicDesert 1" }, game.trackGen.activeGeneratedTracks.Select(t => t.name));
 		Assert.True(game.inGameUI.gameplayPanel.buffPanel.activeSelf);
 		Assert.Equal(0, Time.timeScale);
+		var parts = new System.Collections.Generic.SortedDictionary<int, string>();
+		System.Action<int> run = frames => {
+			for (int i = 0; i < frames; i += 30)
+			{
+				foreach (var t in game.trackGen.activeGeneratedTracks) parts[int.Parse(t.name.Split(' ')[1])] = t.name.Split(' ')[0];
+				Engine.Frames(30);
+			}
+		};
 
 		Host.Call("GameplayUI.SkipBuffStartGame");
-		Engine.Frames(900);
+		run(900);
 		var ghost = game.trackGen.raceCars.Single().car;
 		ReplayData replay;
 		using (var reader = new BsonReader(new System.IO.MemoryStream(RaceManager.singleton.Challenge.replayData.bytes)))
@@ -87,10 +94,10 @@ public class ChallengeTests : EngineTest
 		Assert.Equal(expected.x, ghost.position.x, 2);
 
 		Host.Call("CarControl.Boost", "3", "True");
-		Engine.Frames(240);
+		run(240);
 		Host.Call("CarControl.Boost", "3", "True");
-		for (int i = 0; i < 40 && game.menuState != MenuState.Finish; i++) Engine.Frames(60);
-		Assert.Equal("Finish 6", game.trackGen.activeGeneratedTracks.Last().name);
+		for (int i = 0; i < 80 && game.menuState != MenuState.Finish; i++) run(30);
+		Assert.Equal(new[] { "Entry", "BasicDesert", "Ramp", "BasicDesert", "Bumpy", "BasicDesert", "Finish" }, parts.Values.Take(7));
 		Engine.Frames(90);
 		Assert.True(game.inGameUI.challengeVictoryUI.gameObject.activeSelf);
 		Assert.NotEmpty(UserData.ChallengesSaveData.CoinCacheForChallenge(RaceManager.singleton.Challenge));
