@@ -72,7 +72,7 @@ public static class GalaxyMapScene
 		var marker = global::Build.Object("Marker", planet.transform);
 		marker.transform.position = new Vector3(data.galaxyPosition.x, data.galaxyPosition.y, 100);
 
-		var go = new GameObject("Quest " + name, typeof(RectTransform));
+		var go = new GameObject("Quest" + name, typeof(RectTransform));
 		go.transform.SetParent(parent, false);
 		go.AddComponent<BoxCollider2D>().isTrigger = true;
 		go.GetComponent<BoxCollider2D>().size = new Vector2(100, 100);
