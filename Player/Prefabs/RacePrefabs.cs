@@ -77,8 +77,10 @@ public static class RacePrefabs
 	{
 		int carLayer = LayerMask.NameToLayer(R.Layer.Car);
 		var car = root.AddComponent<CarControl>();
-		// The player's controls set it from the upgrades; a rival keeps this.
+		// The player's controls set these from the upgrades; a rival keeps the tilt speed, and the
+		// ghost drives on at the motor speed once its replay ends.
 		car.tiltSpeed = GameValues.CAR_TILTSPEED;
+		car.motorspeedValue = GameValues.CAR_MOTOR_START_SPEED;
 		root.AddComponent<PlayerControl>();
 		var ai = root.AddComponent<ComputerControl>();
 		ai.enabled = false;
