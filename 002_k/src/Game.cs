@@ -214,6 +214,7 @@ public class Game : MonoBehaviour {
 		}
 		
 		finaleCheerSource.Play();
+		SnapTime();
 		
 		if (RaceManager.singleton.IsChallenge) {
 			CustomAnalytics.singleton.LogEvent("level_finish_challenge_" + RaceManager.singleton.Challenge.challenger.name);
@@ -226,7 +227,6 @@ public class Game : MonoBehaviour {
 		trackGen.Finished();
 
 		playerCar.motorEnabled = false;
-		SnapTime();
 		SetMenuState(MenuState.Finish);
 		
 		// Clearing the saved checkpoint stops Start from auto-continuing the next round.

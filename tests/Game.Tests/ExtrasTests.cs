@@ -147,11 +147,13 @@ public class ExtrasTests : EngineTest
 		Assert.Equal("race_started_today", start.Key);
 		Assert.Equal(RaceManager.singleton.seed.ToString(), start.Value["seed"]);
 		Assert.Equal(false, start.Value["completed_before"]);
+		Engine.Frames(60);
 		Host.Call("Game.Finish");
 		var finish = Analytics.sent.Last();
 		Assert.Equal("finish_today", finish.Key);
 		Assert.Equal(Game.singleton.trackGen.position, finish.Value["position"]);
-		Assert.Equal(Utils.FormatFloatToTime((float)finish.Value["time"]), finish.Value["time_formatted"]);
+		Assert.Equal(Game.singleton.time, finish.Value["time"]);
+		Assert.Equal(Utils.FormatFloatToTime(Game.singleton.time), finish.Value["time_formatted"]);
 
 		Host.Quit();
 		Engine.Reset();
