@@ -85,6 +85,9 @@ public static class RacePrefabs
 		ai.dropsCoins = !player;
 		if (player) root.AddComponent<CarRecorder>();
 		car.engineSource = root.AddComponent<AudioSource>();
+		// The motor speed the car holds before PlayerControl sets it up: the first rivals, placed in
+		// Game.Start, copy it.
+		car.motorspeedValue = GameValues.CAR_MOTOR_START_SPEED;
 		var control = root.GetComponent<PlayerControl>();
 		control.audioSource = root.AddComponent<AudioSource>();
 		control.autoTiltLayerMask = R.Layer.GroundMask;
