@@ -7,14 +7,6 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
 
-public static partial class Registry
-{
-	static partial void Extras()
-	{
-		ExtrasPrefabs.Register();
-	}
-}
-
 public static class ExtrasPrefabs
 {
 	const string Mixer = "Audio/Mixer";

@@ -8,10 +8,6 @@ using UnityEngine.UI;
 
 public static class HubPrefabs
 {
-	public static void Register()
-	{
-	}
-
 	/// <summary>The popup PlayerShipEvents shows for a gift part.</summary>
 	public static GameObject TrophyGift()
 	{

@@ -9,16 +9,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
-public static partial class Registry
-{
-	static partial void Galaxy()
-	{
-		Engine.RegisterScene(R.Scene.GalaxyMap, GalaxyMapScene.Build);
-		Engine.RegisterScene(R.Scene.ChallengeCinematic, ChallengeCinematicScene.Build);
-		ChallengePrefabs.Register();
-	}
-}
-
 public static class GalaxyMapScene
 {
 	/// <summary>The quest packs: the first is the tutorial pack, always shown.</summary>

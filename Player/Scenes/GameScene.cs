@@ -8,15 +8,6 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
 
-public static partial class Registry
-{
-	static partial void Race()
-	{
-		Engine.RegisterScene(R.Scene.Game, GameScene.Build);
-		RacePrefabs.Register();
-	}
-}
-
 public static class GameScene
 {
 	public static void Build()

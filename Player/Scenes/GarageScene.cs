@@ -7,15 +7,6 @@ using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using B = Build;
 
-public static partial class Registry
-{
-	static partial void Garage()
-	{
-		Engine.RegisterScene(R.Scene.Garage, GarageScene.Build);
-		GaragePrefabs.Register();
-	}
-}
-
 public static class GarageScene
 {
 	public static void Build()
