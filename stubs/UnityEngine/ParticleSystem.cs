@@ -8,13 +8,11 @@ namespace UnityEngine
 		MinMaxCurve emissionRate = 10;
 
 		public bool isPlaying { get; private set; }
-		/// <summary>Every particle Emit made (none die here).</summary>
-		public int particleCount { get; private set; }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Emit(int count) { particleCount += count; }
+		public void Emit(int count) { }
 
 		/// <summary>A view on the system: setting a value on a copy changes the system, as in Unity.</summary>
 		public struct EmissionModule

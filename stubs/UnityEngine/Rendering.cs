@@ -50,7 +50,6 @@ namespace UnityEngine
 	{
 		readonly List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public Vector3 GetPosition(int index) { return positions[index]; }
 	}
 
 	public class TrailRenderer : Renderer

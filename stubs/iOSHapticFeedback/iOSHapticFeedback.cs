@@ -1,5 +1,4 @@
-// Stand-in for the iOS haptic feedback plug-in: no device, so it records the feedback triggered.
-using System.Collections.Generic;
+// Stand-in for the iOS haptic feedback plug-in: no device, so a feedback does nothing.
 
 public class iOSHapticFeedback
 {
@@ -7,8 +6,5 @@ public class iOSHapticFeedback
 
 	public static iOSHapticFeedback Instance { get; } = new iOSHapticFeedback();
 
-	/// <summary>Every feedback triggered, in order.</summary>
-	public readonly List<iOSFeedbackType> triggered = new List<iOSFeedbackType>();
-
-	public void Trigger(iOSFeedbackType type) { triggered.Add(type); }
+	public void Trigger(iOSFeedbackType type) { }
 }
