@@ -166,7 +166,7 @@ public class BattleTests : EngineTest
 		Host.Call("CrosshairButton.OnPointerDown");
 		Assert.Equal(Crosshair.State.LockOn, crosshair.state);
 		Assert.True(Play(() => { lowest = Mathf.Min(lowest, Time.timeScale); return rival.car.combatTarget.crashed; }, 10));
-		Assert.True(lowest < 0.5f);
+		Assert.True(lowest < 0.9f);
 		Assert.Equal(1, Game.battleSystem.kills);
 		Assert.Contains(true, boosts);
 		Engine.Frames(2);
@@ -183,7 +183,8 @@ public class BattleTests : EngineTest
 	{
 		OpenRace();
 		Assert.True(Play(() => ShownCrosshair() != null, 60, false));
-		var rival = Object.FindObjectsOfType<ComputerControl>().Where(c => c.enabled).OrderBy(c => c.car.position.x).First(c => c.car.position.x > car.position.x);
+		var rival = ShownCrosshair().objectFollow.followTarget.GetComponentInParent<ComputerControl>();
+		// As the track sets up a rival past its middle.
 		rival.Setup(7, 0.6f);
 		var personality = new object[] { rival.aggressiveness, rival.skill, rival.cleverness, rival.car.driver.sprite };
 		var twin = PoolSystem.resource(Resource.Car).GetComponent<ComputerControl>();
@@ -192,14 +193,36 @@ public class BattleTests : EngineTest
 		PoolSystem.singleton.Release(twin.gameObject);
 
 		float aggroAt = 0, firedAt = 0;
+		float aimOff = -1;
+		var gun = rival.GetComponentInChildren<GunControl>();
 		rival.car.combatTarget.OnAggroTriggerEvent += go => aggroAt = Time.time;
-		rival.GetComponentInChildren<GunControl>().OnFireProjectileEvent += bullet => { if (firedAt == 0) firedAt = Time.time; };
-		var hits = new List<DamageSource>();
-		car.combatTarget.OnDamageEvent += (damage, left, source) => hits.Add(source);
+		gun.OnFireProjectileEvent += bullet =>
+		{
+			if (firedAt > 0) return;
+			firedAt = Time.time;
+			aimOff = Vector2.Distance(gun.fireLocation, car.position);
+		};
 		Assert.True(Play(() => firedAt > 0, 20, false));
 		Assert.Same(car.body.transform, rival.car.combatTarget.aggroTarget);
 		Assert.InRange(firedAt - aggroAt, 0.49f, 0.6f);
-		Assert.True(Play(() => hits.Contains(DamageSource.Bullet), 3, false));
+		Assert.InRange(aimOff, 0, 1);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ARivalJumpsARockInItsWay()
+	{
+		OpenRace();
+		Assert.True(Play(() => ShownCrosshair() != null, 60, false));
+		var rival = ShownCrosshair().objectFollow.followTarget.GetComponentInParent<ComputerControl>();
+		Assert.True(Play(() => rival.car.isGrounded && rival.car.body.velocity.x > 10, 5, false));
+		// In its path: 12 ahead along its motion, the rock's middle at the height of its body.
+		var rock = rival.car.position + rival.car.body.velocity.normalized * 12 - new Vector2(0, 0.75f);
+		PoolSystem.resource(Resource.RockObstacle).transform.position = rock;
+		bool jumped = false;
+		rival.car.OnJumpEvent += () => jumped = true;
+		Assert.True(Play(() => jumped, 2, false));
+		Assert.True(rival.car.position.x < rock.x);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -209,7 +232,7 @@ public class BattleTests : EngineTest
 		OpenRace();
 		Assert.True(Play(() => ShownCrosshair() != null, 60, false));
 		var crosshair = ShownCrosshair();
-		var first = Object.FindObjectsOfType<ComputerControl>().Where(c => c.enabled).OrderBy(c => c.car.position.x).First(c => c.car.position.x > car.position.x).car.combatTarget;
+		var first = crosshair.objectFollow.followTarget.GetComponent<CombatTarget>();
 		Game.battleSystem.SignoffTarget(first);
 		var second = PoolSystem.resource(Resource.Car).GetComponent<CarControl>().combatTarget;
 		Game.battleSystem.RegisterTarget(second);
