@@ -77,8 +77,9 @@ public static class RacePrefabs
 	{
 		int carLayer = LayerMask.NameToLayer(R.Layer.Car);
 		var car = root.AddComponent<CarControl>();
-		// The player's controls set these from the upgrades; a rival keeps the tilt speed, and the
-		// ghost drives on at the motor speed once its replay ends.
+		// The player's controls set these from the upgrades; a rival keeps the tilt speed, the first
+		// rivals (placed in Game.Start) copy the motor speed, and the ghost drives on at it once its
+		// replay ends.
 		car.tiltSpeed = GameValues.CAR_TILTSPEED;
 		car.motorspeedValue = GameValues.CAR_MOTOR_START_SPEED;
 		root.AddComponent<PlayerControl>();
@@ -87,9 +88,6 @@ public static class RacePrefabs
 		ai.dropsCoins = !player;
 		if (player) root.AddComponent<CarRecorder>();
 		car.engineSource = root.AddComponent<AudioSource>();
-		// The motor speed the car holds before PlayerControl sets it up: the first rivals, placed in
-		// Game.Start, copy it.
-		car.motorspeedValue = GameValues.CAR_MOTOR_START_SPEED;
 		var control = root.GetComponent<PlayerControl>();
 		control.audioSource = root.AddComponent<AudioSource>();
 		control.autoTiltLayerMask = R.Layer.GroundMask;
