@@ -236,6 +236,8 @@ public static class RacePrefabs
 		bullet.body = go.AddComponent<Rigidbody2D>();
 		bullet.body.gravityScale = 0;
 		bullet.body.mass = 0.1f;
+		// It flies along its own right: a hit doesn't turn it, nor the bullet it is again from the pool.
+		bullet.body.freezeRotation = true;
 		go.AddComponent<CircleCollider2D>().radius = 0.15f;
 		bullet.spriteRenderer = go.AddComponent<SpriteRenderer>();
 	}

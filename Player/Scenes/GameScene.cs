@@ -62,6 +62,9 @@ public static class GameScene
 		game.gameTrackGen.lakitu = lakitu;
 		game.gameTrackGen.checkpointCurve = AnimationCurve.Linear(0, 0, 1, 1);
 		game.tutorialTrackGen = Generator<TutorialTrackGenerator>(car, start, track);
+		// The tutorial's car stands on its first straight, where it waits through the intro.
+		game.tutorialTrackGen.playerStartTransform = global::Build.Object("TutorialStart").transform;
+		game.tutorialTrackGen.playerStartTransform.position = new Vector3(5, 1.2f, 0);
 		game.challengeTrackGen = Generator<ChallengeTrackGenerator>(car, start, track);
 		game.challengeTrackGen.lakitu = lakitu;
 		game.challengeTrackGen.games = game;

@@ -143,6 +143,10 @@ namespace UnityEngine
 			bodies.RemoveAll(b => b.destroyed);
 			colliders.RemoveAll(c => c.destroyed);
 			joints.RemoveAll(j => j.destroyed);
+			// As in Unity, a collider switched off loses the collisions it was told to ignore (a
+			// pooled bullet no longer ignores the car that fired it last).
+			var off = new HashSet<int>(colliders.Where(c => !c.enabled || !c.gameObject.activeInHierarchy).Select(c => c.GetInstanceID()));
+			ignoredPairs.RemoveWhere(k => off.Contains(k.Item1) || off.Contains(k.Item2));
 			if (dt <= 0 || (bodies.Count == 0 && touching.Count == 0)) return;
 
 			// bodies, and the wheels their joints carry
@@ -245,7 +249,7 @@ namespace UnityEngine
 			g.moves = root.bodyType != RigidbodyType2D.Static;
 			g.start = root.position;
 			g.v = g.moves ? root.v : Vector2.zero;
-			g.w = g.moves ? root.w : 0;
+			g.w = g.moves && !root.freezeRotation ? root.w : 0;
 			g.shift = Vector2.zero;
 			float m = 0, inertia = 0;
 			var sum = Vector2.zero;
@@ -267,7 +271,7 @@ namespace UnityEngine
 			}
 			g.reach = own.Count == 0 ? 0 : own.Max(p => Mathf.Max((p.s.min - g.com).magnitude, (p.s.max - g.com).magnitude));
 			g.invM = g.dynamic && m > 0 ? 1 / m : 0;
-			g.invI = g.dynamic && inertia > 1e-9f ? 1 / inertia : 0;
+			g.invI = g.dynamic && !root.freezeRotation && inertia > 1e-9f ? 1 / inertia : 0;
 
 			var force = Vector2.zero;
 			float torque = 0, turn = 0;

@@ -25,6 +25,8 @@ namespace UnityEngine
 		public RigidbodyType2D bodyType { get; set; }
 		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
 		public bool simulated { get; set; } = true;
+		/// <summary>Contacts don't turn the body, and it keeps its rotation.</summary>
+		public bool freezeRotation { get; set; }
 
 		public Vector2 position
 		{

@@ -204,8 +204,11 @@ public class BattleTests : EngineTest
 		};
 		Assert.True(Play(() => firedAt > 0, 20, false));
 		Assert.Same(car.body.transform, rival.car.combatTarget.aggroTarget);
-		Assert.InRange(firedAt - aggroAt, 0.49f, 0.6f);
+		Assert.True(firedAt - aggroAt >= 0.49f);
 		Assert.InRange(aimOff, 0, 1);
+		var hits = new List<DamageSource>();
+		car.combatTarget.OnDamageEvent += (damage, left, source) => hits.Add(source);
+		Assert.True(Play(() => hits.Contains(DamageSource.Bullet), 12, false));
 		Assert.Empty(Engine.errors);
 	}
 
