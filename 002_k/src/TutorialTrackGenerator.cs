@@ -183,8 +183,9 @@ public class TutorialTrackGenerator : TrackGenerator
 			if (lesson == Lesson.Flip) {
 				control.tiltEnabled = true;
 			}
-			if (Lines(lesson) != null) {
-				StartCoroutine(Say(Lines(lesson)));
+			LocaleKey[] lines = Lines(lesson);
+			if (lines != null) {
+				StartCoroutine(Say(lines));
 			}
 		}
 	}

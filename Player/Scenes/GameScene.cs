@@ -171,14 +171,6 @@ public static class GameScene
 
 		static MenuScaleTween[] Scales(Transform parent, params string[] names) { return names.Select(n => Scale(n, parent)).ToArray(); }
 
-		static DimmerPanel Dimmer(Transform parent)
-		{
-			var dimmer = Add<DimmerPanel>("Dimmer", parent);
-			dimmer.image = dimmer.gameObject.AddComponent<Image>();
-			dimmer.gameObject.SetActive(false);
-			return dimmer;
-		}
-
 		public static Laki2UI Laki2(Transform canvas)
 		{
 			var lakitu = Add<Laki2UI>("Lakitu", canvas);
@@ -312,7 +304,7 @@ public static class GameScene
 			finish.trophyParticles = Add<ParticleSystem>("TrophyParticles", t);
 			finish.shineRing = Add<ParticleSystem>("ShineRing", t);
 			finish.inverseRing = Add<ParticleSystem>("InverseRing", t);
-			finish.dimmer = Dimmer(hud);
+			finish.dimmer = HubPrefabs.Dimmer(hud);
 			finish.finishSound = finish.gameObject.AddComponent<AudioSource>();
 			finish.bonusSound = finish.gameObject.AddComponent<AudioSource>();
 			return finish;
@@ -336,7 +328,7 @@ public static class GameScene
 		static ChallengerWarningUI Challenger(Transform hud)
 		{
 			var challenger = Add<ChallengerWarningUI>("ChallengerWarning", hud);
-			challenger.dimmer = Dimmer(hud);
+			challenger.dimmer = HubPrefabs.Dimmer(hud);
 			challenger.menuItems = Scales(challenger.transform, "Popup");
 			challenger.warningSound = challenger.gameObject.AddComponent<AudioSource>();
 			return challenger;

@@ -1,6 +1,6 @@
-// Stand-in for the Unity Ads service in its classic form (UnityEngine.Advertisements): always
-// ready, and every video asked for plays to its end: the result callback gets Finished on the
-// next frame. It records the placements it showed.
+// Stand-in for the Unity Ads service in its classic form (UnityEngine.Advertisements): every
+// video asked for plays to its end: the result callback gets Finished on the next frame. It
+// records the placements it showed.
 using System;
 using System.Collections.Generic;
 
@@ -33,15 +33,12 @@ namespace UnityEngine.Advertisements
 			}
 		}
 
-		public static bool IsReady(string placementId) { return true; }
-
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
 			if (!runner)
 			{
 				pending.Clear();
 				var go = new GameObject("Advertisement");
-				go.hideFlags = HideFlags.HideInHierarchy;
 				Object.DontDestroyOnLoad(go);
 				runner = go.AddComponent<Runner>();
 			}

@@ -60,7 +60,6 @@ public static class LeanTween
 		{
 			tweens.Clear();
 			var go = new GameObject("LeanTween");
-			go.hideFlags = HideFlags.HideInHierarchy;
 			UnityEngine.Object.DontDestroyOnLoad(go);
 			runner = go.AddComponent<Runner>();
 		}

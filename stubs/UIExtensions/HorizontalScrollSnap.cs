@@ -10,7 +10,6 @@ namespace UnityEngine.UI.Extensions
 	{
 		/// <summary>Raised with the page after every GoToScreen to a page that exists.</summary>
 		public event Action<int> OnSelectionPageChangedEvent;
-		public int CurrentPage { get; private set; }
 
 		public void AddChild(GameObject go) { go.transform.SetParent(transform, false); }
 
@@ -18,13 +17,11 @@ namespace UnityEngine.UI.Extensions
 		{
 			childrenRemoved = transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
 			foreach (var go in childrenRemoved) go.transform.SetParent(null, false);
-			CurrentPage = 0;
 		}
 
 		public void GoToScreen(int screenIndex)
 		{
 			if (screenIndex < 0 || screenIndex >= transform.childCount) return;
-			CurrentPage = screenIndex;
 			OnSelectionPageChangedEvent?.Invoke(screenIndex);
 		}
 	}

@@ -129,7 +129,6 @@ namespace UnityEngine
 				return;
 			}
 			currentScene = name;
-			Time.levelLoaded = Time.time;
 			Defer(build);
 			SceneManager.Loaded(name);
 		}

@@ -21,7 +21,6 @@ namespace UnityEngine
 			get { var c = this as Component; return c != null && c.gameObject != null ? c.gameObject.name : _name ?? GetType().Name; }
 			set { var c = this as Component; if (c != null && c.gameObject != null) c.gameObject.name = value; else _name = value; }
 		}
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() { return id; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -64,7 +63,6 @@ namespace UnityEngine
 		}
 	}
 
-	[Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
 
 	public sealed class GameObject : Object
 	{
@@ -212,7 +210,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

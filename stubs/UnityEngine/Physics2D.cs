@@ -14,8 +14,6 @@ namespace UnityEngine
 		public Vector2 point { get; internal set; }
 		public Vector2 normal { get; internal set; }
 		public float distance { get; internal set; }
-		public float fraction { get; internal set; }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.body : null; } }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -96,7 +94,7 @@ namespace UnityEngine
 				var b = c.body;
 				if (b != null && !b.Live) continue;
 				best = t;
-				hit = new RaycastHit2D { collider = c, point = origin + d * t, normal = n, distance = t, fraction = float.IsInfinity(distance) || distance == 0 ? 0 : t / distance };
+				hit = new RaycastHit2D { collider = c, point = origin + d * t, normal = n, distance = t };
 			}
 			return hit;
 		}
@@ -155,8 +153,6 @@ namespace UnityEngine
 			{
 				b.carrier = null;
 				b.Angle();
-				if (b.moveTo.HasValue) { b.position = b.moveTo.Value; b.moveTo = null; }
-				if (b.turnTo.HasValue) { b.Turn(b.turnTo.Value); b.turnTo = null; }
 			}
 			foreach (var j in joints.OfType<WheelJoint2D>())
 			{
@@ -274,16 +270,14 @@ namespace UnityEngine
 			g.invI = g.dynamic && !root.freezeRotation && inertia > 1e-9f ? 1 / inertia : 0;
 
 			var force = Vector2.zero;
-			float torque = 0, turn = 0;
 			foreach (var b in g.members)
 			{
 				force += b.force + gravity * (b.gravityScale * b.mass);
-				if (b == root) { torque = b.torque; turn = b.turnImpulse; }
-				b.force = Vector2.zero; b.torque = 0; b.turnImpulse = 0;
+				b.force = Vector2.zero;
 			}
 			if (!g.dynamic) return;
 			g.v = (g.v + force * (g.invM * dt)) / (1 + dt * root.drag);
-			g.w = (g.w + torque * g.invI * dt + turn * g.invI) / (1 + dt * root.angularDrag);
+			g.w /= 1 + dt * root.angularDrag;
 		}
 
 		static void Test(Part a, Part b, float dt, List<Contact> contacts, Dictionary<(int, int, bool), Pair> now)

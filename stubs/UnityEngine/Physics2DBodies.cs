@@ -8,9 +8,7 @@ namespace UnityEngine
 	public sealed class Rigidbody2D : Component
 	{
 		internal Vector2 v, force;
-		internal float w, torque, turnImpulse, angle; // w in radians a second, angle unwrapped degrees
-		internal Vector2? moveTo;
-		internal float? turnTo;
+		internal float w, angle; // w in radians a second, angle unwrapped degrees
 		internal WheelJoint2D carrier; // set each step: the wheel joint that carries this body
 
 		public Rigidbody2D() { Physics2D.Add(this); }
@@ -23,7 +21,6 @@ namespace UnityEngine
 		public float drag { get; set; }
 		public float angularDrag { get; set; } = 0.05f;
 		public RigidbodyType2D bodyType { get; set; }
-		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
 		public bool simulated { get; set; } = true;
 		/// <summary>Contacts don't turn the body, and it keeps its rotation.</summary>
 		public bool freezeRotation { get; set; }
@@ -41,13 +38,6 @@ namespace UnityEngine
 			if (mode == ForceMode2D.Force) force += f;
 			else if (bodyType == RigidbodyType2D.Dynamic && mass > 0) v += f / mass;
 		}
-		public void AddTorque(float t, ForceMode2D mode = ForceMode2D.Force)
-		{
-			if (mode == ForceMode2D.Force) torque += t;
-			else turnImpulse += t;
-		}
-		public void MovePosition(Vector2 p) { moveTo = p; }
-		public void MoveRotation(float a) { turnTo = a; }
 
 		internal bool Live { get { return !destroyed && simulated && gameObject != null && !gameObject.isAsset && gameObject.activeInHierarchy; } }
 

@@ -13,14 +13,12 @@ namespace UnityEngine
 	{
 		static float _timeScale = 1;
 		internal static bool inFixedStep;
-		internal static float levelLoaded, fixedNow;
 		public static float time { get; private set; }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : scaledDelta; } }
 		static float scaledDelta;
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoaded; } }
 		public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return _timeScale; } set { _timeScale = Mathf.Max(0, value); } }
@@ -36,12 +34,11 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			_timeScale = 1; time = 0; scaledDelta = 0; unscaledTime = 0; unscaledDeltaTime = 0; frameCount = 0; levelLoaded = 0;
+			_timeScale = 1; time = 0; scaledDelta = 0; unscaledTime = 0; unscaledDeltaTime = 0; frameCount = 0;
 			fixedDeltaTime = Engine.FrameTime; inFixedStep = false;
 		}
 	}
 
-	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 	public enum SystemLanguage
 	{
 		Chinese = 6, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23,
@@ -54,9 +51,7 @@ namespace UnityEngine
 		public static bool isEditor { get; set; }
 		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static string version { get { return "1.0"; } }
 		/// <summary>The data folder: PERSISTENT_DATA_PATH when set, else a folder in the user's home.</summary>
 		public static string persistentDataPath
 		{
@@ -84,17 +79,10 @@ namespace UnityEngine
 
 	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
 
+	/// <summary>No keys here: the phone's back button (Escape) is never pressed.</summary>
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-		static int pressFrame = -1;
-		/// <summary>Host: a key goes down in the next frame (Android's back button is Escape).</summary>
-		public static void PressKey(KeyCode key) { down.Add(key); pressFrame = Time.frameCount + 1; }
-		public static bool GetKeyDown(KeyCode key)
-		{
-			if (Time.frameCount > pressFrame) down.Clear();
-			return Time.frameCount == pressFrame && down.Contains(key);
-		}
+		public static bool GetKeyDown(KeyCode key) { return false; }
 	}
 
 	public static class Debug

@@ -6,10 +6,8 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		string id { get; }
 		string userName { get; }
-		void Authenticate(Action<bool> callback);
 	}
 
 	public interface IScore
@@ -26,10 +24,8 @@ namespace UnityEngine
 	{
 		class LocalUser : SocialPlatforms.ILocalUser
 		{
-			public bool authenticated { get; private set; }
 			public string id { get { return "local"; } }
 			public string userName { get { return "Player"; } }
-			public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
 		}
 
 		public static SocialPlatforms.ILocalUser localUser { get; } = new LocalUser();

@@ -14,11 +14,9 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			task = Fetch(url);
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
 		/// <summary>The answer's body ("" until done or on failure).</summary>
 		public string text { get { return isDone ? _text : ""; } }
