@@ -15,7 +15,10 @@ public static class Host
 		Registry.Register();
 		SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("scene " + scene.name + " loaded");
 		UserData.Initialize();
-		Load(R.Scene.PlayerShip);
+		// The native swipe messages reach the plug-in's recognizer; the host prints what it raises.
+		ISN_GestureRecognizer.Instance.OnSwipe += direction => Console.WriteLine("swipe " + direction);
+		// The hub's tutorial begins where the race's ends: a new player starts in the tutorial race.
+		Load(UserData.MetaTutorialStepProgress < UserData.MetaTutorialStep.Finish ? R.Scene.Game : R.Scene.PlayerShip);
 	}
 
 	public static void Quit()
@@ -30,7 +33,7 @@ public static class Host
 		Engine.Flush();
 	}
 
-	/// <summary>scene NAME | frames N | call TYPE.METHOD [ARGS]</summary>
+	/// <summary>scene NAME | frames N | call TYPE.METHOD [ARGS] | tap NAME</summary>
 	public static void Command(string line)
 	{
 		var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -42,6 +45,7 @@ public static class Host
 				var result = Call(words[1], words.Skip(2).ToArray());
 				if (result != null) Console.WriteLine(words[1] + " = " + Show(result));
 				break;
+			case "tap": Press(Engine.AllObjects().Where(g => g.name == words[1]).Select(g => g.GetComponent<UnityEngine.UI.Button>()).Where(b => b != null), words[1]); break;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
 	}
@@ -65,27 +69,63 @@ public static class Host
 			?? Engine.Method(type, name, args.Length);
 		var field = method == null ? type.GetField(name, flags) : null;
 		if (method == null && field == null) throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
+		// A method that buttons are wired to is a tap: it presses one only if a user could tap it, and
+		// every listener of its press runs.
+		var wired = method == null ? new UnityEngine.UI.Button[0] : Engine.AllObjects().SelectMany(g => g.GetComponents<UnityEngine.UI.Button>()).Where(b => b.onClick.Calls(method)).ToArray();
+		if (wired.Length > 0)
+		{
+			Press(wired, target);
+			return null;
+		}
 		object instance = null;
 		if (!(method?.IsStatic ?? field.IsStatic))
 		{
-			var live = UnityEngine.Object.FindObjectsOfType<UnityEngine.Object>().Where(type.IsInstanceOfType).ToArray();
-			instance = live.FirstOrDefault() ?? Engine.AllObjects().SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType);
+			// A method runs on a live object; a value is read from a switched-off one too.
+			instance = UnityEngine.Object.FindObjectsOfType<UnityEngine.Object>().FirstOrDefault(type.IsInstanceOfType)
+				?? (field != null || method.IsSpecialName ? Engine.AllObjects().SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType) : null);
 			if (instance == null) throw new ArgumentException("no live " + type.Name + " in the scene");
 		}
 		if (field != null) return names.Skip(n + 1).Aggregate(field.GetValue(instance), Read);
-		// A button wired to the method is pressed, so every listener of its press runs, as a tap does.
-		var button = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().FirstOrDefault(b => instance != null && b.onClick.Calls(instance, method));
-		if (button != null)
-		{
-			button.onClick.Invoke();
-			Engine.Flush();
-			return null;
-		}
 		var parameters = method.GetParameters();
 		var values = parameters.Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : Type.Missing).ToArray();
 		var result = method.Invoke(instance, values);
 		Engine.Flush();
 		return names.Skip(n + 1).Aggregate(result, Read);
+	}
+
+	/// <summary>Presses the first of the buttons that a user could tap, or says that none can be.</summary>
+	static void Press(System.Collections.Generic.IEnumerable<UnityEngine.UI.Button> buttons, string what)
+	{
+		var button = buttons.FirstOrDefault(Reachable);
+		if (button == null)
+		{
+			Console.WriteLine(what + ": no button for it can be tapped now");
+			return;
+		}
+		button.onClick.Invoke();
+		Engine.Flush();
+	}
+
+	/// <summary>A tap reaches a button that is shown and enabled, and that no active dimmer lies
+	/// over: a dimmer drawn after it (later in the hierarchy) over the part of the screen that holds
+	/// it, its own parent's.</summary>
+	static bool Reachable(UnityEngine.UI.Button button)
+	{
+		if (!button.isActiveAndEnabled) return false;
+		var drawn = Engine.AllObjects().Where(g => g.transform.parent == null).SelectMany(Drawn).ToList();
+		return !drawn.Skip(drawn.IndexOf(button.gameObject) + 1).Any(g => g.activeInHierarchy && g.GetComponent<DimmerPanel>() != null
+			&& (g.transform.parent == null || Holds(g.transform.parent, button.transform)));
+	}
+
+	/// <summary>An object and everything under it, in the order they are drawn.</summary>
+	static System.Collections.Generic.IEnumerable<GameObject> Drawn(GameObject go)
+	{
+		return new[] { go }.Concat(Enumerable.Range(0, go.transform.childCount).SelectMany(i => Drawn(go.transform.GetChild(i).gameObject)));
+	}
+
+	static bool Holds(Transform area, Transform t)
+	{
+		return t != null && (t == area || Holds(area, t.parent));
 	}
 
 	/// <summary>A property, field or argument-less method of value, of each element of a list.</summary>

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A full-screen panel behind a modal that fades to the given alpha, and is off at 0.
+/// A panel that dims what lies under it and takes its taps: full-screen behind a modal, where it
+/// fades to the given alpha and is off at 0, or over a button while the button cools down.
 /// </summary>
 public class DimmerPanel : MonoBehaviour {
 	public Image image;

@@ -1,5 +1,6 @@
 // Stand-in for Stan's Assets' common singleton (SA.Common.Pattern.Singleton<T>): a component that
-// is found in the scene, or made on its own object, the first time Instance is read.
+// is found in the scene, or made on its own object that scene loads keep, the first time Instance
+// is read.
 using UnityEngine;
 
 namespace SA.Common.Pattern
@@ -12,7 +13,11 @@ namespace SA.Common.Pattern
 		{
 			get
 			{
-				if (!instance) instance = FindObjectOfType<T>() ?? new GameObject(typeof(T).Name).AddComponent<T>();
+				if (!instance && !(instance = FindObjectOfType<T>()))
+				{
+					instance = new GameObject(typeof(T).Name).AddComponent<T>();
+					DontDestroyOnLoad(instance.gameObject);
+				}
 				return instance;
 			}
 		}

@@ -15,10 +15,10 @@ namespace UnityEngine.Events
 		public void RemoveListener(UnityAction call) { calls -= call; }
 		public void RemoveAllListeners() { calls = null; }
 		public void Invoke() { calls?.Invoke(); }
-		/// <summary>Host: whether this event calls that method on that object.</summary>
-		internal bool Calls(object target, System.Reflection.MethodInfo method)
+		/// <summary>Host: whether this event calls that method.</summary>
+		internal bool Calls(System.Reflection.MethodInfo method)
 		{
-			return calls != null && Array.Exists(calls.GetInvocationList(), d => d.Target == target && d.Method == method);
+			return calls != null && Array.Exists(calls.GetInvocationList(), d => d.Method == method);
 		}
 	}
 
