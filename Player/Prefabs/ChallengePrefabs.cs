@@ -24,7 +24,7 @@ public static class ChallengePrefabs
 		}));
 		Engine.RegisterAsset(k.Resources.ROCKET, () => Engine.Prefab("Rocket", go =>
 		{
-			go.layer = 11; // Bullets
+			go.layer = LayerMask.NameToLayer(R.Layer.Bullets);
 			go.AddComponent<PoolReference>();
 			var rocket = go.AddComponent<BulletControl>();
 			rocket.projectile = Resource.Rocket;

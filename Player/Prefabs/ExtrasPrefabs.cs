@@ -68,27 +68,30 @@ public static class ExtrasPrefabs
 	static MenuScaleTween Item(string name, Transform parent, UnityEngine.Events.UnityAction onTap = null)
 	{
 		var item = HubPrefabs.ScaleItem(name, parent);
-		if (onTap != null) item.gameObject.AddComponent<Button>().onClick.AddListener(onTap);
+		if (onTap != null) HubPrefabs.Tap(item.gameObject, onTap);
 		return item;
 	}
 
 	/// <summary>The rate-us prompt, the cross-promotion and the invite link: modal popups held
-	/// active (each hides itself on waking); the hub's invite and more-games buttons open the last
-	/// two.</summary>
+	/// active (each hides itself on waking), each over its dimmer; the hub's invite and more-games
+	/// buttons open the last two.</summary>
 	public static void Popups(Transform canvas, Transform menu)
 	{
+		var dimmer = HubPrefabs.Dimmer(canvas);
 		var rate = Build.Add<DoYouLikeUsUI>("DoYouLikeUs", canvas);
-		rate.dimmerPanel = HubPrefabs.Dimmer(canvas);
+		rate.dimmerPanel = dimmer;
 		rate.menuItems = new[] { Item("Frame", rate.transform), Item("Like", rate.transform, rate.MeLike),
 			Item("NoLike", rate.transform, rate.NoLike), Item("Later", rate.transform, rate.Dismiss) };
 
+		dimmer = HubPrefabs.Dimmer(canvas);
 		var promo = Build.Add<CrossPromoUI>("CrossPromo", canvas);
-		promo.dimmerPanel = HubPrefabs.Dimmer(canvas);
+		promo.dimmerPanel = dimmer;
 		promo.menuItems = new[] { Item("Frame", promo.transform, promo.OpenURL), Item("Close", promo.transform, promo.Close) };
 		promo.promoImage = promo.menuItems[0].gameObject.AddComponent<Image>();
 
+		dimmer = HubPrefabs.Dimmer(canvas);
 		var invite = Build.Add<FriendCodeUI>("FriendCode", canvas);
-		invite.dimmerPanel = HubPrefabs.Dimmer(canvas);
+		invite.dimmerPanel = dimmer;
 		invite.menuItems = new[] { Item("Frame", invite.transform), Item("Share", invite.transform, invite.ShareCode),
 			Item("Close", invite.transform, invite.HideFriendCode) };
 		Label("Title", invite.menuItems[0].transform, LocaleKey.InviteFriendUrlTitle);

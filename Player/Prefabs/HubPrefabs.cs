@@ -34,7 +34,7 @@ public static class HubPrefabs
 		return dialog;
 	}
 
-	public static TouchIcons TouchIcon(Transform parent)
+	static TouchIcons TouchIcon(Transform parent)
 	{
 		var icon = Build.Add<TouchIcons>("TouchIcon", parent);
 		icon.tapHand = Build.Object("TapHand", icon.transform, false);
@@ -80,21 +80,27 @@ public static class HubPrefabs
 		return Build.Add<TextMeshProUGUI>(name, parent);
 	}
 
-	/// <summary>A button whose tap calls onTap, as its onClick in the scene does.</summary>
-	public static Button Button(string name, Transform parent, UnityEngine.Events.UnityAction onTap)
+	/// <summary>Makes go a button whose tap calls onTap, as its onClick in the scene does.</summary>
+	public static Button Tap(GameObject go, UnityEngine.Events.UnityAction onTap)
 	{
-		var button = Build.Add<Button>(name, parent);
+		var button = go.AddComponent<Button>();
 		button.onClick.AddListener(onTap);
 		return button;
 	}
 
-	/// <summary>An ad button of type T: its countdown label and the dimmer that covers it while
-	/// it cools down.</summary>
-	public static T AdButton<T>(string name, Transform parent, out TextMeshProUGUI label, out GameObject dimmer) where T : Component
+	public static Button Button(string name, Transform parent, UnityEngine.Events.UnityAction onTap, bool active = true)
+	{
+		return Tap(Build.Object(name, parent, active), onTap);
+	}
+
+	/// <summary>An ad button of type T whose tap calls tap(T): its countdown label and the dimmer
+	/// laid over it while it cools down.</summary>
+	public static T AdButton<T>(string name, Transform parent, Func<T, UnityEngine.Events.UnityAction> tap, out TextMeshProUGUI label, out GameObject dimmer) where T : Component
 	{
 		var button = Build.Add<T>(name, parent);
+		Tap(button.gameObject, tap(button));
 		label = Label("Label", button.transform);
-		dimmer = Build.Object("Dimmer", button.transform, false);
+		dimmer = Dimmer(button.transform).gameObject;
 		return button;
 	}
 }

@@ -17,4 +17,21 @@ public static class Build
 	{
 		return Object(name, parent, active).AddComponent<T>();
 	}
+
+	/// <summary>A new UI object, placed by a RectTransform, under parent.</summary>
+	public static GameObject Node(string name, Transform parent, bool active = true)
+	{
+		var go = new GameObject(name, typeof(RectTransform));
+		go.transform.SetParent(parent, false);
+		if (!active) go.SetActive(false);
+		return go;
+	}
+
+	/// <summary>A new UI object under parent holding a T (its RectTransform, when T is one), which
+	/// is returned.</summary>
+	public static T Node<T>(string name, Transform parent) where T : Component
+	{
+		var go = Node(name, parent);
+		return go.GetComponent<T>() ?? go.AddComponent<T>();
+	}
 }

@@ -4,38 +4,39 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using B = Build;
 
 public static class ChallengePanels
 {
 	public static void Build(IngameUI ingame, Transform hud)
 	{
-		var victory = Add<ChallengeVictoryUI>("ChallengeVictory", hud);
-		victory.menuItems = new[] { Add<MenuScaleTween>("Banner", victory.transform) };
+		var victory = B.Node<ChallengeVictoryUI>("ChallengeVictory", hud);
+		victory.menuItems = new[] { B.Node<MenuScaleTween>("Banner", victory.transform) };
 		victory.particleSound = victory.gameObject.AddComponent<AudioSource>();
 		victory.victorySound = victory.gameObject.AddComponent<AudioSource>();
-		victory.winFlash = Add<ParticleSystem>("WinFlash", victory.transform);
+		victory.winFlash = B.Node<ParticleSystem>("WinFlash", victory.transform);
 		ingame.challengeVictoryUI = victory;
 
-		var defeat = Add<ChallengeDefeatUI>("ChallengeDefeat", hud);
-		defeat.menuItems = new[] { Add<MenuScaleTween>("Banner", defeat.transform) };
+		var defeat = B.Node<ChallengeDefeatUI>("ChallengeDefeat", hud);
+		defeat.menuItems = new[] { B.Node<MenuScaleTween>("Banner", defeat.transform) };
 		defeat.defeatSound = defeat.gameObject.AddComponent<AudioSource>();
 		ingame.challengeDefeatUI = defeat;
 
-		var spinner = Add<RewardSpinnerUI>("RewardSpinner", hud);
-		spinner.menuItems = new[] { Add<MenuScaleTween>("Frame", spinner.transform) };
-		spinner.wheel = Add<RectTransform>("Wheel", spinner.menuItems[0].transform);
+		var spinner = B.Node<RewardSpinnerUI>("RewardSpinner", hud);
+		spinner.menuItems = new[] { B.Node<MenuScaleTween>("Frame", spinner.transform) };
+		spinner.wheel = B.Node<RectTransform>("Wheel", spinner.menuItems[0].transform);
 		spinner.slots = Enumerable.Range(0, 4).Select(i => Slot(spinner.wheel, i)).ToArray();
-		spinner.spinButton = Add<RectTransform>("Spin", spinner.menuItems[0].transform).gameObject;
-		spinner.adSpinButton = Add<RectTransform>("SpinByAd", spinner.menuItems[0].transform).gameObject;
+		spinner.spinButton = HubPrefabs.Tap(B.Node<RectTransform>("Spin", spinner.menuItems[0].transform).gameObject, spinner.Spin).gameObject;
+		spinner.adSpinButton = HubPrefabs.Tap(B.Node<RectTransform>("SpinByAd", spinner.menuItems[0].transform).gameObject, spinner.TrySpinByAd).gameObject;
 		spinner.spinSound = spinner.gameObject.AddComponent<AudioSource>();
 		ingame.rewardSpinnerUI = spinner;
 
-		var popup = Add<ChallengeRewardPopup>("RewardPopup", hud);
-		popup.menuItems = new[] { Add<MenuScaleTween>("Frame", popup.transform) };
+		var popup = B.Node<ChallengeRewardPopup>("RewardPopup", hud);
+		popup.menuItems = new[] { B.Node<MenuScaleTween>("Frame", popup.transform) };
 		popup.appearSound = popup.gameObject.AddComponent<AudioSource>();
-		popup.winFlash = Add<ParticleSystem>("WinFlash", popup.transform);
-		popup.rewardImage = Add<Image>("Reward", popup.menuItems[0].transform);
-		popup.currencyLabel = Add<TextMeshProUGUI>("Amount", popup.menuItems[0].transform);
+		popup.winFlash = B.Node<ParticleSystem>("WinFlash", popup.transform);
+		popup.rewardImage = B.Node<Image>("Reward", popup.menuItems[0].transform);
+		popup.currencyLabel = B.Node<TextMeshProUGUI>("Amount", popup.menuItems[0].transform);
 		popup.piggyBankUi = ingame.piggyBankUI;
 		popup.rewardSpinnerUI = spinner;
 		spinner.rewardPopup = popup;
@@ -43,15 +44,8 @@ public static class ChallengePanels
 
 	static Reward Slot(Transform wheel, int i)
 	{
-		var slot = Add<Reward>("Slot" + i, wheel);
+		var slot = B.Node<Reward>("Slot" + i, wheel);
 		slot.image = slot.gameObject.AddComponent<Image>();
 		return slot;
-	}
-
-	static T Add<T>(string name, Transform parent) where T : Component
-	{
-		var go = new GameObject(name, typeof(RectTransform));
-		go.transform.SetParent(parent, false);
-		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
 }

@@ -6,7 +6,7 @@ public static class CreditsScene
 	public static void Build()
 	{
 		var canvas = global::Build.Object("Canvas").transform;
-		new GameObject("MenuMusic").AddComponent<MenuMusic>();
+		ExtrasPrefabs.MenuMusic();
 		var credits = global::Build.Add<CreditsEvents>("CreditsEvents");
 		credits.transitionPanel = HubPrefabs.TransitionPanel(canvas);
 		credits.menuItems = new[] { HubPrefabs.Item("Title", canvas), HubPrefabs.Item("Names", canvas) };

@@ -9,13 +9,14 @@ public static class DescentScene
 	public static void Build()
 	{
 		var canvas = global::Build.Object("Canvas").transform;
-		new GameObject("MenuMusic").AddComponent<MenuMusic>();
+		ExtrasPrefabs.MenuMusic();
 		var dialog = HubPrefabs.Dialog(canvas);
 		var descent = global::Build.Add<Descent>("Descent");
 		descent.dialogUI = dialog;
-		descent.touchIcon = HubPrefabs.TouchIcon(canvas);
+		descent.touchIcon = dialog.touchIcon;
 		descent.transitionPanel = HubPrefabs.TransitionPanel(canvas);
 		descent.menuTweens = new[] { HubPrefabs.Item("Header", canvas), HubPrefabs.Item("BackButton", canvas) };
+		HubPrefabs.Tap(descent.menuTweens[1].gameObject, descent.GoToShip);
 
 		var calendar = global::Build.Add<CalendarUI>("Calendar", canvas);
 		calendar.menuItems = new[] { calendar.gameObject.AddComponent<MenuTween>() };
@@ -36,14 +37,17 @@ public static class DescentScene
 		descent.nextButton = HubPrefabs.Button("NextButton", canvas, descent.GoToGame);
 		descent.uinextbtn = descent.nextButton.gameObject;
 		descent.nextbuttonTween = descent.uinextbtn.AddComponent<MenuTween>();
+		// On a past day: back to today, or race that day after an ad.
 		descent.todayButtonTween = HubPrefabs.Item("TodayButton", canvas);
+		HubPrefabs.Tap(descent.todayButtonTween.gameObject, descent.BackToToday);
 		ExtrasPrefabs.Label("Label", descent.todayButtonTween.transform, LocaleKey.DescentTodayButton);
 		descent.todayADButtonTween = HubPrefabs.Item("TodayAdButton", canvas);
+		HubPrefabs.Tap(descent.todayADButtonTween.gameObject, descent.GoToDate);
 
 		descent.energyBack = global::Build.Object("EnergyPanel", canvas, false);
 		TMPro.TextMeshProUGUI label;
 		GameObject dimmer;
-		var energyAd = HubPrefabs.AdButton<FreeEnergyButton>("FreeEnergyButton", descent.energyBack.transform, out label, out dimmer);
+		var energyAd = HubPrefabs.AdButton<FreeEnergyButton>("FreeEnergyButton", descent.energyBack.transform, b => b.TryWatchAdForEnergy, out label, out dimmer);
 		energyAd.freeGiftLabel = label;
 		energyAd.dimmerPanel = dimmer;
 	}

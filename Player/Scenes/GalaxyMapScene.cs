@@ -30,6 +30,7 @@ public static class GalaxyMapScene
 		map.source = map.gameObject.AddComponent<AudioSource>();
 		map.transitionPanel = global::Build.Add<TransitionPanel>("TransitionPanel", canvas.transform);
 		map.menuItems = new[] { global::Build.Add<MenuTween>("BackButton", canvas.transform), global::Build.Add<MenuTween>("Title", canvas.transform) };
+		HubPrefabs.Tap(map.menuItems[0].gameObject, map.ToShip);
 		map.touchIcon = global::Build.Add<MenuScaleTween>("TouchIcon", canvas.transform);
 		map.scrollRect = scroll;
 		map.energyBack = global::Build.Object("EnergyBack", canvas.transform, false);
@@ -78,6 +79,9 @@ public static class GalaxyMapScene
 		quest.rewardsPanel.gameObject.AddComponent<HorizontalLayoutGroup>();
 		quest.menuItems = new[] { quest.rewardsPanel.gameObject.AddComponent<MenuScaleTween>() };
 		quest.rewardsTitle = global::Build.Add<TextMeshProUGUI>("Title", quest.rewardsPanel);
+		// Its start buttons, named after the challenge, so a tap can choose the quest.
+		HubPrefabs.Button("Start" + name, quest.rewardsPanel, quest.StartChallenge);
+		HubPrefabs.Button("BuffStart" + name, quest.rewardsPanel, quest.BuffStartChallenge);
 		quest.rewardsFrame = global::Build.Add<RectTransform>("Frame", quest.rewardsPanel);
 		quest.coinFrame = global::Build.Object("Coins", quest.rewardsFrame);
 		quest.coinNumber = global::Build.Add<TextMeshProUGUI>("Number", quest.coinFrame.transform);

@@ -7,6 +7,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
+using B = Build;
 
 public static class GameScene
 {
@@ -130,22 +131,12 @@ public static class GameScene
 	{
 		public struct Made { public IngameUI ingame; public EndGameButtonsUI endButtons; public PhotoModeUI photoMode; public RectTransform crosshairs; }
 
-		static GameObject Node(string name, Transform parent, bool active = true)
-		{
-			var go = new GameObject(name, typeof(RectTransform));
-			go.transform.SetParent(parent, false);
-			if (!active) go.SetActive(false);
-			return go;
-		}
-
-		static T Add<T>(string name, Transform parent) where T : Component { return Node(name, parent).AddComponent<T>(); }
-
-		static TextMeshProUGUI Label(string name, Transform parent) { return Add<TextMeshProUGUI>(name, parent); }
+		static TextMeshProUGUI Label(string name, Transform parent) { return B.Node<TextMeshProUGUI>(name, parent); }
 
 		/// <summary>Slides in from 300 below over 0.3 s, back in 0.2 s.</summary>
 		static MenuTween Tween(string name, Transform parent)
 		{
-			var tween = Add<MenuTween>(name, parent);
+			var tween = B.Node<MenuTween>(name, parent);
 			tween.startPosition = new Vector3(0, -300);
 			tween.duration = 0.3f;
 			tween.backDuration = 0.2f;
@@ -159,7 +150,7 @@ public static class GameScene
 		/// <summary>Grows from nothing over 0.3 s, shrinks back in 0.2 s.</summary>
 		static MenuScaleTween Scale(string name, Transform parent)
 		{
-			var tween = Add<MenuScaleTween>(name, parent);
+			var tween = B.Node<MenuScaleTween>(name, parent);
 			tween.startScale = Vector3.zero;
 			tween.endScale = Vector3.one;
 			tween.duration = 0.3f;
@@ -173,7 +164,7 @@ public static class GameScene
 
 		public static Laki2UI Laki2(Transform canvas)
 		{
-			var lakitu = Add<Laki2UI>("Lakitu", canvas);
+			var lakitu = B.Node<Laki2UI>("Lakitu", canvas);
 			lakitu.menuItems = Tweens(lakitu.transform, "Announcer");
 			return lakitu;
 		}
@@ -182,49 +173,56 @@ public static class GameScene
 		{
 			var made = new Made();
 			// Everything but photo mode, which hides it.
-			var hud = Node("HUD", canvas).transform;
+			var hud = B.Node("HUD", canvas).transform;
 			var ingame = hud.gameObject.AddComponent<IngameUI>();
 			made.ingame = ingame;
 
 			ingame.gameplayPanel = Gameplay(hud);
-			ingame.piggyBankUI = PiggyBank(hud);
-			ingame.lvlProgressPanel = Add<LevelProgressUI>("LevelProgress", hud);
-			ingame.lvlProgressPanel.progress = Add<Slider>("Bar", ingame.lvlProgressPanel.transform);
+			ingame.piggyBankUI = HubPrefabs.PiggyBank(hud);
+			ingame.lvlProgressPanel = B.Node<LevelProgressUI>("LevelProgress", hud);
+			ingame.lvlProgressPanel.progress = B.Node<Slider>("Bar", ingame.lvlProgressPanel.transform);
 			ingame.progressBarPanel = ProgressBar(hud);
-			ingame.checkpointUI = CheckPoint(hud, ingame.piggyBankUI);
-			ingame.warningUI = Add<WarningUI>("Warning", hud);
+			ingame.checkpointUI = CheckPoint(hud, ingame);
+			ingame.warningUI = B.Node<WarningUI>("Warning", hud);
 			ingame.warningUI.warningSound = ingame.warningUI.gameObject.AddComponent<AudioSource>();
 			ingame.finishUI = Finish(hud);
-			made.endButtons = Add<EndGameButtonsUI>("EndGameButtons", hud);
+			made.endButtons = B.Node<EndGameButtonsUI>("EndGameButtons", hud);
 			made.endButtons.menuItems = Tweens(made.endButtons.transform, "Retry", "Ship", "Garage");
-			made.endButtons.doubleReward = Node("DoubleReward", made.endButtons.transform, false);
+			HubPrefabs.Tap(made.endButtons.menuItems[0].gameObject, ingame.RestartScene);
+			HubPrefabs.Tap(made.endButtons.menuItems[1].gameObject, ingame.GoToShip);
+			HubPrefabs.Tap(made.endButtons.menuItems[2].gameObject, ingame.GoToGarage);
+			made.endButtons.doubleReward = HubPrefabs.Button("DoubleReward", made.endButtons.transform, game.TryGetCoinInEnd, false).gameObject;
 			ingame.endBuyPanel = BuyButtons(hud, car);
-			ingame.reviveUI = Add<ReviveUI>("Revive", hud);
+			ingame.reviveUI = B.Node<ReviveUI>("Revive", hud);
 			ingame.reviveUI.menuItems = Tweens(ingame.reviveUI.transform, "ReviveButton");
-			var repair = Add<RepairUI>("Repair", hud);
+			HubPrefabs.Tap(ingame.reviveUI.menuItems[0].gameObject, ingame.reviveUI.Revive);
+			var repair = B.Node<RepairUI>("Repair", hud);
 			repair.menuItems = Tweens(repair.transform, "RetryButton");
+			HubPrefabs.Tap(repair.menuItems[0].gameObject, repair.Retry);
 			ingame.reviveUI.repairUI = repair;
 			ingame.challengerUI = Challenger(hud);
 			ingame.ghostLabelUI = GhostLabel(hud);
-			ingame.touchIcon = Touch(hud);
-			ingame.dialog = Dialog(hud, ingame.touchIcon);
+			ingame.dialog = HubPrefabs.Dialog(hud);
+			ingame.touchIcon = ingame.dialog.touchIcon;
 			ingame.trackIntro = Tween("TrackIntro", hud);
 			ingame.trackIntroLabel = Label("Title", ingame.trackIntro.transform);
 			ingame.trophyCountLabel = Label("TrophyCount", ingame.finishUI.transform);
 			ChallengePanels.Build(ingame, hud);
 
-			var splash = Add<SplashLabel>("SplashLabel", hud);
+			var splash = B.Node<SplashLabel>("SplashLabel", hud);
 			splash.label = splash.gameObject.AddComponent<TextMeshProUGUI>();
-			var debug = Add<DebugUI>("DebugUI", hud);
+			var debug = B.Node<DebugUI>("DebugUI", hud);
 			debug.text = debug.gameObject.AddComponent<SuperTextMesh>();
-			var restore = Add<RestoreCar>("RestoreCar", hud);
+			var restore = B.Node<RestoreCar>("RestoreCar", hud);
 			restore.schedule = Label("Schedule", restore.transform);
 			restore.combatTarget = car.combatTarget;
-			made.crosshairs = Node("Crosshairs", hud).GetComponent<RectTransform>();
+			made.crosshairs = B.Node<RectTransform>("Crosshairs", hud);
 
 			made.photoMode = PhotoMode(canvas, hud.gameObject);
-			ingame.pausePanel = Add<PauseUI>("Pause", canvas);
+			ingame.pausePanel = B.Node<PauseUI>("Pause", canvas);
 			ingame.pausePanel.menuItems = Tweens(ingame.pausePanel.transform, "Resume", "PhotoMode", "Restart", "Quit");
+			var taps = new UnityEngine.Events.UnityAction[] { ingame.pausePanel.Resume, ingame.pausePanel.PhotoMode, ingame.pausePanel.Restart, ingame.pausePanel.Quit };
+			for (int i = 0; i < taps.Length; i++) HubPrefabs.Tap(ingame.pausePanel.menuItems[i].gameObject, taps[i]);
 			ExtrasPrefabs.Label("Title", ingame.pausePanel.transform, LocaleKey.PauseScreenTitle);
 			ingame.pausePanel.photoModeUI = made.photoMode;
 			return made;
@@ -232,35 +230,30 @@ public static class GameScene
 
 		static GameplayUI Gameplay(Transform hud)
 		{
-			var gameplay = Add<GameplayUI>("Gameplay", hud);
+			var gameplay = B.Node<GameplayUI>("Gameplay", hud);
 			var t = gameplay.transform;
 			gameplay.coinCounterTween = Tween("CoinFrame", t);
 			gameplay.coinCounter = Label("Coins", gameplay.coinCounterTween.transform);
-			gameplay.coinSprite = Add<Image>("CoinIcon", gameplay.coinCounterTween.transform);
+			gameplay.coinSprite = B.Node<Image>("CoinIcon", gameplay.coinCounterTween.transform);
 			gameplay.stopWatchTween = Tween("StopWatch", t);
-			gameplay.times = Enumerable.Range(0, 7).Select(i => Add<Image>("Digit" + i, gameplay.stopWatchTween.transform)).ToArray();
+			gameplay.times = Enumerable.Range(0, 7).Select(i => B.Node<Image>("Digit" + i, gameplay.stopWatchTween.transform)).ToArray();
 			gameplay.numbers = Enumerable.Range(0, 10).Select(i => Resources.Load<Sprite>("Textures/UI/Numbers/" + i)).ToArray();
 			gameplay.pauseTween = Tween("PauseButton", t);
+			HubPrefabs.Tap(gameplay.pauseTween.gameObject, gameplay.Pause);
 			gameplay.flipCountLabelTween = Tween("FlipCount", t);
 			gameplay.flipCountLabel = Label("Label", gameplay.flipCountLabelTween.transform);
 			gameplay.positionLabel = Label("Position", t);
-			gameplay.buffImage = Node("Buff", t, false);
-			gameplay.buffPanel = Node("BuffPanel", t, false);
+			gameplay.buffImage = B.Node("Buff", t, false);
+			// The offer of a doubled reward before the race, by an ad, or skipped.
+			gameplay.buffPanel = B.Node("BuffPanel", t, false);
+			HubPrefabs.Button("BuffButton", gameplay.buffPanel.transform, gameplay.TryBuffStartGame);
+			HubPrefabs.Button("SkipButton", gameplay.buffPanel.transform, gameplay.SkipBuffStartGame);
 			return gameplay;
-		}
-
-		static PiggyBankUI PiggyBank(Transform hud)
-		{
-			var piggy = Add<PiggyBankUI>("PiggyBank", hud);
-			piggy.bankTween = Tween("Bank", piggy.transform);
-			piggy.coinLabel = Label("Coins", piggy.bankTween.transform);
-			piggy.shopButton = Node("ShopButton", piggy.transform, false);
-			return piggy;
 		}
 
 		static ProgressBarUI ProgressBar(Transform hud)
 		{
-			var bar = Add<ProgressBarUI>("ProgressBar", hud);
+			var bar = B.Node<ProgressBarUI>("ProgressBar", hud);
 			var t = bar.transform;
 			bar.menuItems = Scales(t, "Time", "Wallet", "Bank");
 			bar.timePopup = Label("TimeLabel", bar.menuItems[0].transform);
@@ -268,42 +261,54 @@ public static class GameScene
 			bar.bankCoins = Label("BankLabel", bar.menuItems[2].transform);
 			bar.timeSplitTween = Scale("Split", t);
 			bar.timeSplitPopup = Label("SplitLabel", bar.timeSplitTween.transform);
-			bar.coinTransfer = Add<ParticleSystem>("CoinTransfer", t);
+			bar.coinTransfer = B.Node<ParticleSystem>("CoinTransfer", t);
 			bar.bankingSound = bar.gameObject.AddComponent<AudioSource>();
 			return bar;
 		}
 
-		static CheckPointUI CheckPoint(Transform hud, PiggyBankUI piggy)
+		/// <summary>Unlock by an ad or skip, the title, pay coins or use a free checkpoint; once
+		/// unlocked or skipped: continue, the shop and the garage; and the loot crate ad.</summary>
+		static CheckPointUI CheckPoint(Transform hud, IngameUI ingame)
 		{
-			var check = Add<CheckPointUI>("CheckPoint", hud);
+			var check = B.Node<CheckPointUI>("CheckPoint", hud);
 			var t = check.transform;
-			check.pigPanel = piggy;
+			check.pigPanel = ingame.piggyBankUI;
 			check.menuItems = Tweens(t, "Unlock", "Title", "Pay");
+			HubPrefabs.Tap(check.menuItems[0].gameObject, check.TryUnlockByAd);
+			HubPrefabs.Button("SkipButton", check.menuItems[0].transform, check.SkipCheckpoint);
+			HubPrefabs.Tap(check.menuItems[2].gameObject, check.UnlockByCoins);
 			check.unlockItems = Tweens(t, "Continue", "Skipped", "Shop", "Garage");
+			HubPrefabs.Tap(check.unlockItems[0].gameObject, check.EndCheckPoint);
+			HubPrefabs.Tap(check.unlockItems[3].gameObject, ingame.GoToGarage);
 			check.checkPointTitle = Label("TitleLabel", check.menuItems[1].transform);
 			check.stopwatchText = Label("Stopwatch", check.menuItems[1].transform);
 			check.checkpointCostLabel = Label("Cost", check.menuItems[2].transform);
 			check.unlockedText = Scale("Unlocked", t);
-			check.unlockFX = Add<ParticleSystem>("UnlockFX", t);
-			check.unlockFX2 = Add<ParticleSystem>("UnlockFX2", t);
+			check.unlockFX = B.Node<ParticleSystem>("UnlockFX", t);
+			check.unlockFX2 = B.Node<ParticleSystem>("UnlockFX2", t);
 			check.checkPointUnlockSound = check.gameObject.AddComponent<AudioSource>();
-			check.freeCheckpointsButton = Node("FreeUnlock", check.menuItems[2].transform, false);
+			check.freeCheckpointsButton = HubPrefabs.Button("FreeUnlock", check.menuItems[2].transform, check.FreeUnlock, false).gameObject;
+			TextMeshProUGUI label;
+			GameObject dimmer;
+			var lootbox = HubPrefabs.AdButton<FreeLootboxAdCheck>("FreeLootboxAdCheck", t, b => b.TryWatchAdForLootbox, out label, out dimmer);
+			lootbox.freeGiftLabel = label;
+			lootbox.dimmerPanel = dimmer;
 			return check;
 		}
 
 		static FinishUI Finish(Transform hud)
 		{
-			var finish = Add<FinishUI>("Finish", hud);
+			var finish = B.Node<FinishUI>("Finish", hud);
 			var t = finish.transform;
 			finish.menuItems = Scales(t, "Trophy", "Time", "Position");
 			finish.bonusItems = Scales(t, "Bonus");
-			finish.trophyImage = Add<Image>("TrophyImage", finish.menuItems[0].transform);
+			finish.trophyImage = B.Node<Image>("TrophyImage", finish.menuItems[0].transform);
 			finish.timeText = Label("TimeLabel", finish.menuItems[1].transform);
 			finish.positionText = Label("PositionLabel", finish.menuItems[2].transform);
 			finish.victoryBonusReward = Label("BonusLabel", finish.bonusItems[0].transform);
-			finish.trophyParticles = Add<ParticleSystem>("TrophyParticles", t);
-			finish.shineRing = Add<ParticleSystem>("ShineRing", t);
-			finish.inverseRing = Add<ParticleSystem>("InverseRing", t);
+			finish.trophyParticles = B.Node<ParticleSystem>("TrophyParticles", t);
+			finish.shineRing = B.Node<ParticleSystem>("ShineRing", t);
+			finish.inverseRing = B.Node<ParticleSystem>("InverseRing", t);
 			finish.dimmer = HubPrefabs.Dimmer(hud);
 			finish.finishSound = finish.gameObject.AddComponent<AudioSource>();
 			finish.bonusSound = finish.gameObject.AddComponent<AudioSource>();
@@ -312,13 +317,16 @@ public static class GameScene
 
 		static BuyButtons BuyButtons(Transform hud, CarControl car)
 		{
-			var buy = Add<BuyButtons>("BuyButtons", hud);
+			var buy = B.Node<BuyButtons>("BuyButtons", hud);
 			var t = buy.transform;
 			buy.freeGiftButton = Scale("FreeGift", t);
 			buy.lootBoxButton = Scale("LootBox", t);
+			HubPrefabs.Tap(buy.lootBoxButton.gameObject, buy.BuyLootBox);
 			buy.lootcratePriceLabel = Label("Price", buy.lootBoxButton.transform);
 			buy.garageButton = Scale("Garage", t);
+			HubPrefabs.Tap(buy.garageButton.gameObject, buy.GoToGarage);
 			buy.restoreButton = Scale("Restore", t);
+			HubPrefabs.Tap(buy.restoreButton.gameObject, buy.TryRestoreCar);
 			buy.unlockCheckpointsButton = Scale("UnlockCheckpoints", t);
 			buy.menuItems = new[] { buy.lootBoxButton, buy.garageButton, buy.restoreButton, buy.unlockCheckpointsButton };
 			buy.combatTarget = car.combatTarget;
@@ -327,7 +335,7 @@ public static class GameScene
 
 		static ChallengerWarningUI Challenger(Transform hud)
 		{
-			var challenger = Add<ChallengerWarningUI>("ChallengerWarning", hud);
+			var challenger = B.Node<ChallengerWarningUI>("ChallengerWarning", hud);
 			challenger.dimmer = HubPrefabs.Dimmer(hud);
 			challenger.menuItems = Scales(challenger.transform, "Popup");
 			challenger.warningSound = challenger.gameObject.AddComponent<AudioSource>();
@@ -336,50 +344,31 @@ public static class GameScene
 
 		static GhostLabelUI GhostLabel(Transform hud)
 		{
-			var ghost = Add<GhostLabelUI>("GhostLabel", hud);
-			ghost.nameTag = Add<ObjectFollowUI>("NameTag", ghost.transform);
-			ghost.nameLabel = Add<Text>("Name", ghost.nameTag.transform);
-			ghost.ghostIcon = Add<Image>("Icon", ghost.nameTag.transform);
-			ghost.pointerFollow = Add<ObjectFollowUI>("Pointer", ghost.transform);
-			ghost.driverPortrait = Add<Image>("Portrait", ghost.pointerFollow.transform);
+			var ghost = B.Node<GhostLabelUI>("GhostLabel", hud);
+			ghost.nameTag = B.Node<ObjectFollowUI>("NameTag", ghost.transform);
+			ghost.nameLabel = B.Node<Text>("Name", ghost.nameTag.transform);
+			ghost.ghostIcon = B.Node<Image>("Icon", ghost.nameTag.transform);
+			ghost.pointerFollow = B.Node<ObjectFollowUI>("Pointer", ghost.transform);
+			ghost.driverPortrait = B.Node<Image>("Portrait", ghost.pointerFollow.transform);
 			return ghost;
-		}
-
-		static TouchIcons Touch(Transform hud)
-		{
-			var touch = Add<TouchIcons>("TouchIcons", hud);
-			touch.tapHand = Node("TapHand", touch.transform, false);
-			touch.holdHand = Node("HoldHand", touch.transform, false);
-			return touch;
-		}
-
-		static Dialog Dialog(Transform hud, TouchIcons touch)
-		{
-			var dialog = Add<Dialog>("Dialog", hud);
-			dialog.dialogFrame = Tween("Frame", dialog.transform);
-			dialog.dialogText = Add<TMPReadText>("Text", dialog.dialogFrame.transform);
-			dialog.dialogText.label = dialog.dialogText.gameObject.AddComponent<TextMeshProUGUI>();
-			dialog.portrait = Tween("Portrait", dialog.transform);
-			dialog.touchIcon = touch;
-			dialog.audioSource = dialog.gameObject.AddComponent<AudioSource>();
-			dialog.touchBlocker = Add<Image>("TouchBlocker", dialog.transform);
-			return dialog;
 		}
 
 		static PhotoModeUI PhotoMode(Transform canvas, GameObject hud)
 		{
-			var photo = Add<PhotoModeUI>("PhotoMode", canvas);
+			var photo = B.Node<PhotoModeUI>("PhotoMode", canvas);
 			var t = photo.transform;
 			photo.gameObject.AddComponent<AudioSource>();
 			photo.menuItems = Tweens(t, "Back", "Frame");
-			photo.flashCanvasGroup = Add<CanvasGroup>("Flash", t);
+			HubPrefabs.Tap(photo.menuItems[0].gameObject, photo.GoBackToPause);
+			photo.flashCanvasGroup = B.Node<CanvasGroup>("Flash", t);
 			photo.photoModeParent = global::Build.Object("PhotoModeParent");
 			photo.polaroidTween = Scale("Polaroid", t);
-			photo.polaroidImage = Add<RawImage>("Photo", photo.polaroidTween.transform);
+			photo.polaroidImage = B.Node<RawImage>("Photo", photo.polaroidTween.transform);
 			photo.shareUiTween = Tween("Share", t);
 			photo.takePictureButtonTween = Tween("TakePicture", t);
-			photo.watermarkCanvas = Node("Watermark", canvas);
-			photo.watermarkRWSprite = Add<Image>("Logo", photo.watermarkCanvas.transform);
+			HubPrefabs.Tap(photo.takePictureButtonTween.gameObject, photo.TakePhoto);
+			photo.watermarkCanvas = B.Node("Watermark", canvas);
+			photo.watermarkRWSprite = B.Node<Image>("Logo", photo.watermarkCanvas.transform);
 			photo.uiParentExceptPHotoMode = hud;
 			return photo;
 		}

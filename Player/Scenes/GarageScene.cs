@@ -12,22 +12,12 @@ public static class GarageScene
 	public static void Build()
 	{
 		// The dialog starts (and hides itself) before GarageEvents starts the tutorial on it.
-		var touchIcon = B.Add<TouchIcons>("TouchIcon");
-		touchIcon.tapHand = B.Object("TapHand", touchIcon.transform, false);
-		touchIcon.holdHand = B.Object("HoldHand", touchIcon.transform, false);
-		var dialog = B.Add<Dialog>("Dialog");
-		dialog.dialogText = B.Add<TMPReadText>("Text", dialog.transform);
-		dialog.dialogText.label = dialog.dialogText.gameObject.AddComponent<TextMeshProUGUI>();
-		dialog.dialogFrame = B.Add<MenuTween>("Frame", dialog.transform);
-		dialog.portrait = B.Add<MenuTween>("Portrait", dialog.transform);
-		dialog.touchIcon = touchIcon;
-		dialog.audioSource = dialog.gameObject.AddComponent<AudioSource>();
-		dialog.touchBlocker = dialog.gameObject.AddComponent<Image>();
+		var dialog = HubPrefabs.Dialog(null);
 
 		ExtrasPrefabs.GarageMusic();
 		var ge = B.Add<GarageEvents>("GarageEvents");
 		var t = ge.transform;
-		ge.touchIcon = touchIcon;
+		ge.touchIcon = dialog.touchIcon;
 		ge.dialog = dialog;
 		ge.transitionPanel = B.Add<TransitionPanel>("Transition", t);
 		ge.equipSound = B.Add<AudioSource>("EquipSound", t);
@@ -62,10 +52,7 @@ public static class GarageScene
 		back.gameObject.AddComponent<Button>().onClick.AddListener(ge.backToShip);
 		ge.menuItems = new[] { back };
 
-		ge.piggyBankUI = B.Add<PiggyBankUI>("PiggyBank", t);
-		ge.piggyBankUI.coinLabel = B.Add<TextMeshProUGUI>("Coins", ge.piggyBankUI.transform);
-		ge.piggyBankUI.bankTween = ge.piggyBankUI.gameObject.AddComponent<MenuTween>();
-		ge.piggyBankUI.shopButton = B.Object("ShopButton", ge.piggyBankUI.transform, false);
+		ge.piggyBankUI = HubPrefabs.PiggyBank(t);
 		ge.junkBankUI = B.Add<JunkBankUI>("JunkBank", t);
 		ge.junkBankUI.junkLabel = B.Add<TextMeshProUGUI>("Junk", ge.junkBankUI.transform);
 		ge.junkBankUI.bankTween = ge.junkBankUI.gameObject.AddComponent<MenuTween>();
@@ -86,7 +73,9 @@ public static class GarageScene
 		ge.upgradeButton.gameObject.AddComponent<Button>().onClick.AddListener(ge.ShowUpgradeModal);
 		ge.menuScaleItems = new MenuScaleTween[0];
 
-		// The upgrade modal; the free upgrade's cooldown dimmer and countdown lie on its free button.
+		// The upgrade modal over its dimmer; the free upgrade's cooldown dimmer and countdown lie on its
+		// free button.
+		var modalDimmer = HubPrefabs.Dimmer(t);
 		var modal = ge.upgradeModalUI = B.Add<UpgradeModalUI>("UpgradeModal", t, false);
 		modal.garageEvents = ge;
 		modal.partImage = B.Add<Image>("Part", modal.transform);
@@ -96,21 +85,21 @@ public static class GarageScene
 		modal.upgradeButton = B.Add<Button>("UpgradeButton", modal.transform);
 		modal.freeUpgradeButton = B.Add<Button>("FreeUpgradeButton", modal.transform);
 		modal.closeButton = B.Add<Button>("CloseButton", modal.transform);
-		modal.dimmerPanel = B.Add<DimmerPanel>("Dimmer", t, false);
-		modal.dimmerPanel.image = modal.dimmerPanel.gameObject.AddComponent<Image>();
+		modal.dimmerPanel = modalDimmer;
 		modal.menuItems = new[] { B.Add<MenuScaleTween>("Frame", modal.transform) };
-		ge.dimmerPanel = B.Object("CooldownDimmer", modal.freeUpgradeButton.transform, false);
+		ge.dimmerPanel = HubPrefabs.Dimmer(modal.freeUpgradeButton.transform).gameObject;
 		ge.freeGiftLabel = B.Add<TextMeshProUGUI>("Countdown", ge.dimmerPanel.transform);
 
 		// The garage's ad buttons: free coins, and free junk through the ad manager.
-		var coinsAd = B.Add<FreeGarageAdButton>("FreeCoinsButton", t);
-		coinsAd.dimmerPanel = B.Object("Dimmer", coinsAd.transform, false);
-		coinsAd.freeGiftLabel = B.Add<TextMeshProUGUI>("Countdown", coinsAd.dimmerPanel.transform);
+		TextMeshProUGUI label;
+		GameObject dimmer;
+		var coinsAd = HubPrefabs.AdButton<FreeGarageAdButton>("FreeCoinsButton", t, b => b.WatchAdForCoins, out label, out dimmer);
+		coinsAd.freeGiftLabel = label;
+		coinsAd.dimmerPanel = dimmer;
 		coinsAd.piggyBankUI = ge.piggyBankUI;
-		var junkAd = B.Add<FreeGarageAdInGarage>("FreeJunkButton", t);
-		junkAd.gameObject.AddComponent<Button>().onClick.AddListener(junkAd.TryWatchAdForGarage);
-		junkAd.dimmerPanel = B.Object("Dimmer", junkAd.transform, false);
-		junkAd.freeGiftLabel = B.Add<TextMeshProUGUI>("Countdown", junkAd.dimmerPanel.transform);
+		var junkAd = HubPrefabs.AdButton<FreeGarageAdInGarage>("FreeJunkButton", t, b => b.TryWatchAdForGarage, out label, out dimmer);
+		junkAd.freeGiftLabel = label;
+		junkAd.dimmerPanel = dimmer;
 		junkAd.showPanel = B.Object("RewardPopup", junkAd.transform, false);
 		junkAd.rewardShow = B.Add<TextMeshProUGUI>("Amount", junkAd.showPanel.transform);
 

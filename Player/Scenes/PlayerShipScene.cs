@@ -1,5 +1,5 @@
 // The ship hub: PlayerShipEvents and what it reaches (menus, coin bank, clock, play split,
-// daily gift panel, free-coins ad, energy meter and the energy clock, tutorial dialog, offer).
+// daily gift panel, free-coins ad with its cooldown dimmer, energy meter and the energy clock, tutorial dialog, offer).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -10,7 +10,7 @@ public static class PlayerShipScene
 	public static void Build()
 	{
 		var canvas = global::Build.Object("Canvas").transform;
-		new GameObject("MenuMusic").AddComponent<MenuMusic>();
+		ExtrasPrefabs.MenuMusic();
 		// The dialog starts (and hides itself) before the hub's tutorial shows it.
 		var dialog = HubPrefabs.Dialog(canvas);
 
@@ -24,7 +24,7 @@ public static class PlayerShipScene
 		ship.netTime = netTime;
 
 		ship.dialog = dialog;
-		ship.touchIcon = HubPrefabs.TouchIcon(canvas);
+		ship.touchIcon = dialog.touchIcon;
 		ship.platformGameCenterObjects = new[] { global::Build.Object("GameCenterIOS", canvas, false), global::Build.Object("GameCenterAndroid", canvas, false) };
 		ship.menuTweens = new[] { HubPrefabs.Item("Ship", canvas) };
 		ship.hatchDoors = new[] { HubPrefabs.Item("HatchLeft", canvas), HubPrefabs.Item("HatchRight", canvas) };
@@ -33,12 +33,13 @@ public static class PlayerShipScene
 		ship.wooshSound = shipObject.AddComponent<AudioSource>();
 		ship.buySound = shipObject.AddComponent<AudioSource>();
 
+		// The split's dimmer lies behind its two choices.
 		var split = global::Build.Add<UIPlaySplit>("PlaySplit", canvas);
-		split.menuTweens = new[] { HubPrefabs.Item("Daily", split.transform), HubPrefabs.Item("GalaxyMap", split.transform) };
 		split.dimmer = HubPrefabs.Dimmer(split.transform);
+		split.menuTweens = new[] { HubPrefabs.Item("Daily", split.transform), HubPrefabs.Item("GalaxyMap", split.transform) };
 		split.galaxyMapLock = global::Build.Object("GalaxyMapLock", split.transform);
 		split.galaxyMapImage = global::Build.Add<Image>("GalaxyMapImage", split.transform);
-		split.galaxyButton = global::Build.Object("GalaxyButton", split.transform);
+		split.galaxyButton = HubPrefabs.Button("GalaxyButton", split.transform, split.PlayGalaxyMap).gameObject;
 		split.trophiesRemainingLabel = HubPrefabs.Label("TrophiesRemaining", split.transform);
 		ship.playSplit = split;
 
@@ -47,8 +48,11 @@ public static class PlayerShipScene
 		ship.garageButton = ExtrasPrefabs.Button("GarageButton", menu, ship.startGarage);
 		ship.dailyRaceButton = HubPrefabs.Button("DailyRaceButton", split.transform, split.PlayDaily);
 		ship.mainMenuItems = new[] { ship.playButton, ship.garageButton }.Select(b => b.gameObject.AddComponent<MenuTween>()).ToArray();
+		HubPrefabs.Button("SettingsButton", menu, ship.startSettings);
+		HubPrefabs.Button("TavernButton", menu, ship.startTavern);
 		ship.notificationBlipOnShopButton = global::Build.Add<Image>("ShopBlip", menu);
 		ship.piggyPanel = HubPrefabs.PiggyBank(canvas);
+		HubPrefabs.Tap(ship.piggyPanel.shopButton, ship.startShop);
 
 		var clock = global::Build.Add<ClockUI>("Clock", canvas);
 		clock.menuItems = new[] { clock.gameObject.AddComponent<MenuTween>() };
@@ -63,21 +67,25 @@ public static class PlayerShipScene
 			.ToDictionary(e => e, e => Resources.Load<Material>("Planets/" + e));
 		ship.bigPlanetRenderer = global::Build.Add<MeshRenderer>("BigPlanet");
 
-		// The daily gift panel is up when the hub opens; EverydayReward closes it once today's gift
-		// is handled.
-		ship.everydayReward = global::Build.Object("EverydayReward", canvas);
-		ship.rewardButton = global::Build.Object("RewardButton", menu, false);
+		// The daily gift panel is hidden until EverydayReward opens it once the tutorial is done; its
+		// claim is an ad. Closing it leaves the reward button that opens it again.
+		ship.everydayReward = global::Build.Object("EverydayReward", canvas, false);
+		HubPrefabs.Button("ClaimButton", ship.everydayReward.transform, ship.TryEverydayReward);
+		HubPrefabs.Button("CloseButton", ship.everydayReward.transform, ship.CloseReward);
+		ship.rewardButton = HubPrefabs.Button("RewardButton", menu, ship.OpenRewardPanel, false).gameObject;
 
-		var freeCoins = global::Build.Object("FreeCoinsButton", menu).transform;
+		var freeCoins = HubPrefabs.Button("FreeCoinsButton", menu, ship.TryGetFreeCoinss).transform;
 		ship.freeGiftLabel = HubPrefabs.Label("Label", freeCoins);
-		ship.dimmerPanel = global::Build.Object("Dimmer", freeCoins, false);
+		ship.dimmerPanel = HubPrefabs.Dimmer(freeCoins).gameObject;
 
 		ship.energySlider = global::Build.Add<Slider>("EnergySlider", canvas);
 		ship.currentEnergy = HubPrefabs.Label("Energy", ship.energySlider.transform);
 
+		var offerDimmer = HubPrefabs.Dimmer(canvas);
 		var offer = global::Build.Add<SpecialOfferUI>("SpecialOffer", canvas, false);
 		offer.menuItems = new[] { HubPrefabs.ScaleItem("Frame", offer.transform) };
-		offer.dimmerPanel = HubPrefabs.Dimmer(canvas);
+		HubPrefabs.Button("CloseButton", offer.transform, offer.HideModal);
+		offer.dimmerPanel = offerDimmer;
 		offer.endsInLabel = HubPrefabs.Label("EndsIn", offer.transform);
 		ship.specialOfferUI = offer;
 

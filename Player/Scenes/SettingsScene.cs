@@ -9,7 +9,7 @@ public static class SettingsScene
 	public static void Build()
 	{
 		var canvas = global::Build.Object("Canvas").transform;
-		new GameObject("MenuMusic").AddComponent<MenuMusic>();
+		ExtrasPrefabs.MenuMusic();
 		global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
 		ExtrasPrefabs.Label("Title", canvas, LocaleKey.SettingsTitle);
 

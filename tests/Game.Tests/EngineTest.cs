@@ -17,6 +17,13 @@ public abstract class EngineTest : IDisposable
 		UserData.ResetCache();
 	}
 
+	/// <summary>Starts the game for a player whose tutorial race is behind: it opens on the hub.</summary>
+	protected static void StartOnTheHub()
+	{
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Finish;
+		Host.Start(false);
+	}
+
 	/// <summary>Quits and starts the program again over the same saved data.</summary>
 	protected void Restart()
 	{

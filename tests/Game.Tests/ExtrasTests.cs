@@ -22,7 +22,7 @@ public class ExtrasTests : EngineTest
 	[Fact]
 	public void MusicFollowsTheRaceSlowMotionAndTheEndAndMenuGarageMusicAndMuteCarryOver()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		Engine.Frames(1);
 		Host.Call("ButtonFeedback.ClickMe");
 		var feedback = Live<ButtonFeedback>();
@@ -46,6 +46,7 @@ public class ExtrasTests : EngineTest
 		Assert.False(MenuMusic.singleton);
 		Host.Load(R.Scene.Shop);
 		Assert.Same(garageMusic, GarageMusic.singleton);
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Intro;
 		Host.Load(R.Scene.Game);
 		Engine.Frames(1);
 		Assert.False(GarageMusic.singleton);
@@ -71,7 +72,7 @@ public class ExtrasTests : EngineTest
 	[Fact]
 	public void LabelsTakeTheirTextsFromTheEnglishTable()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		Assert.Equal("Today's race", Live<PlayerShipEvents>().menuScaleTweens[0].GetComponentInChildren<SuperTextMesh>().Text);
 		Host.Load(R.Scene.Settings);
 		Assert.Equal(new[] { "Settings", "Audio" }, Object.FindObjectsOfType<LocalizeTMP>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
@@ -86,7 +87,7 @@ public class ExtrasTests : EngineTest
 		var rate = Any<DoYouLikeUsUI>();
 		Assert.False(rate.gameObject.activeSelf);
 		Assert.True(rate.TimeToAskForReview());
-		Host.Call("DoYouLikeUsUI.ShowReview");
+		rate.ShowReview();
 		Assert.True(rate.gameObject.activeSelf);
 		Host.Call("DoYouLikeUsUI.NoLike");
 		Engine.Frames(30);
@@ -94,13 +95,17 @@ public class ExtrasTests : EngineTest
 		Assert.False(rate.TimeToAskForReview());
 		UserData.LastReviewRequestDate = DateTime.UtcNow.AddHours(-25).ToBinary();
 		Assert.True(rate.TimeToAskForReview());
-		Host.Call("DoYouLikeUsUI.ShowReview");
+		rate.ShowReview();
 		Host.Call("DoYouLikeUsUI.MeLike");
+		Engine.Frames(30);
 		Assert.Equal(3, UserData.ReviewAttempt);
 		Assert.Contains("play.google.com", Application.openedURLs.Last());
 		UserData.LastReviewRequestDate = DateTime.UtcNow.AddDays(-9).ToBinary();
 		Assert.False(rate.TimeToAskForReview());
 
+		// The limited offer came up over the hub meanwhile; closed, the hub's buttons are in reach.
+		Host.Call("SpecialOfferUI.HideModal");
+		Engine.Frames(30);
 		// After twelve shows, three for each of the four promos, the turn goes back to the first.
 		Assert.Equal(1, PlayerPrefs.GetInt("cross_promo_rollover_index"));
 		Host.Call("CrossPromoUI.ShowModal");

@@ -20,19 +20,20 @@ public class HubTests : EngineTest
 	}
 
 	[Fact]
-	public void TheHubOpensWithFullEnergyAndTheGiftPanelAndEachButtonLoadsItsScene()
+	public void TheHubOpensWithFullEnergyAndEachButtonLoadsItsScene_TheGiftPanelWaitsForTheTutorialsEnd()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		Engine.Frames(2);
 		var ship = Live<PlayerShipEvents>();
 		Assert.Equal(20, Energy);
 		Assert.Equal("20/20", ship.currentEnergy.text);
-		Assert.True(ship.everydayReward.activeSelf);
+		Assert.False(ship.everydayReward.activeSelf);
 		Assert.Same(ResourceSystem.singleton.trophyImages[(int)Trophy.None], ship.todaysRaceImage.sprite);
 
 		foreach (var button in new[] { "startShop", "startSettings", "startTavern", "startRace" })
 		{
 			Host.Load(R.Scene.PlayerShip);
+			Engine.Frames(2);
 			Host.Call("PlayerShipEvents." + button);
 			Engine.Frames(90);
 			Assert.Equal(button == "startRace" ? R.Scene.Descent : button.Substring(5), Scene);
@@ -94,7 +95,7 @@ public class HubTests : EngineTest
 	[Fact]
 	public void OnTheHubEnergyRisesAPointEverySixMinutesFromWhatIsStored()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		Engine.Frames(60 * 361);
 		Assert.Equal(20, Energy);
 
@@ -171,7 +172,7 @@ public class HubTests : EngineTest
 	[Fact]
 	public void TheShopsAdButtonsGrantTheirRewardsAfterTheAdAndGoBackWhereTheShopWasOpened()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		Shop.backToScene = R.Scene.Descent;
 		Host.Load(R.Scene.Shop);
 		Engine.Frames(2);
@@ -207,7 +208,7 @@ public class HubTests : EngineTest
 	[Fact]
 	public void TheFirstDescentShowsTheTutorialDialogAndWaitsForThePlayButton()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		ToDescent();
 		var dialog = Live<Dialog>();
 		Assert.True(dialog.gameObject.activeSelf);
@@ -229,7 +230,7 @@ public class HubTests : EngineTest
 	[Fact]
 	public void AnAdRewardGoesToItsTypeOnlyOnceTheVideoIsWatched()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		Host.Load(R.Scene.Shop);
 		Host.Call("FreeEnergyButton.TryWatchAdForEnergy");
 		Assert.Equal(20, Energy);
@@ -241,7 +242,7 @@ public class HubTests : EngineTest
 	[Fact]
 	public void TheCoinBankSpendsNothingWhenCoinsAreShort()
 	{
-		Host.Start(false);
+		StartOnTheHub();
 		UserData.Coins = 40;
 		var bank = Live<PlayerShipEvents>().piggyPanel;
 		Assert.False(bank.SpendCoins(50));
