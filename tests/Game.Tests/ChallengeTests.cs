@@ -24,7 +24,7 @@ public class ChallengeTests : EngineTest
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		PlayerPrefs.SetInt("Strength", 1);
 		OpenMap();
-		Quest(challenge).StartChallenge();
+		Host.Command("tap Start" + challenge.Replace(" ", ""));
 		Engine.Frames(700);
 		return Game.singleton;
 	}

@@ -116,7 +116,8 @@ public class GarageTests : EngineTest
 	{
 		UserData.Coins = GameValues.LOOTCRATE_COST;
 		var garage = OpenGarage(UserData.MetaTutorialStep.Ship2);
-		Tap(Carousel.GetChild(1));
+		Host.Command("tap GaragePartBuyButton(Clone)");
+		Engine.Frames(90);
 		Assert.Equal(0, UserData.Coins);
 
 		var crate = Object.FindObjectOfType<LootCrate>();

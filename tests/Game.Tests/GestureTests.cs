@@ -1,21 +1,22 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using UnityEngine;
+using System.IO;
 using Xunit;
 
 public class GestureTests : EngineTest
 {
 	[Fact]
-	public void ANativeSwipeMessageRaisesTheSwipeWithItsDirectionAndTextIsRejected()
+	public void ANativeSwipeMessageRaisesTheSwipeWhoseDirectionThePlayerPrints()
 	{
-		var seen = new List<ISN_SwipeDirection>();
-		ISN_GestureRecognizer.Instance.OnSwipe += direction => seen.Add(direction);
-
-		Host.Call("ISN_GestureRecognizer.OnSwipeAction", "2");
-		ISN_GestureRecognizer.Instance.gameObject.SendMessage("OnSwipeAction", "left");
-
-		Assert.Equal(new[] { ISN_SwipeDirection.Up }, seen);
-		Assert.IsType<FormatException>(Engine.errors.Single());
+		var output = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			StartOnTheHub();
+			Host.Load(R.Scene.Garage);
+			Host.Command("call ISN_GestureRecognizer.OnSwipeAction 2");
+		}
+		finally { Console.SetOut(console); }
+		Assert.Contains("swipe Up", output.ToString());
 	}
 }

@@ -105,7 +105,7 @@ public class HubTests : EngineTest
 	}
 
 	[Fact]
-	public void TheDailyGiftAndTheFreeCoinsAdGrantOnceThenCountDown()
+	public void TheDailyGiftAndTheFreeCoinsAdGrantOnceThenCountDown_ASecondTapIsRefusedUntilTheCooldownEnds()
 	{
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		Host.Start(false);
@@ -114,9 +114,13 @@ public class HubTests : EngineTest
 		Engine.Frames(2);
 		Assert.Equal(200, UserData.Coins);
 		Assert.NotNull(Live<LootCrate>());
+		Host.Call("PlayerShipEvents.TryEverydayReward");
 		Host.Load(R.Scene.PlayerShip);
 		Engine.Frames(2);
 		Assert.False(Live<PlayerShipEvents>().everydayReward.activeSelf);
+		Host.Call("PlayerShipEvents.TryEverydayReward");
+		Engine.Frames(2);
+		Assert.Equal(200, UserData.Coins);
 
 		Host.Call("PlayerShipEvents.TryGetFreeCoinss");
 		Engine.Frames(62);
@@ -124,6 +128,16 @@ public class HubTests : EngineTest
 		var ship = Live<PlayerShipEvents>();
 		Assert.True(ship.dimmerPanel.activeSelf);
 		Assert.Equal(string.Format(Localisation.StringForKey(LocaleKey.BackInLabel), GameValues.AD_INTERVAL_IN_MINUTES - 1, 59), ship.freeGiftLabel.text);
+		Host.Call("PlayerShipEvents.TryGetFreeCoinss");
+		Engine.Frames(2);
+		Assert.Equal(400, UserData.Coins);
+
+		UserData.LastAdShipFinishedDate = DateTime.UtcNow.AddMinutes(-GameValues.AD_INTERVAL_IN_MINUTES).ToBinary();
+		Host.Load(R.Scene.PlayerShip);
+		Engine.Frames(2);
+		Host.Call("PlayerShipEvents.TryGetFreeCoinss");
+		Engine.Frames(2);
+		Assert.InRange(UserData.Coins, 480, 550);
 	}
 
 	[Fact]

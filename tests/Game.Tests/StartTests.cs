@@ -5,15 +5,18 @@ using Xunit;
 public class StartTests : EngineTest
 {
 	[Fact]
-	public void FirstStartSavesAnIdAndTheStarterUnlocksWhichALaterStartKeeps()
+	public void FirstStartSavesAnIdAndTheStarterUnlocksWhichALaterStartKeeps_ItOpensTheTutorialRaceThenTheHub()
 	{
 		Host.Start(false);
+		Assert.True(Game.singleton.tutorial);
 		var id = ObscuredPrefs.GetString("userId");
 		Assert.False(string.IsNullOrEmpty(id));
 		Assert.Equal(Parts.Character.chicken.id, UserData.CarSetup.characterId);
 		Assert.Equal(12, Unlocked.UnlockedPartsForType(PartType.Paint).Length);
 
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Finish;
 		Restart();
+		Assert.Equal(R.Scene.PlayerShip, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Equal(id, ObscuredPrefs.GetString("userId"));
 		Assert.Equal(12, Unlocked.UnlockedPartsForType(PartType.Paint).Length);
 	}
