@@ -77,7 +77,6 @@ public class BattleTests : EngineTest
 	{
 		Host.Start(false);
 		Assert.Equal(UserData.MetaTutorialStep.Intro, step);
-		Host.Load(R.Scene.Game);
 		Assert.Same(game.tutorialTrackGen, game.trackGen);
 
 		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 60));
