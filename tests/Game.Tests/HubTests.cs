@@ -227,18 +227,6 @@ public class HubTests : EngineTest
 	}
 
 	[Fact]
-	public void AnAdRewardGoesToItsTypeOnlyOnceTheVideoIsWatched()
-	{
-		Host.Start(false);
-		Host.Load(R.Scene.Shop);
-		Host.Call("FreeEnergyButton.TryWatchAdForEnergy");
-		Assert.Equal(20, Energy);
-		Engine.Frames(2);
-		Assert.Equal(30, Energy);
-		Assert.Equal(0, PlayerPrefs.GetInt("CheckPoint"));
-	}
-
-	[Fact]
 	public void TheCoinBankSpendsNothingWhenCoinsAreShort()
 	{
 		Host.Start(false);

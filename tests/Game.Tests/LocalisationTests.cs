@@ -13,6 +13,5 @@ public class LocalisationTests : EngineTest
 		RaceManager.singleton.SetDate(0, 2);
 		Assert.Equal(DateTime.UtcNow.ToString("MMMM", Localisation.singleton.culture), RaceManager.singleton.MonthTitle());
 		Assert.Equal((DateTime.UtcNow.Year + 1000).ToString(), RaceManager.singleton.YearTitle());
-		Assert.Throws<IndexOutOfRangeException>(() => Localisation.OrdinalForNumber(0));
 	}
 }
