@@ -22,7 +22,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return long.TryParse(PlayerPrefs.GetString(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
 		}
 		public static bool HasKey(string key) { return PlayerPrefs.HasKey(key); }
-		public static void DeleteKey(string key) { PlayerPrefs.DeleteKey(key); }
 		public static void DeleteAll() { PlayerPrefs.DeleteAll(); }
 		public static void Save() { PlayerPrefs.Save(); }
 	}

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public float pitch { get; set; } = 1;
-		/// <summary>True from Play (or PlayDelayed) until Stop or Pause.</summary>
+		/// <summary>True from Play (or PlayDelayed) until Pause.</summary>
 		public bool isPlaying { get; private set; }
 		/// <summary>The clip PlayOneShot was last given (no sound here).</summary>
 		public AudioClip lastOneShot { get; private set; }
@@ -19,7 +19,6 @@ namespace UnityEngine
 		public void PlayDelayed(float delay) { isPlaying = true; }
 		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 	}
 }
 

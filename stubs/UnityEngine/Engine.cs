@@ -87,14 +87,12 @@ namespace UnityEngine
 					Broadcast("FixedUpdate");
 					try { physicsStep?.Invoke(Time.fixedDeltaTime); } catch (Exception e) { Log(e); }
 					Time.inFixedStep = false;
-					RunRoutines(typeof(WaitForFixedUpdate));
 				}
 				if (steps >= 8) fixedAccumulator = 0;
 				Broadcast("Update");
 				RunInvokes();
-				RunRoutines(null);
+				RunRoutines();
 				Broadcast("LateUpdate");
-				RunRoutines(typeof(WaitForEndOfFrame));
 				RunDestroys();
 			}
 			finally { inFrame = false; }
@@ -341,7 +339,7 @@ namespace UnityEngine
 			if (routine == null) { co.done = true; return co; }
 			if (!owner.gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("No coroutine starts on '" + owner.name + "': it is switched off.");
 				co.done = true;
 				return co;
 			}
@@ -351,25 +349,23 @@ namespace UnityEngine
 			return co;
 		}
 
-		static void RunRoutines(Type phase)
+		static void RunRoutines()
 		{
 			foreach (var co in routines.ToArray())
 			{
 				if (co.done || co.owner.destroyed) { End(co); continue; }
-				if (Ready(co, phase)) Step(co);
+				if (Ready(co)) Step(co);
 			}
 		}
 
-		static bool Ready(Coroutine co, Type phase)
+		static bool Ready(Coroutine co)
 		{
 			var w = co.waitFor;
-			if (phase != null) return w != null && w.GetType() == phase;
 			if (w == null) return co.frame < Time.frameCount;
 			if (w is WaitForSeconds) return Time.time + 1e-5f >= co.until;
 			if (w is WaitForSecondsRealtime) return Time.realtimeSinceStartup + 1e-5f >= co.until;
 			if (w is Coroutine) return ((Coroutine)w).done;
 			if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
-			if (w is WaitForEndOfFrame || w is WaitForFixedUpdate) return false;
 			return co.frame < Time.frameCount;
 		}
 
@@ -415,9 +411,9 @@ namespace UnityEngine
 		}
 
 		// ---- instantiate ----
-		internal static Object Clone(Object original, Transform parent, Action<GameObject> place = null)
+		internal static Object Clone(Object original, Transform parent)
 		{
-			if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (ReferenceEquals(original, null)) throw new ArgumentException("Instantiate was given no object to copy.");
 			var source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null) return CopyAsset(original);
 			var map = new Dictionary<object, object>();
@@ -429,7 +425,6 @@ namespace UnityEngine
 				foreach (var pair in map.ToArray())
 					if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 				if (parent != null) root.transform.SetParent(parent, false);
-				place?.Invoke(root);
 			});
 			return map[original] as Object;
 		}
@@ -545,8 +540,6 @@ namespace UnityEngine
 		internal int frame;
 	}
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }

@@ -5,7 +5,6 @@ using System;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	[Serializable]
 	public class UnityEvent
@@ -20,14 +19,5 @@ namespace UnityEngine.Events
 		{
 			return calls != null && Array.Exists(calls.GetInvocationList(), d => d.Target == target && d.Method == method);
 		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0>
-	{
-		UnityAction<T0> calls;
-		public void AddListener(UnityAction<T0> call) { calls += call; }
-		public void RemoveAllListeners() { calls = null; }
-		public void Invoke(T0 arg0) { calls?.Invoke(arg0); }
 	}
 }

@@ -7,11 +7,8 @@ namespace UnityEngine
 		bool emissionEnabled = true;
 		MinMaxCurve emissionRate = 10;
 
-		public bool isPlaying { get; private set; }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 		public void Emit(int count) { }
 
 		/// <summary>A view on the system: setting a value on a copy changes the system, as in Unity.</summary>

@@ -14,8 +14,6 @@ namespace UnityEngine
 		public Vector2 point { get; internal set; }
 		public Vector2 normal { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
 	public struct ContactPoint2D
@@ -276,7 +274,7 @@ namespace UnityEngine
 				b.force = Vector2.zero;
 			}
 			if (!g.dynamic) return;
-			g.v = (g.v + force * (g.invM * dt)) / (1 + dt * root.drag);
+			g.v += force * (g.invM * dt);
 			g.w /= 1 + dt * root.angularDrag;
 		}
 

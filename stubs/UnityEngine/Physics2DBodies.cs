@@ -18,7 +18,6 @@ namespace UnityEngine
 		public float angularVelocity { get { return w * Mathf.Rad2Deg; } set { w = value * Mathf.Deg2Rad; } }
 		public float mass { get; set; } = 1;
 		public float gravityScale { get; set; } = 1;
-		public float drag { get; set; }
 		public float angularDrag { get; set; } = 0.05f;
 		public RigidbodyType2D bodyType { get; set; }
 		public bool simulated { get; set; } = true;

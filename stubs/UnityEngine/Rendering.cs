@@ -1,9 +1,7 @@
 // Stand-in for Unity's rendering types (Sprite, Material, textures, renderers, CanvasGroup, Gizmos,
-// ScreenCapture): no renderer, so drawing state is only held, and captured pictures are blank.
-using System;
+// ScreenCapture): no renderer, so drawing state is only held, captured pictures are blank and no
+// screenshot is written.
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -71,40 +69,7 @@ namespace UnityEngine
 
 	public static class ScreenCapture
 	{
-		/// <summary>Writes a blank PNG of the screen's size under Application.persistentDataPath.</summary>
-		public static void CaptureScreenshot(string filename)
-		{
-			int w = Screen.width, h = Screen.height;
-			var raw = new byte[(w * 3 + 1) * h];
-			var zipped = new MemoryStream();
-			using (var z = new ZLibStream(zipped, CompressionLevel.Optimal, true)) z.Write(raw, 0, raw.Length);
-			var header = new byte[13];
-			Big(header, 0, w); Big(header, 4, h);
-			header[8] = 8; header[9] = 2;
-			var png = new MemoryStream();
-			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-			Chunk(png, "IHDR", header);
-			Chunk(png, "IDAT", zipped.ToArray());
-			Chunk(png, "IEND", new byte[0]);
-			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, filename), png.ToArray());
-		}
-
-		static void Big(byte[] b, int at, int v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
-
-		static void Chunk(Stream s, string type, byte[] data)
-		{
-			var b = new byte[12 + data.Length];
-			Big(b, 0, data.Length);
-			for (int i = 0; i < 4; i++) b[4 + i] = (byte)type[i];
-			Array.Copy(data, 0, b, 8, data.Length);
-			uint crc = 0xFFFFFFFF;
-			for (int i = 4; i < 8 + data.Length; i++)
-			{
-				crc ^= b[i];
-				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
-			}
-			Big(b, 8 + data.Length, (int)~crc);
-			s.Write(b, 0, b.Length);
-		}
+		/// <summary>Nothing is rendered, so no file is written.</summary>
+		public static void CaptureScreenshot(string filename) { }
 	}
 }

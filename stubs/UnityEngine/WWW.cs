@@ -10,18 +10,15 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task task;
-		string _text = "", _error;
+		string _text = "";
 
 		public WWW(string url)
 		{
 			task = Fetch(url);
 		}
 
-		public bool isDone { get { return task.IsCompleted; } }
 		/// <summary>The answer's body ("" until done or on failure).</summary>
-		public string text { get { return isDone ? _text : ""; } }
-		/// <summary>Null on success; otherwise what went wrong (e.g. "404 Not Found").</summary>
-		public string error { get { return isDone ? _error : null; } }
+		public string text { get { return task.IsCompleted ? _text : ""; } }
 		public override bool keepWaiting { get { task.Wait(); return false; } }
 
 		async Task Fetch(string target)
@@ -29,12 +26,9 @@ namespace UnityEngine
 			try
 			{
 				using (var response = await client.GetAsync(target).ConfigureAwait(false))
-				{
 					_text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-					if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
-				}
 			}
-			catch (Exception e) { _error = e.Message; }
+			catch (Exception) { }
 		}
 	}
 }

@@ -1,11 +1,10 @@
 // Stand-in for the uPromise library's deferreds: the game makes them and resolves the plain one;
-// nothing waits on them, so they only hold whether they were resolved.
+// nothing waits on them, so resolving one does nothing.
 namespace uPromise
 {
 	public class Deferred
 	{
-		internal bool resolved;
-		public void Resolve() { resolved = true; }
+		public void Resolve() { }
 	}
 
 	public class Deferred<T> { }
