@@ -118,7 +118,6 @@ public class CarControl : MonoBehaviour {
 	/// Callers set this to stop the stuck boost; CrashCheck reads it as timedCrashEnabled.
 	/// </summary>
 	public bool timedCrashDisableOverride {
-		get { return !crashCheck.timedCrashEnabled; }
 		set { crashCheck.timedCrashEnabled = !value; }
 	}
 

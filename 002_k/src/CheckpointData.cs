@@ -6,8 +6,8 @@ using System.Runtime.Serialization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Checkpoint state saved through ISerializable. Obscured fields are written in their encrypted
-/// form, so the saved entries never hold the plain values.
+/// Checkpoint state, saved as JSON (UserData.SavedCheckpoint) through its public members and the
+/// two pool strings marked JsonProperty.
 /// </summary>
 public class CheckpointData : ISerializable {
 	public CheckpointData() { }

@@ -79,7 +79,6 @@ public class GalaxyMapQuest : MonoBehaviour
         coinFrame.SetActive(false);
         junkFrame.SetActive(false);
         characterFrame.SetActive(false);
-        paintFrame.SetActive(false);
     }
 
     private void Start()

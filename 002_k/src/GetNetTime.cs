@@ -32,16 +32,11 @@ public class GetNetTime : MonoBehaviour {
 			
 
 		}
-		// A failed request leaves the stored time as it is, so the energy owed is granted by the
-		// next request that succeeds.
-		double ms;
-		if (!double.TryParse(timeStr, out ms))
-			yield break;
 		
 		time = DateTime.MinValue;//DateTime 类的MinValue 字段表示最小可能的 DateTime 值，它等效于 0001 年 1 月 1 日 0:00:00.000（公历）。
 		// The epoch is converted to local time, so this time and the stored one are both local.
 		DateTime startTime=TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));//该方法将当前时区的 Universal Time (UTC) 转换为本地时间。
-		time = startTime.AddMilliseconds (ms);
+		time = startTime.AddMilliseconds (Convert.ToDouble (timeStr));
 		Debug.Log("time00="+time);
 		TimeInterval();
 	}

@@ -107,18 +107,6 @@ public class RewardSpinnerUI : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Closes the wheel without spinning.
-	/// </summary>
-	public void HideRewardSpinner()
-	{
-		if (!visible || spinning)
-		{
-			return;
-		}
-		Hide();
-	}
-
 	void StartSpin(bool watchedAd)
 	{
 		spinning = true;

@@ -85,7 +85,7 @@ public static class GalaxyMapScene
 		quest.junkNumber = global::Build.Add<TextMeshProUGUI>("Number", quest.junkFrame.transform);
 		quest.characterFrame = global::Build.Object("Character", quest.rewardsFrame);
 		quest.characterImage = global::Build.Add<Image>("Image", quest.characterFrame.transform);
-		quest.paintFrame = global::Build.Object("Paint", quest.rewardsFrame);
+		quest.paintFrame = global::Build.Object("Paint", quest.rewardsFrame, false);
 		quest.paintImage = global::Build.Add<Image>("Image", quest.paintFrame.transform);
 		return quest;
 	}

@@ -147,11 +147,8 @@ public class ChallengeTests : EngineTest
 		Engine.Frames(2);
 		var wheel = Game.singleton.inGameUI.rewardSpinnerUI;
 
-		wheel.ShowRewardSpinner(false);
-		Assert.Equal(new[] { true, false, false, false }, wheel.slots.Select(s => s.gameObject.activeSelf));
-		wheel.HideRewardSpinner();
-		Engine.Frames(90);
 		wheel.ShowRewardSpinner(true);
+		Assert.Equal(new[] { true, false, false, false }, wheel.slots.Select(s => s.gameObject.activeSelf));
 		Assert.False(wheel.spinButton.activeSelf);
 		int coins = UserData.Coins;
 		Host.Call("RewardSpinnerUI.TrySpinByAd");

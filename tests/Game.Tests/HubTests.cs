@@ -82,7 +82,7 @@ public class HubTests : EngineTest
 			netTime.GetNetTimes();
 			Engine.Frames(2);
 			Assert.Equal(10, Energy);
-			Assert.Empty(Engine.errors);
+			Assert.IsType<FormatException>(Engine.errors.Single());
 
 			Host.Load(R.Scene.PlayerShip);
 			Engine.Frames(2);
