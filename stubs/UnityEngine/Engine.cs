@@ -64,7 +64,7 @@ namespace UnityEngine
 			assets.Clear();
 			deferDepth = 0; pendingScene = null; currentScene = ""; fixedAccumulator = 0; inFrame = false;
 			Time.Reset();
-			Random.InitState(0);
+			Random.InitState(Environment.TickCount);
 			Physics2D.Reset();
 			SceneManager.Reset();
 		}

@@ -256,7 +256,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random(0);
+		/// <summary>Seeded from the clock at each launch (and Engine.Reset), as Unity seeds it.</summary>
+		static System.Random rng = new System.Random(Environment.TickCount);
 		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }

@@ -136,6 +136,8 @@ public class GarageTests : EngineTest
 	[Fact]
 	public void ACratePartEquippedFromAnotherTabGetsItsDecorationOnTheCarAndItsStatsOnTheBars()
 	{
+		// A fixed draw: the crate's roll gives the one missing part (a roll misses it 1 time in 1001).
+		UnityEngine.Random.InitState(0);
 		Unlocked.UnlockEverything();
 		Unlocked.RemoveSingleUnlockPart(Parts.Back.Classic);
 		UserData.DoubleUnlockedCounter = 1000;
