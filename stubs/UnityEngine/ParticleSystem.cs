@@ -1,5 +1,5 @@
-// Stand-in for Unity's ParticleSystem: nothing is drawn; the play state, the particles emitted and
-// the emission module's values are held.
+// Stand-in for Unity's ParticleSystem: nothing is drawn or emitted; the emission module's values
+// are held.
 namespace UnityEngine
 {
 	public class ParticleSystem : Component
