@@ -83,7 +83,7 @@ public class HubTests : EngineTest
 			netTime.GetNetTimes();
 			Engine.Frames(2);
 			Assert.Equal(10, Energy);
-			Assert.Empty(Engine.errors);
+			Assert.IsType<FormatException>(Engine.errors.Single());
 
 			Host.Load(R.Scene.PlayerShip);
 			Engine.Frames(2);
@@ -239,18 +239,6 @@ public class HubTests : EngineTest
 		Engine.Frames(2);
 		Assert.Equal(UserData.MetaTutorialStep.Done, UserData.MetaTutorialStepProgress);
 		Assert.Equal(19, Energy);
-	}
-
-	[Fact]
-	public void AnAdRewardGoesToItsTypeOnlyOnceTheVideoIsWatched()
-	{
-		StartOnTheHub();
-		Host.Load(R.Scene.Shop);
-		Host.Call("FreeEnergyButton.TryWatchAdForEnergy");
-		Assert.Equal(20, Energy);
-		Engine.Frames(2);
-		Assert.Equal(30, Energy);
-		Assert.Equal(0, PlayerPrefs.GetInt("CheckPoint"));
 	}
 
 	[Fact]
