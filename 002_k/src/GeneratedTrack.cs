@@ -196,7 +196,8 @@ public class GeneratedTrack : MonoBehaviour {
 
 	/// <summary>
 	/// A rival from the car pool, driven by its ComputerControl with a seed from this part. An
-	/// assassin carries the assassin's gun. The rival releases itself, so it is not kept here.
+	/// assassin carries the assassin's gun; any other rival is one of the racers, counted in the
+	/// race position until it is released. The rival releases itself, so it is not kept here.
 	/// </summary>
 	void PlaceRival(float x, bool assassin) {
 		RaycastHit2D hit = GroundAt(x);
@@ -213,9 +214,14 @@ public class GeneratedTrack : MonoBehaviour {
 		ai.Setup(random.Next(), assassin ? 1f : difficulty);
 		if (assassin) {
 			car.GetComponentInChildren<GunControl>().SetGunSettings(GunSettings.assassin);
+		} else {
+			Game.singleton.trackGen.RegisterRaceCar(ai);
 		}
 
-		car.GetComponent<PoolReference>().willReleaseHandler = () => Game.battleSystem.SignoffTarget(car.combatTarget);
+		car.GetComponent<PoolReference>().willReleaseHandler = () => {
+			Game.battleSystem.SignoffTarget(car.combatTarget);
+			Game.singleton.trackGen.RemoveRaceCar(ai);
+		};
 		Game.battleSystem.RegisterTarget(car.combatTarget);
 	}
 

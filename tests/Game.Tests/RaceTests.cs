@@ -58,6 +58,14 @@ public class RaceTests : EngineTest
 	public void TodaysTrackIsTheSameOnEveryRunStreamedAheadAndReleasedBehindWithCoinsPositionAndClock()
 	{
 		OpenRace();
+		// The rival placed ahead counts as a racer: the race opens last, and a wrecked one is passed.
+		Engine.Frames(2);
+		Assert.Equal(GameValues.NUMBER_OF_OPPONENTS + 1, game.trackGen.position);
+		var rival = game.trackGen.raceCars.Single();
+		rival.car.combatTarget.Crash(DamageSource.Bullet);
+		Engine.Frames(2);
+		Assert.Empty(game.trackGen.raceCars);
+		Assert.Equal(GameValues.NUMBER_OF_OPPONENTS, game.trackGen.position);
 		var seen = new List<string>();
 		int coins = 0;
 		Drive(() => { seen.AddRange(Parts().Except(seen)); coins = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
