@@ -91,6 +91,8 @@ public class CheckPointUI : MonoBehaviour {
         }
 
         checkpointCostLabel.text = checkpointCost.ToString();
+        // Hidden unless one of the two checks below shows it.
+        freeCheckpointsButton.SetActive(false);
         // Each visit with a stored "CheckPoint" count above zero shows the free button and uses up
         // one of the count.
         if (PlayerPrefs.GetInt("CheckPoint") > 0) {

@@ -187,12 +187,16 @@ public class RaceTests : EngineTest
 	{
 		OpenRace();
 		UserData.Coins = 1000;
+		// One free checkpoint, from the shop's ad: its button shows at the first checkpoint only.
+		PlayerPrefs.SetInt("CheckPoint", 1);
+		var free = new List<bool>();
 		while (!game.finished)
 		{
 			Assert.True(Drive(() => game.finished || game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
 			if (game.finished) break;
 			// At each checkpoint: unlocked, the car repaired by the shop's ad, and on.
-			Host.Call("CheckPointUI.UnlockByCoins");
+			free.Add(game.inGameUI.checkpointUI.freeCheckpointsButton.activeSelf);
+			Host.Call(free.Count == 1 ? "CheckPointUI.FreeUnlock" : "CheckPointUI.UnlockByCoins");
 			Host.Call("BuyButtons.TryRestoreCar");
 			Host.Call("CheckPointUI.EndCheckPoint");
 			Assert.True(Drive(() => game.menuState == MenuState.Game, 5));
@@ -200,6 +204,8 @@ public class RaceTests : EngineTest
 		int position = game.trackGen.position;
 		long time = (long)(game.time * 1000);
 		Engine.Frames(300);
+		Assert.True(free[0]);
+		Assert.DoesNotContain(true, free.Skip(1));
 
 		Assert.Equal(RaceManager.singleton.TrophyForPosition(position), RaceManager.singleton.TrophyToday());
 		Assert.Equal(time, RaceManager.singleton.RaceDayDataToday().time);
