@@ -1,6 +1,6 @@
-// Settings: no script of its own in the game; its menu music, the transition panel, whose
-// TransitionTo is the way back to the ship and on to the credits, and the audio panel: the
-// AudioSystem's music and sound mute buttons.
+// Settings: its menu music, the transition panel, whose TransitionTo is the way back to the ship
+// and on to the credits, the audio panel: the AudioSystem's music and sound mute buttons, and the
+// other panel: SettingsEvents' battery saver and reset buttons, and the modal that asks first.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,5 +18,22 @@ public static class SettingsScene
 		var audio = ExtrasPrefabs.AudioSystem(panel);
 		audio.muteMusicButton = ExtrasPrefabs.Button("MusicButton", panel, audio.ToggleMusic).gameObject.AddComponent<Image>();
 		audio.muteSFXButton = ExtrasPrefabs.Button("SfxButton", panel, audio.ToggleSFX).gameObject.AddComponent<Image>();
+
+		var settings = global::Build.Add<SettingsEvents>("OtherPanel", canvas);
+		var other = settings.transform;
+		ExtrasPrefabs.Label("Title", other, LocaleKey.SettingsOtherTitle);
+		var batterySaver = ExtrasPrefabs.Button("BatterySaverButton", other, settings.ToggleBatterySaver).transform;
+		ExtrasPrefabs.Label("Label", batterySaver, LocaleKey.SettingsBatterySaverLabel);
+		settings.batterySaverCheckmark = global::Build.Object("Checkmark", batterySaver);
+		ExtrasPrefabs.Label("Label", ExtrasPrefabs.Button("ResetButton", other, settings.AskResetUserData).transform, LocaleKey.SettingsResetUserDataLabel);
+
+		// Held active: it hides itself on waking, over its dimmer.
+		var dimmer = HubPrefabs.Dimmer(canvas);
+		var modal = global::Build.Add<ModalUI>("Modal", canvas);
+		modal.dimmerPanel = dimmer;
+		modal.titleLabel = HubPrefabs.Label("Title", modal.transform);
+		modal.messageLabel = HubPrefabs.Label("Message", modal.transform);
+		ExtrasPrefabs.Label("Label", ExtrasPrefabs.Button("YesButton", modal.transform, settings.ResetUserData).transform, LocaleKey.ModalConfirmButtonTitle);
+		ExtrasPrefabs.Button("NoButton", modal.transform, modal.Hide);
 	}
 }

@@ -74,7 +74,7 @@ public class ExtrasTests : EngineTest
 		Host.Start(false);
 		Assert.Equal("Today's race", Live<PlayerShipEvents>().menuScaleTweens[0].GetComponentInChildren<SuperTextMesh>().Text);
 		Host.Load(R.Scene.Settings);
-		Assert.Equal(new[] { "Settings", "Audio" }, Object.FindObjectsOfType<LocalizeTMP>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
+		Assert.Equal(new[] { "Settings", "Audio", "Other", "Battery saver", "Reset progress" }, Object.FindObjectsOfType<LocalizeTMP>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
 	}
 
 	[Fact]

@@ -315,22 +315,46 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void TheBatterySaverSetsTheFrameRateAndADebugBuildShowsTheSeed()
+	public void TheBatterySaverSetsTheFrameRateADebugBuildShowsTheSeedAndAResetAsksThenStartsOver()
 	{
 		Host.Start(true);
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
-		UserData.BatterySaverEnabled = true;
+		Host.Load(R.Scene.Settings);
+		Engine.Frames(1);
+		var check = UnityEngine.Object.FindObjectOfType<SettingsEvents>().batterySaverCheckmark;
+		Assert.False(check.activeSelf);
+		Host.Call("SettingsEvents.ToggleBatterySaver");
+		Assert.True(check.activeSelf);
+		Assert.Equal(30, Application.targetFrameRate);
 		Host.Load(R.Scene.Game);
 		Assert.Equal(30, Application.targetFrameRate);
 		Engine.Frames(40);
 		Assert.Equal("seed " + RaceManager.singleton.seed, UnityEngine.Object.FindObjectOfType<DebugUI>().text.Text);
 
 		Restart();
-		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
-		UserData.BatterySaverEnabled = false;
+		Host.Load(R.Scene.Settings);
+		Engine.Frames(1);
+		Assert.True(UnityEngine.Object.FindObjectOfType<SettingsEvents>().batterySaverCheckmark.activeSelf);
+		Host.Call("SettingsEvents.ToggleBatterySaver");
 		Host.Load(R.Scene.Game);
 		Assert.Equal(60, Application.targetFrameRate);
 		Engine.Frames(40);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<DebugUI>());
+
+		// The reset asks first: no keeps everything, yes wipes it and starts over as a new player.
+		Host.Load(R.Scene.Settings);
+		UserData.Coins = 100;
+		Host.Call("SettingsEvents.AskResetUserData");
+		Assert.Equal("Are you sure?", ModalUI.singleton.titleLabel.text);
+		Host.Call("ModalUI.Hide");
+		Assert.False(ModalUI.singleton.IsVisible || ModalUI.singleton.gameObject.activeSelf);
+		Assert.Equal(100, UserData.Coins);
+		Host.Call("SettingsEvents.AskResetUserData");
+		Host.Call("SettingsEvents.ResetUserData");
+		Assert.Equal(0, UserData.Coins);
+		Assert.Equal(UserData.MetaTutorialStep.Intro, UserData.MetaTutorialStepProgress);
+		Assert.False(Unlocked.IsLocked(global::Parts.Character.chicken));
+		Assert.Same(game.tutorialTrackGen, game.trackGen);
+		Assert.Empty(Engine.errors);
 	}
 }
