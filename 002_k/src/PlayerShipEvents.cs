@@ -29,6 +29,7 @@ public class PlayerShipEvents : BaseBehavior {
 	public DimmerPanel dimmer;
 	public ClockUI clockPanel;
 	public SpecialOfferUI specialOfferUI;
+	public DoYouLikeUsUI doYouLikeUsUI;
 	public UIPlaySplit playSplit;
 
     public AudioSource wooshSound;
@@ -155,6 +156,9 @@ public class PlayerShipEvents : BaseBehavior {
 
 			if (UserData.LimitedOfferShownInShip == 1)
 				notificationBlipOnShopButton.enabled = true;
+
+			if (doYouLikeUsUI.TimeToAskForReview())
+				doYouLikeUsUI.ShowReview();
 		}
 
 		Array levels = Enum.GetValues(typeof(TrackEnvironment));

@@ -82,6 +82,7 @@ public static class PlayerShipScene
 		ship.specialOfferUI = offer;
 
 		ExtrasPrefabs.Popups(canvas, menu);
+		ship.doYouLikeUsUI = canvas.GetComponentInChildren<DoYouLikeUsUI>(true);
 
 		ship.giftPrefab = HubPrefabs.TrophyGift();
 		ship.uiCamera = global::Build.Add<Camera>("UICamera");

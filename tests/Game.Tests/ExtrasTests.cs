@@ -83,10 +83,9 @@ public class ExtrasTests : EngineTest
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		PlayerPrefs.SetInt("cross_promo_rollover_index", 12);
 		Host.Start(false);
+		Engine.Frames(1);
+		// The hub asks when due.
 		var rate = Any<DoYouLikeUsUI>();
-		Assert.False(rate.gameObject.activeSelf);
-		Assert.True(rate.TimeToAskForReview());
-		Host.Call("DoYouLikeUsUI.ShowReview");
 		Assert.True(rate.gameObject.activeSelf);
 		Host.Call("DoYouLikeUsUI.NoLike");
 		Engine.Frames(30);
