@@ -32,7 +32,7 @@ public class BossBattleTrackGenerator : TrackGenerator {
 		boss.objectFollow.followTarget = playerCar.body.transform;
 		if (unlockPlayer == null)
 			unlockPlayer = delegate {
-				Game.singleton.SetMenuState(MenuState.Game, false);
+				Game.singleton.StartTracking();
 			};
 
 		Utils.DelayedBlock(unlockPlayer, 1f);

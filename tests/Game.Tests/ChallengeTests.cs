@@ -42,6 +42,18 @@ public class ChallengeTests : EngineTest
 		Engine.Frames(90);
 	}
 
+	/// <summary>Where the challenge's ghost is at the race time, from its replay.</summary>
+	static float GhostX(Game game)
+	{
+		ReplayData replay;
+		using (var reader = new BsonReader(new System.IO.MemoryStream(RaceManager.singleton.Challenge.replayData.bytes)))
+			replay = new JsonSerializer().Deserialize<ReplayData>(reader);
+		replay.Positions.LerpMethod = Vector2.Lerp;
+		Vector2 expected;
+		Assert.True(replay.Positions.FindValueForTime(Time.time - game.startTime, out expected));
+		return expected.x;
+	}
+
 	[Fact]
 	public void TheMapUnlocksPacksFromProgressKeepsItsScrollAndStartsAChallengeForOneEnergy()
 	{
@@ -84,14 +96,7 @@ public class ChallengeTests : EngineTest
 
 		Host.Call("GameplayUI.SkipBuffStartGame");
 		run(900);
-		var ghost = game.trackGen.raceCars.Single().car;
-		ReplayData replay;
-		using (var reader = new BsonReader(new System.IO.MemoryStream(RaceManager.singleton.Challenge.replayData.bytes)))
-			replay = new JsonSerializer().Deserialize<ReplayData>(reader);
-		replay.Positions.LerpMethod = Vector2.Lerp;
-		Vector2 expected;
-		Assert.True(replay.Positions.FindValueForTime(Time.time - game.startTime, out expected));
-		Assert.Equal(expected.x, ghost.position.x, 2);
+		Assert.Equal(GhostX(game), game.trackGen.raceCars.Single().car.position.x, 2);
 
 		Host.Call("CarControl.Boost", "3", "True");
 		run(240);
@@ -177,6 +182,8 @@ public class ChallengeTests : EngineTest
 		Assert.All(game.trackGen.activeGeneratedTracks, t => Assert.IsType<BossStraightTrack>(t));
 		Engine.Frames(60);
 		Assert.Equal(MenuState.Game, game.menuState);
+		// The clock starts as the player is let go, so the ghost drives along its replay.
+		Assert.Equal(GhostX(game), game.trackGen.raceCars.Single(c => c.GetComponent<CarRecorder>()).car.position.x, 2);
 		var boss = Object.FindObjectOfType<Boss>();
 		Assert.Equal(game.playerCar.body.transform.position + new Vector3(12, 5), boss.transform.position);
 		Assert.NotNull(Object.FindObjectOfType<BulletControl>());
