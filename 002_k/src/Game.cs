@@ -235,6 +235,7 @@ public class Game : MonoBehaviour {
 	}
 
 	public void TransferTrackGenToGame () {
+		gameTrackGen.seed = trackGen.seed;
 		gameTrackGen.TransferTrackGen(tutorialTrackGen);
 		gameTrackGen.gameObject.SetActive(true);
 		trackGen = gameTrackGen;

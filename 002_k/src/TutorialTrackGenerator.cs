@@ -21,6 +21,13 @@ public class TutorialTrackGenerator : TrackGenerator
 	/// </summary>
 	const float LESSON_LEAD = 20f;
 
+	/// <summary>
+	/// Where the checkpoint's piece starts in an unbroken run, past the lessons before it: two
+	/// straights (28 each), the rock (70), three flips (80 each), the enemy (28) and a straight (28).
+	/// A resumed run is laid from here, so it finishes where an unbroken one does.
+	/// </summary>
+	const float CHECKPOINT_X = 422f;
+
 	static readonly Lesson[] course = {
 		Lesson.Straight, Lesson.Straight, Lesson.Obstacle, Lesson.Flip, Lesson.Flip, Lesson.Flip,
 		Lesson.Combat, Lesson.Straight, Lesson.Checkpoint
@@ -66,11 +73,11 @@ public class TutorialTrackGenerator : TrackGenerator
 			new PriorityPoolEntry<Interactive>(Interactive.EnemyToShoot, 0, 0, 0)
 		}, 0);
 
-		trackStartPosition = Vector2.zero;
 		lessons.Clear();
 		flips = 0;
 		finishPlaced = false;
 		resumed = UserData.MetaTutorialStepProgress == UserData.MetaTutorialStep.Checkpoint;
+		trackStartPosition = new Vector2(resumed ? CHECKPOINT_X : 0f, 0f);
 		nextPiece = resumed ? System.Array.IndexOf(course, Lesson.Checkpoint) : 0;
 
 		playerCar.motorEnabled = false;

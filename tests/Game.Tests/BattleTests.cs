@@ -91,8 +91,10 @@ public class BattleTests : EngineTest
 		Assert.True(Play(() => game.finished, 30));
 		Assert.Equal(UserData.MetaTutorialStep.Finish, step);
 		Assert.True(car.position.x > GameValues.TUTORIAL_TRACK_SIZE);
+		var laid = game.trackGen.activeGeneratedTracks.Select(t => t.name.Split(' ')[0] + " " + t.startPathPoint.position).ToList();
 		Assert.True(Play(() => game.trackGen == game.gameTrackGen, 5));
 		Assert.False(game.tutorialTrackGen.enabled);
+		Assert.Equal((string)RaceManager.singleton.seed, (string)game.gameTrackGen.seed);
 		Assert.Equal(new[] {
 			"Welcome! Let's learn the basics.", "Your car drives forward on its own.", "Tap the screen to jump.",
 			"Nice jump!", "Jump over the obstacle ahead.",
@@ -104,6 +106,15 @@ public class BattleTests : EngineTest
 		// The daily generator streams its own parts on past the finish.
 		Assert.True(Play(() => game.gameTrackGen.activeGeneratedTracks.Any(t => !t.name.StartsWith("Tutorial") && !t.name.StartsWith("Finish") && !t.name.StartsWith("CheckPoint")), 30));
 		Assert.True(game.gameTrackGen.position > 0);
+
+		// Closed at its checkpoint instead, the tutorial resumes there and ends where this run did.
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Checkpoint;
+		Restart();
+		Host.Load(R.Scene.Game);
+		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.unlockItems[0].started, 10));
+		Host.Call("CheckPointUI.EndCheckPoint");
+		Assert.True(Play(() => game.finished, 30));
+		Assert.Equal(laid, game.trackGen.activeGeneratedTracks.Select(t => t.name.Split(' ')[0] + " " + t.startPathPoint.position));
 		Assert.Empty(Engine.errors);
 	}
 
