@@ -75,7 +75,7 @@ public class ExtrasTests : EngineTest
 		StartOnTheHub();
 		Assert.Equal("Today's race", Live<PlayerShipEvents>().menuScaleTweens[0].GetComponentInChildren<SuperTextMesh>().Text);
 		Host.Load(R.Scene.Settings);
-		Assert.Equal(new[] { "Settings", "Audio" }, Object.FindObjectsOfType<LocalizeTMP>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
+		Assert.Equal(new[] { "Settings", "Audio", "Other", "Battery saver", "Reset progress" }, Object.FindObjectsOfType<LocalizeTMP>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
 	}
 
 	[Fact]
@@ -84,10 +84,9 @@ public class ExtrasTests : EngineTest
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		PlayerPrefs.SetInt("cross_promo_rollover_index", 12);
 		Host.Start(false);
+		Engine.Frames(1);
+		// The hub asks when due.
 		var rate = Any<DoYouLikeUsUI>();
-		Assert.False(rate.gameObject.activeSelf);
-		Assert.True(rate.TimeToAskForReview());
-		rate.ShowReview();
 		Assert.True(rate.gameObject.activeSelf);
 		Host.Call("DoYouLikeUsUI.NoLike");
 		Engine.Frames(30);

@@ -109,7 +109,12 @@ public class HubTests : EngineTest
 	{
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		Host.Start(false);
+		// The rate-us prompt and the limited offer come up over the hub first.
 		Engine.Frames(2);
+		Host.Call("DoYouLikeUsUI.Dismiss");
+		Engine.Frames(40);
+		Host.Call("SpecialOfferUI.HideModal");
+		Engine.Frames(30);
 		Host.Call("PlayerShipEvents.TryEverydayReward");
 		Engine.Frames(2);
 		Assert.Equal(200, UserData.Coins);

@@ -58,6 +58,14 @@ public class RaceTests : EngineTest
 	public void TodaysTrackIsTheSameOnEveryRunStreamedAheadAndReleasedBehindWithCoinsPositionAndClock()
 	{
 		OpenRace();
+		// The rival placed ahead counts as a racer: the race opens last, and a wrecked one is passed.
+		Engine.Frames(2);
+		Assert.Equal(GameValues.NUMBER_OF_OPPONENTS + 1, game.trackGen.position);
+		var rival = game.trackGen.raceCars.Single();
+		rival.car.combatTarget.Crash(DamageSource.Bullet);
+		Engine.Frames(2);
+		Assert.Empty(game.trackGen.raceCars);
+		Assert.Equal(GameValues.NUMBER_OF_OPPONENTS, game.trackGen.position);
 		var seen = new List<string>();
 		int coins = 0;
 		Drive(() => { seen.AddRange(Parts().Except(seen)); coins = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
@@ -179,12 +187,16 @@ public class RaceTests : EngineTest
 	{
 		OpenRace();
 		UserData.Coins = 1000;
+		// One free checkpoint, from the shop's ad: its button shows at the first checkpoint only.
+		PlayerPrefs.SetInt("CheckPoint", 1);
+		var free = new List<bool>();
 		while (!game.finished)
 		{
 			Assert.True(Drive(() => game.finished || game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
 			if (game.finished) break;
 			// At each checkpoint: unlocked, the car repaired by the shop's ad, and on.
-			Host.Call("CheckPointUI.UnlockByCoins");
+			free.Add(game.inGameUI.checkpointUI.freeCheckpointsButton.activeSelf);
+			Host.Call(free.Count == 1 ? "CheckPointUI.FreeUnlock" : "CheckPointUI.UnlockByCoins");
 			Host.Call("BuyButtons.TryRestoreCar");
 			Host.Call("CheckPointUI.EndCheckPoint");
 			Assert.True(Drive(() => game.menuState == MenuState.Game, 5));
@@ -192,6 +204,8 @@ public class RaceTests : EngineTest
 		int position = game.trackGen.position;
 		long time = (long)(game.time * 1000);
 		Engine.Frames(300);
+		Assert.True(free[0]);
+		Assert.DoesNotContain(true, free.Skip(1));
 
 		Assert.Equal(RaceManager.singleton.TrophyForPosition(position), RaceManager.singleton.TrophyToday());
 		Assert.Equal(time, RaceManager.singleton.RaceDayDataToday().time);
@@ -301,22 +315,47 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void TheBatterySaverSetsTheFrameRateAndADebugBuildShowsTheSeed()
+	public void TheBatterySaverSetsTheFrameRateADebugBuildShowsTheSeedAndAResetAsksThenStartsOver()
 	{
 		Host.Start(true);
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
-		UserData.BatterySaverEnabled = true;
+		Host.Load(R.Scene.Settings);
+		Engine.Frames(1);
+		var check = UnityEngine.Object.FindObjectOfType<SettingsEvents>().batterySaverCheckmark;
+		Assert.False(check.activeSelf);
+		Host.Call("SettingsEvents.ToggleBatterySaver");
+		Assert.True(check.activeSelf);
+		Assert.Equal(30, Application.targetFrameRate);
 		Host.Load(R.Scene.Game);
 		Assert.Equal(30, Application.targetFrameRate);
 		Engine.Frames(40);
 		Assert.Equal("seed " + RaceManager.singleton.seed, UnityEngine.Object.FindObjectOfType<DebugUI>().text.Text);
 
 		Restart();
-		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
-		UserData.BatterySaverEnabled = false;
+		Host.Load(R.Scene.Settings);
+		Engine.Frames(1);
+		Assert.True(UnityEngine.Object.FindObjectOfType<SettingsEvents>().batterySaverCheckmark.activeSelf);
+		Host.Call("SettingsEvents.ToggleBatterySaver");
 		Host.Load(R.Scene.Game);
 		Assert.Equal(60, Application.targetFrameRate);
 		Engine.Frames(40);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<DebugUI>());
+
+		// The reset asks first: no keeps everything, yes wipes it and starts over as a new player.
+		Host.Load(R.Scene.Settings);
+		UserData.Coins = 100;
+		Host.Call("SettingsEvents.AskResetUserData");
+		Assert.Equal("Are you sure?", ModalUI.singleton.titleLabel.text);
+		Host.Call("ModalUI.Hide");
+		Engine.Frames(30);
+		Assert.False(ModalUI.singleton.IsVisible || ModalUI.singleton.gameObject.activeSelf);
+		Assert.Equal(100, UserData.Coins);
+		Host.Call("SettingsEvents.AskResetUserData");
+		Host.Call("SettingsEvents.ResetUserData");
+		Assert.Equal(0, UserData.Coins);
+		Assert.Equal(UserData.MetaTutorialStep.Intro, UserData.MetaTutorialStepProgress);
+		Assert.False(Unlocked.IsLocked(global::Parts.Character.chicken));
+		Assert.Same(game.tutorialTrackGen, game.trackGen);
+		Assert.Empty(Engine.errors);
 	}
 }
