@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using HedgehogTeam.EasyTouch;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
 using UnityEngine;
@@ -13,64 +12,7 @@ using Object = UnityEngine.Object;
 
 public class BattleTests : EngineTest
 {
-	static Game game { get { return Game.singleton; } }
-	static CarControl car { get { return Game.singleton.playerCar; } }
 	static UserData.MetaTutorialStep step { get { return UserData.MetaTutorialStepProgress; } }
-
-	bool holding;
-	readonly List<string> said = new List<string>();
-
-	static void OpenRace(bool editor = false)
-	{
-		Host.Start(editor);
-		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
-		Host.Load(R.Scene.Game);
-	}
-
-	static Crosshair ShownCrosshair()
-	{
-		return Object.FindObjectsOfType<Crosshair>().FirstOrDefault(c => c.state == Crosshair.State.Shown);
-	}
-
-	/// <summary>Runs frames until done as a player plays: reads each dialog line and taps on, jumps
-	/// the warned obstacle or a rock just ahead, taps a crosshair that shows (when fighting) and, in
-	/// a battle, taps on the enemy to shoot.</summary>
-	bool Play(Func<bool> done, int maxSeconds, bool fight = true)
-	{
-		for (int frame = 0; frame < maxSeconds * 60; frame++)
-		{
-			if (done()) return true;
-			var dialog = game.inGameUI.dialog;
-			if (game.menuState == MenuState.Dialog && frame % 10 == 0)
-			{
-				if (!dialog.dialogText.reading) said.Add(dialog.dialogText.label.text);
-				Host.Call("Dialog.Tap");
-			}
-			if (game.menuState == MenuState.Game && !Game.battleSystem.inBattle)
-			{
-				bool obstacle = game.inGameUI.warningUI.gameObject.activeSelf
-					|| Object.FindObjectsOfType<Obstacle>().Any(o => o.transform.position.x - car.position.x > 0 && o.transform.position.x - car.position.x < 9);
-				if (!holding && obstacle && car.isGrounded) Touch(EasyTouch.EvtType.On_TouchStart);
-				else if (holding && !car.jumpInput) Touch(EasyTouch.EvtType.On_TouchUp);
-				if (fight && frame % 30 == 0 && ShownCrosshair() != null) Host.Call("CrosshairButton.OnPointerDown");
-			}
-			else if (Game.battleSystem.inBattle && frame % 20 == 0)
-			{
-				var enemy = Object.FindObjectsOfType<ComputerControl>().Where(c => c.enabled && !c.car.combatTarget.crashed)
-					.OrderBy(c => Mathf.Abs(c.car.position.x - car.position.x)).FirstOrDefault();
-				if (enemy != null) EasyTouch.Fire(new Gesture { type = EasyTouch.EvtType.On_TouchStart, startPosition = Camera.main.WorldToScreenPoint(enemy.car.body.transform.position) });
-			}
-			else if (Game.battleSystem.inBattle && frame % 20 == 1) EasyTouch.Fire(new Gesture { type = EasyTouch.EvtType.On_TouchUp });
-			Engine.Frame();
-		}
-		return done();
-	}
-
-	void Touch(EasyTouch.EvtType type)
-	{
-		holding = type == EasyTouch.EvtType.On_TouchStart;
-		EasyTouch.Fire(new Gesture { type = type });
-	}
 
 	[Fact]
 	public void AFirstRunIsTheTutorialWhoseStepsAdvanceAndTheDailyGeneratorTakesOverAtTheFinish()
@@ -79,19 +21,19 @@ public class BattleTests : EngineTest
 		Assert.Equal(UserData.MetaTutorialStep.Intro, step);
 		Assert.Same(game.tutorialTrackGen, game.trackGen);
 
-		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 60));
+		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 60, true));
 		Assert.Equal(UserData.MetaTutorialStep.Checkpoint, step);
 		Assert.Equal(game.time, UserData.TutorialCheckpointTime);
-		Assert.True(Play(() => said.Contains("Checkpoint unlocked! Let's go.") && !game.inGameUI.dialog.gameObject.activeSelf, 10));
+		Assert.True(Play(() => said.Contains("Checkpoint unlocked! Let's go.") && !game.inGameUI.dialog.gameObject.activeSelf, 10, true));
 		Assert.Equal(MenuState.CheckPoint, game.menuState);
 		Assert.Null(UserData.SavedCheckpoint);
 		Host.Call("CheckPointUI.EndCheckPoint");
 
-		Assert.True(Play(() => game.finished, 30));
+		Assert.True(Play(() => game.finished, 30, true));
 		Assert.Equal(UserData.MetaTutorialStep.Finish, step);
 		Assert.True(car.position.x > GameValues.TUTORIAL_TRACK_SIZE);
 		var laid = game.trackGen.activeGeneratedTracks.Select(t => t.name.Split(' ')[0] + " " + t.startPathPoint.position).ToList();
-		Assert.True(Play(() => game.trackGen == game.gameTrackGen, 5));
+		Assert.True(Play(() => game.trackGen == game.gameTrackGen, 5, true));
 		Assert.False(game.tutorialTrackGen.enabled);
 		Assert.Equal((string)RaceManager.singleton.seed, (string)game.gameTrackGen.seed);
 		Assert.Equal(new[] {
@@ -103,16 +45,16 @@ public class BattleTests : EngineTest
 			"You finished the tutorial!" }, said);
 
 		// The daily generator streams its own parts on past the finish.
-		Assert.True(Play(() => game.gameTrackGen.activeGeneratedTracks.Any(t => !t.name.StartsWith("Tutorial") && !t.name.StartsWith("Finish") && !t.name.StartsWith("CheckPoint")), 30));
+		Assert.True(Play(() => game.gameTrackGen.activeGeneratedTracks.Any(t => !t.name.StartsWith("Tutorial") && !t.name.StartsWith("Finish") && !t.name.StartsWith("CheckPoint")), 30, true));
 		Assert.True(game.gameTrackGen.position > 0);
 
 		// Closed at its checkpoint instead, the tutorial resumes there and ends where this run did.
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Checkpoint;
 		Restart();
 		Host.Load(R.Scene.Game);
-		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.unlockItems[0].started, 10));
+		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.unlockItems[0].started, 10, true));
 		Host.Call("CheckPointUI.EndCheckPoint");
-		Assert.True(Play(() => game.finished, 30));
+		Assert.True(Play(() => game.finished, 30, true));
 		Assert.Equal(laid, game.trackGen.activeGeneratedTracks.Select(t => t.name.Split(' ')[0] + " " + t.startPathPoint.position));
 		Assert.Empty(Engine.errors);
 	}
@@ -129,11 +71,11 @@ public class BattleTests : EngineTest
 		var checkpoint = game.trackGen.activeGeneratedTracks[0].GetComponent<CheckpointTrack>();
 		Assert.Equal(checkpoint.checkpoint.targetStop.position.x, car.position.x, 1);
 
-		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.unlockItems[0].started, 10));
+		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.unlockItems[0].started, 10, true));
 		Assert.Equal(42.5f, game.time, 3);
 		Assert.Empty(said);
 		Host.Call("CheckPointUI.EndCheckPoint");
-		Assert.True(Play(() => game.finished, 60));
+		Assert.True(Play(() => game.finished, 60, true));
 		Assert.Equal(UserData.MetaTutorialStep.Finish, step);
 		Assert.Empty(Engine.errors);
 	}
@@ -147,9 +89,9 @@ public class BattleTests : EngineTest
 		for (int i = 0; i < 2; i++)
 		{
 			var run = game;
-			Assert.True(Play(() => game.menuState == MenuState.Game, 20));
+			Assert.True(Play(() => game.menuState == MenuState.Game, 20, true));
 			car.combatTarget.Crash(DamageSource.Obstacle);
-			Assert.True(Play(() => game != run, 10));
+			Assert.True(Play(() => game != run, 10, true));
 			hints.Add(said.Last());
 		}
 		var keys = hints.Select(h => Enum.GetValues(typeof(LocaleKey)).Cast<LocaleKey>().First(k => Localisation.StringForKey(k) == h)).ToArray();
@@ -164,7 +106,7 @@ public class BattleTests : EngineTest
 	public void ARivalFlungAtAndShotIsKilled_ItDropsCoinsAndGoesBackToThePool_TheKillBoosts_SlowMotionInAndOut()
 	{
 		OpenRace();
-		Assert.True(Play(() => ShownCrosshair() != null, 60, false));
+		Assert.True(Play(() => ShownCrosshair() != null, 60));
 		var crosshair = ShownCrosshair();
 		var rival = crosshair.objectFollow.followTarget.GetComponentInParent<ComputerControl>();
 		Assert.True(rival.car.body.velocity.x > 5);
@@ -175,7 +117,7 @@ public class BattleTests : EngineTest
 
 		Host.Call("CrosshairButton.OnPointerDown");
 		Assert.Equal(Crosshair.State.LockOn, crosshair.state);
-		Assert.True(Play(() => { lowest = Mathf.Min(lowest, Time.timeScale); return rival.car.combatTarget.crashed; }, 10));
+		Assert.True(Play(() => { lowest = Mathf.Min(lowest, Time.timeScale); return rival.car.combatTarget.crashed; }, 10, true));
 		Assert.True(lowest < 0.9f);
 		Assert.Equal(1, Game.battleSystem.kills);
 		Assert.Contains(true, boosts);
@@ -184,7 +126,7 @@ public class BattleTests : EngineTest
 		Assert.InRange(coins, 6, 12);
 		Assert.False(rival.gameObject.activeSelf);
 		Assert.False(crosshair.gameObject.activeSelf);
-		Assert.True(Play(() => !Game.battleSystem.inBattle && Time.timeScale == 1, 5, false));
+		Assert.True(Play(() => !Game.battleSystem.inBattle && Time.timeScale == 1, 5));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -192,7 +134,7 @@ public class BattleTests : EngineTest
 	public void ARivalAboveHalfDifficultyAggroesOnTheNearbyPlayerAndFiresAfterHalfASecond_TheSameSeedTheSamePersonality()
 	{
 		OpenRace();
-		Assert.True(Play(() => ShownCrosshair() != null, 60, false));
+		Assert.True(Play(() => ShownCrosshair() != null, 60));
 		var rival = ShownCrosshair().objectFollow.followTarget.GetComponentInParent<ComputerControl>();
 		// As the track sets up a rival past its middle.
 		rival.Setup(7, 0.6f);
@@ -212,13 +154,13 @@ public class BattleTests : EngineTest
 			firedAt = Time.time;
 			aimOff = Vector2.Distance(gun.fireLocation, car.position);
 		};
-		Assert.True(Play(() => firedAt > 0, 20, false));
+		Assert.True(Play(() => firedAt > 0, 20));
 		Assert.Same(car.body.transform, rival.car.combatTarget.aggroTarget);
 		Assert.True(firedAt - aggroAt >= 0.49f);
 		Assert.InRange(aimOff, 0, 1);
 		var hits = new List<DamageSource>();
 		car.combatTarget.OnDamageEvent += (damage, left, source) => hits.Add(source);
-		Assert.True(Play(() => hits.Contains(DamageSource.Bullet), 12, false));
+		Assert.True(Play(() => hits.Contains(DamageSource.Bullet), 12));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -226,15 +168,15 @@ public class BattleTests : EngineTest
 	public void ARivalJumpsARockInItsWay()
 	{
 		OpenRace();
-		Assert.True(Play(() => ShownCrosshair() != null, 60, false));
+		Assert.True(Play(() => ShownCrosshair() != null, 60));
 		var rival = ShownCrosshair().objectFollow.followTarget.GetComponentInParent<ComputerControl>();
-		Assert.True(Play(() => rival.car.isGrounded && rival.car.body.velocity.x > 10, 5, false));
+		Assert.True(Play(() => rival.car.isGrounded && rival.car.body.velocity.x > 10, 5));
 		// In its path: 12 ahead along its motion, the rock's middle at the height of its body.
 		var rock = rival.car.position + rival.car.body.velocity.normalized * 12 - new Vector2(0, 0.75f);
 		PoolSystem.resource(Resource.RockObstacle).transform.position = rock;
 		bool jumped = false;
 		rival.car.OnJumpEvent += () => jumped = true;
-		Assert.True(Play(() => jumped, 2, false));
+		Assert.True(Play(() => jumped, 2));
 		Assert.True(rival.car.position.x < rock.x);
 		Assert.Empty(Engine.errors);
 	}
@@ -243,7 +185,7 @@ public class BattleTests : EngineTest
 	public void ACrosshairBackFromThePoolFlingsOnlyAtItsNewTarget()
 	{
 		OpenRace();
-		Assert.True(Play(() => ShownCrosshair() != null, 60, false));
+		Assert.True(Play(() => ShownCrosshair() != null, 60));
 		var crosshair = ShownCrosshair();
 		var first = crosshair.objectFollow.followTarget.GetComponent<CombatTarget>();
 		Game.battleSystem.SignoffTarget(first);
@@ -269,7 +211,7 @@ public class BattleTests : EngineTest
 		{
 			OpenRace(true);
 			var run = new SortedList<float, Vector2>();
-			Assert.True(Play(() => { if (game.menuState == MenuState.Game) run[Time.time - game.startTime] = car.position; return run.Count > 0 && run.Keys.Last() > 8; }, 30, false));
+			Assert.True(Play(() => { if (game.menuState == MenuState.Game) run[Time.time - game.startTime] = car.position; return run.Count > 0 && run.Keys.Last() > 8; }, 30));
 			car.combatTarget.Crash(DamageSource.Obstacle);
 			var file = Path.Combine(project, "002_k/Resources/replaydata.bytes");
 			ReplayData saved;
@@ -305,7 +247,7 @@ public class BattleTests : EngineTest
 				Assert.InRange(ghost.position.x, run[at].x - 0.5f, run[at].x + 0.5f);
 				followed++;
 				return false;
-			}, 30, false));
+			}, 30));
 			Assert.True(followed > 400, followed + " " + last);
 			Assert.False(ghost.physicsDisabled);
 			Assert.Empty(Engine.errors);

@@ -9,7 +9,6 @@ using Object = UnityEngine.Object;
 
 public class ExtrasTests : EngineTest
 {
-	static T Live<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 	static T Any<T>() where T : Component { return Engine.AllObjects().Select(g => g.GetComponent<T>()).First(c => c != null); }
 
 	static float Volume(AudioSystem audio, string name)

@@ -9,7 +9,6 @@ using Object = UnityEngine.Object;
 
 public class HubTests : EngineTest
 {
-	static T Live<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 	static string Scene { get { return SceneManager.GetActiveScene().name; } }
 	static int Energy { get { return PlayerPrefs.GetInt("Strength"); } }
 

@@ -9,43 +9,10 @@ using Xunit;
 
 public class RaceTests : EngineTest
 {
-	static Game game { get { return Game.singleton; } }
-	static CarControl car { get { return Game.singleton.playerCar; } }
-
-	/// <summary>A player past the tutorial opens today's race.</summary>
-	static void OpenRace()
-	{
-		Host.Start(false);
-		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
-		Host.Load(R.Scene.Game);
-	}
-
-	bool holding;
-
-	/// <summary>Runs frames until done, tapping to jump when the obstacle warning shows, as a player
-	/// does (held until the car jumps).</summary>
-	bool Drive(Func<bool> done, int maxSeconds)
-	{
-		for (int frame = 0; frame < maxSeconds * 60; frame++)
-		{
-			if (done()) return true;
-			if (!holding && game.inGameUI.warningUI.gameObject.activeSelf && car.isGrounded) Touch(EasyTouch.EvtType.On_TouchStart);
-			else if (holding && !car.jumpInput) Touch(EasyTouch.EvtType.On_TouchUp);
-			Engine.Frame();
-		}
-		return done();
-	}
-
-	void Touch(EasyTouch.EvtType type)
-	{
-		holding = type == EasyTouch.EvtType.On_TouchStart;
-		EasyTouch.Fire(new Gesture { type = type });
-	}
-
 	/// <summary>Drives to the next checkpoint and waits for its screen.</summary>
 	void ReachCheckpoint()
 	{
-		Assert.True(Drive(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
+		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
 	}
 
 	List<string> Parts()
@@ -68,7 +35,7 @@ public class RaceTests : EngineTest
 		Assert.Equal(GameValues.NUMBER_OF_OPPONENTS, game.trackGen.position);
 		var seen = new List<string>();
 		int coins = 0;
-		Drive(() => { seen.AddRange(Parts().Except(seen)); coins = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
+		Play(() => { seen.AddRange(Parts().Except(seen)); coins = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
 		Assert.Equal(2, game.trackGen.activeGeneratedTracks.Count);
 		Assert.True(seen.Count >= 6);
 		Assert.StartsWith("Entry ", seen[0]);
@@ -82,7 +49,7 @@ public class RaceTests : EngineTest
 		Host.Call("RepairUI.Retry");
 		var again = new List<string>();
 		int coinsAgain = 0;
-		Drive(() => { again.AddRange(Parts().Except(again)); coinsAgain = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
+		Play(() => { again.AddRange(Parts().Except(again)); coinsAgain = game.coinsThisRound; return game.menuState == MenuState.CheckPoint; }, 120);
 		Assert.Equal(seen, again);
 		Assert.True(coinsAgain < coins);
 		Assert.Empty(Engine.errors);
@@ -111,7 +78,7 @@ public class RaceTests : EngineTest
 		Assert.Equal(game.time, UserData.SavedCheckpoint.checkPointTime, 3);
 
 		Host.Call("CheckPointUI.EndCheckPoint");
-		Assert.True(Drive(() => game.menuState == MenuState.Game, 5));
+		Assert.True(Play(() => game.menuState == MenuState.Game, 5));
 		Assert.True(car.body.velocity.x > 10);
 		Assert.Empty(Engine.errors);
 	}
@@ -125,7 +92,7 @@ public class RaceTests : EngineTest
 		Host.Call("CheckPointUI.UnlockByCoins");
 		Host.Call("CheckPointUI.EndCheckPoint");
 		var ahead = new List<string>();
-		Drive(() => { ahead.AddRange(Parts().Except(ahead)); return ahead.Count > 4; }, 30);
+		Play(() => { ahead.AddRange(Parts().Except(ahead)); return ahead.Count > 4; }, 30);
 		float savedTime = UserData.SavedCheckpoint.checkPointTime;
 		long split = game.splitTimes[0];
 
@@ -138,11 +105,11 @@ public class RaceTests : EngineTest
 		Assert.Equal(checkpoint.checkpoint.targetStop.position.x, car.position.x, 1);
 		Assert.Equal(savedTime, game.time, 3);
 		Assert.Equal(split, game.splitTimes[0]);
-		Assert.True(Drive(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 10));
+		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 10));
 
 		Host.Call("CheckPointUI.EndCheckPoint");
 		var resumed = new List<string>();
-		Drive(() => { resumed.AddRange(Parts().Except(resumed)); return resumed.Count > 4; }, 30);
+		Play(() => { resumed.AddRange(Parts().Except(resumed)); return resumed.Count > 4; }, 30);
 		Assert.Equal(ahead.Take(5), resumed.Take(5));
 		Assert.Empty(Engine.errors);
 	}
@@ -151,7 +118,7 @@ public class RaceTests : EngineTest
 	public void ACrashPastHalfwayOffersTheReviveAndOneBeforeRestartsTheRace()
 	{
 		OpenRace();
-		Drive(() => car.position.x > 200, 30);
+		Play(() => car.position.x > 200, 30);
 		var first = game;
 		car.combatTarget.Crash(DamageSource.Ground);
 		Engine.Frames(60);
@@ -166,7 +133,7 @@ public class RaceTests : EngineTest
 		Host.Call("CheckPointUI.UnlockByCoins");
 		Host.Call("CheckPointUI.EndCheckPoint");
 		float halfway = (game.gameTrackGen.checkpointCurve.Evaluate(0.2f) + game.gameTrackGen.checkpointCurve.Evaluate(0.4f)) / 2 * GameValues.TRACK_SIZE;
-		Assert.True(Drive(() => car.position.x > halfway + 10, 60));
+		Assert.True(Play(() => car.position.x > halfway + 10, 60));
 		float crashX = car.position.x;
 		car.combatTarget.Crash(DamageSource.Ground);
 		Engine.Frames(130);
@@ -192,14 +159,14 @@ public class RaceTests : EngineTest
 		var free = new List<bool>();
 		while (!game.finished)
 		{
-			Assert.True(Drive(() => game.finished || game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
+			Assert.True(Play(() => game.finished || game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 120));
 			if (game.finished) break;
 			// At each checkpoint: unlocked, the car repaired by the shop's ad, and on.
 			free.Add(game.inGameUI.checkpointUI.freeCheckpointsButton.activeSelf);
 			Host.Call(free.Count == 1 ? "CheckPointUI.FreeUnlock" : "CheckPointUI.UnlockByCoins");
 			Host.Call("BuyButtons.TryRestoreCar");
 			Host.Call("CheckPointUI.EndCheckPoint");
-			Assert.True(Drive(() => game.menuState == MenuState.Game, 5));
+			Assert.True(Play(() => game.menuState == MenuState.Game, 5));
 		}
 		int position = game.trackGen.position;
 		long time = (long)(game.time * 1000);
@@ -223,7 +190,7 @@ public class RaceTests : EngineTest
 	public void PauseAndPhotoModeFreezeTimeMoveTheCameraAndPutBothBack()
 	{
 		OpenRace();
-		Drive(() => car.position.x > 100, 30);
+		Play(() => car.position.x > 100, 30);
 		var camera = Camera.main.transform;
 		var parent = camera.parent;
 
@@ -266,7 +233,7 @@ public class RaceTests : EngineTest
 		OpenRace();
 		// The track gives its coins back as the car goes by, and the parts ahead take them again.
 		var places = new Dictionary<Coin, HashSet<int>>();
-		Drive(() => {
+		Play(() => {
 			foreach (var c in UnityEngine.Object.FindObjectsOfType<Coin>())
 				(places.TryGetValue(c, out var at) ? at : places[c] = new HashSet<int>()).Add(Mathf.RoundToInt(c.transform.position.x));
 			return car.position.x > 700;
@@ -295,12 +262,12 @@ public class RaceTests : EngineTest
 		car.OnBoostEvent += (level, front, free) => { if (!free) boosts = level; };
 		Engine.Frame();
 		Assert.False(car.crashCheck.timedCrashEnabled);
-		Assert.True(Drive(() => game.menuState == MenuState.Game, 15));
+		Assert.True(Play(() => game.menuState == MenuState.Game, 15));
 		Assert.Equal(1, landings);
 		Assert.True(car.crashCheck.timedCrashEnabled);
 
 		// A jump, held to turn the car over backwards, let go to level it.
-		Assert.True(Drive(() => car.isGrounded && !game.inGameUI.warningUI.gameObject.activeSelf, 5));
+		Assert.True(Play(() => car.isGrounded && !game.inGameUI.warningUI.gameObject.activeSelf, 5));
 		Touch(EasyTouch.EvtType.On_TouchStart);
 		for (int frame = 0; frame < 75; frame++)
 		{
@@ -308,7 +275,7 @@ public class RaceTests : EngineTest
 			EasyTouch.Fire(new Gesture { type = EasyTouch.EvtType.On_TouchDown });
 		}
 		Touch(EasyTouch.EvtType.On_TouchUp);
-		Assert.True(Drive(() => landings == 2, 5));
+		Assert.True(Play(() => landings == 2, 5));
 		Assert.Equal(1, flips);
 		Assert.Equal(1, boosts);
 		Assert.False(car.combatTarget.crashed);
