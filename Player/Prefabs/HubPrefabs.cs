@@ -93,14 +93,15 @@ public static class HubPrefabs
 		return Tap(Build.Object(name, parent, active), onTap);
 	}
 
-	/// <summary>An ad button of type T whose tap calls tap(T): its countdown label and the dimmer
-	/// laid over it while it cools down.</summary>
-	public static T AdButton<T>(string name, Transform parent, Func<T, UnityEngine.Events.UnityAction> tap, out TextMeshProUGUI label, out GameObject dimmer) where T : Component
+	/// <summary>An ad button of type T whose tap calls tap(T), with its countdown label and the
+	/// dimmer laid over it while it cools down: every ad button script holds them under the same
+	/// names, which the scene sets.</summary>
+	public static T AdButton<T>(string name, Transform parent, Func<T, UnityEngine.Events.UnityAction> tap) where T : Component
 	{
 		var button = Build.Add<T>(name, parent);
 		Tap(button.gameObject, tap(button));
-		label = Label("Label", button.transform);
-		dimmer = Dimmer(button.transform).gameObject;
+		typeof(T).GetField("freeGiftLabel").SetValue(button, Label("Label", button.transform));
+		typeof(T).GetField("dimmerPanel").SetValue(button, Dimmer(button.transform).gameObject);
 		return button;
 	}
 }

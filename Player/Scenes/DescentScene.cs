@@ -45,10 +45,6 @@ public static class DescentScene
 		HubPrefabs.Tap(descent.todayADButtonTween.gameObject, descent.GoToDate);
 
 		descent.energyBack = global::Build.Object("EnergyPanel", canvas, false);
-		TMPro.TextMeshProUGUI label;
-		GameObject dimmer;
-		var energyAd = HubPrefabs.AdButton<FreeEnergyButton>("FreeEnergyButton", descent.energyBack.transform, b => b.TryWatchAdForEnergy, out label, out dimmer);
-		energyAd.freeGiftLabel = label;
-		energyAd.dimmerPanel = dimmer;
+		HubPrefabs.AdButton<FreeEnergyButton>("FreeEnergyButton", descent.energyBack.transform, b => b.TryWatchAdForEnergy);
 	}
 }

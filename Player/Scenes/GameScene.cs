@@ -288,11 +288,7 @@ public static class GameScene
 			check.unlockFX2 = B.Node<ParticleSystem>("UnlockFX2", t);
 			check.checkPointUnlockSound = check.gameObject.AddComponent<AudioSource>();
 			check.freeCheckpointsButton = HubPrefabs.Button("FreeUnlock", check.menuItems[2].transform, check.FreeUnlock, false).gameObject;
-			TextMeshProUGUI label;
-			GameObject dimmer;
-			var lootbox = HubPrefabs.AdButton<FreeLootboxAdCheck>("FreeLootboxAdCheck", t, b => b.TryWatchAdForLootbox, out label, out dimmer);
-			lootbox.freeGiftLabel = label;
-			lootbox.dimmerPanel = dimmer;
+			HubPrefabs.AdButton<FreeLootboxAdCheck>("FreeLootboxAdCheck", t, b => b.TryWatchAdForLootbox);
 			return check;
 		}
 

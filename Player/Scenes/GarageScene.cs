@@ -91,15 +91,9 @@ public static class GarageScene
 		ge.freeGiftLabel = B.Add<TextMeshProUGUI>("Countdown", ge.dimmerPanel.transform);
 
 		// The garage's ad buttons: free coins, and free junk through the ad manager.
-		TextMeshProUGUI label;
-		GameObject dimmer;
-		var coinsAd = HubPrefabs.AdButton<FreeGarageAdButton>("FreeCoinsButton", t, b => b.WatchAdForCoins, out label, out dimmer);
-		coinsAd.freeGiftLabel = label;
-		coinsAd.dimmerPanel = dimmer;
+		var coinsAd = HubPrefabs.AdButton<FreeGarageAdButton>("FreeCoinsButton", t, b => b.WatchAdForCoins);
 		coinsAd.piggyBankUI = ge.piggyBankUI;
-		var junkAd = HubPrefabs.AdButton<FreeGarageAdInGarage>("FreeJunkButton", t, b => b.TryWatchAdForGarage, out label, out dimmer);
-		junkAd.freeGiftLabel = label;
-		junkAd.dimmerPanel = dimmer;
+		var junkAd = HubPrefabs.AdButton<FreeGarageAdInGarage>("FreeJunkButton", t, b => b.TryWatchAdForGarage);
 		junkAd.showPanel = B.Object("RewardPopup", junkAd.transform, false);
 		junkAd.rewardShow = B.Add<TextMeshProUGUI>("Amount", junkAd.showPanel.transform);
 
