@@ -41,7 +41,7 @@ public class HubTests : EngineTest
 	}
 
 	[Fact]
-	public void EnergyComesBackOfflineAPointEverySixMinutesOfTheTimeServiceKeepingTheRest()
+	public void EnergyComesBackOfflineAPointEverySixMinutesOfTheTimeServiceKeepingTheRest_AFailedRequestGrantsNothingUntilTheNext()
 	{
 		var now = new DateTime(2026, 3, 1, 12, 0, 0, DateTimeKind.Utc);
 		TimeService.now = () => now;
@@ -61,32 +61,19 @@ public class HubTests : EngineTest
 			Host.Load(R.Scene.PlayerShip);
 			Engine.Frames(2);
 			Assert.Equal(13, Energy);
-		}
-		finally { TimeService.now = () => DateTime.UtcNow; }
-	}
 
-	[Fact]
-	public void AFailedTimeRequestGrantsNothingAndTheNextOneGrantsTheWholeTime()
-	{
-		var now = new DateTime(2026, 3, 1, 12, 0, 0, DateTimeKind.Utc);
-		TimeService.now = () => now;
-		try
-		{
-			Host.Start(false);
-			PlayerPrefs.SetInt("Strength", 10);
-			Host.Load(R.Scene.PlayerShip);
-			Engine.Frames(2);
+			// A failed request grants nothing; the next one grants the whole time.
 			now = now.AddSeconds(720);
 			var netTime = Live<GetNetTime>();
 			netTime.timeURL = "http://127.0.0.1:1/";
 			netTime.GetNetTimes();
 			Engine.Frames(2);
-			Assert.Equal(10, Energy);
+			Assert.Equal(13, Energy);
 			Assert.IsType<FormatException>(Engine.errors.Single());
 
 			Host.Load(R.Scene.PlayerShip);
 			Engine.Frames(2);
-			Assert.Equal(12, Energy);
+			Assert.Equal(15, Energy);
 		}
 		finally { TimeService.now = () => DateTime.UtcNow; }
 	}
