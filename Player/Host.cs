@@ -33,7 +33,7 @@ public static class Host
 		Engine.Flush();
 	}
 
-	/// <summary>scene NAME | frames N | call TYPE.METHOD [ARGS] | tap NAME</summary>
+	/// <summary>scene NAME | frames N | call TYPE.METHOD [ARGS] | tap NAME | key NAME</summary>
 	public static void Command(string line)
 	{
 		var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -46,6 +46,7 @@ public static class Host
 				if (result != null) Console.WriteLine(words[1] + " = " + Show(result));
 				break;
 			case "tap": Press(Engine.AllObjects().Where(g => g.name == words[1]).Select(g => g.GetComponent<UnityEngine.UI.Button>()).Where(b => b != null), words[1]); break;
+			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
 	}
@@ -106,12 +107,14 @@ public static class Host
 		Engine.Flush();
 	}
 
-	/// <summary>A tap reaches a button that is shown and enabled, and that no active dimmer lies
-	/// over: a dimmer drawn after it (later in the hierarchy) over the part of the screen that holds
-	/// it, its own parent's.</summary>
+	/// <summary>A tap reaches a button that is shown (enabled, not scaled to nothing) while no dialog's
+	/// touch blocker is on, and that no active dimmer lies over: a dimmer drawn after it (later in the
+	/// hierarchy) over the part of the screen that holds it, its own parent's.</summary>
 	static bool Reachable(UnityEngine.UI.Button button)
 	{
-		if (!button.isActiveAndEnabled) return false;
+		var scale = button.transform.lossyScale;
+		if (!button.isActiveAndEnabled || scale.x == 0 || scale.y == 0
+			|| UnityEngine.Object.FindObjectsOfType<Dialog>().Any(d => d.touchBlocker.isActiveAndEnabled && d.touchBlocker.raycastTarget)) return false;
 		var drawn = Engine.AllObjects().Where(g => g.transform.parent == null).SelectMany(Drawn).ToList();
 		return !drawn.Skip(drawn.IndexOf(button.gameObject) + 1).Any(g => g.activeInHierarchy && g.GetComponent<DimmerPanel>() != null
 			&& (g.transform.parent == null || Holds(g.transform.parent, button.transform)));

@@ -29,7 +29,7 @@ public class RaceData {
 	
 	/// <summary>
 	/// Keeps the best trophy per day, so a lower one never replaces a higher one.
-	/// alreadyHadWorthyTrophy reports whether the stored trophy was above Bronze before this call.
+	/// alreadyHadWorthyTrophy reports whether the stored trophy was Bronze or better before this call.
 	/// The return value is the stored trophy, which may be higher than the one passed in.
 	/// </summary>
 	public static Trophy SetTrophy(Trophy trophy, ObscuredInt day, ObscuredInt month, ObscuredInt year, out bool alreadyHadWorthyTrophy) {
@@ -38,7 +38,7 @@ public class RaceData {
 		
 		alreadyHadWorthyTrophy = false;
 		var dayData = monthData.RaceDayDataForDay(day);
-		if (dayData.trophy > Trophy.Bronze)
+		if (dayData.trophy >= Trophy.Bronze)
 			alreadyHadWorthyTrophy = true;
 		
 		if (trophy > dayData.trophy)

@@ -50,6 +50,6 @@ public static class GaragePrefabs
 		crate.partImage = Build.Add<Image>("Part", go.transform);
 		crate.titleLabel = Build.Add<TextMeshProUGUI>("Title", go.transform);
 		crate.messageLabel = Build.Add<TextMeshProUGUI>("Message", go.transform);
-		crate.menuItems = new[] { Build.Add<MenuScaleTween>("Frame", go.transform) };
+		crate.menuItems = new[] { HubPrefabs.ScaleItem("Frame", go.transform) };
 	}
 }

@@ -25,7 +25,9 @@ public static class HubPrefabs
 		var dialog = Build.Add<Dialog>("Dialog", parent);
 		var t = dialog.transform;
 		dialog.audioSource = dialog.gameObject.AddComponent<AudioSource>();
+		// It takes touches only while the dialog shows, which turns it on.
 		dialog.touchBlocker = Build.Add<Image>("TouchBlocker", t);
+		dialog.touchBlocker.raycastTarget = false;
 		dialog.dialogFrame = Item("Frame", t);
 		dialog.portrait = Item("Portrait", t);
 		dialog.dialogText = Build.Add<TMPReadText>("Text", dialog.dialogFrame.transform);

@@ -10,7 +10,7 @@ public static class ChallengeCinematicScene
 	{
 		var canvas = global::Build.Object("Canvas");
 		var transition = global::Build.Add<TransitionPanel>("TransitionPanel", canvas.transform);
-		var background = global::Build.Add<MenuScaleTween>("Background", canvas.transform);
+		var background = HubPrefabs.ScaleItem("Background", canvas.transform);
 		var portrait = global::Build.Add<Image>("Challenger", canvas.transform);
 		var title = global::Build.Add<MenuTween>("Title", canvas.transform);
 		var name = global::Build.Add<TextMeshProUGUI>("Name", title.transform);

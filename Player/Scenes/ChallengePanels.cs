@@ -11,19 +11,19 @@ public static class ChallengePanels
 	public static void Build(IngameUI ingame, Transform hud)
 	{
 		var victory = B.Node<ChallengeVictoryUI>("ChallengeVictory", hud);
-		victory.menuItems = new[] { B.Node<MenuScaleTween>("Banner", victory.transform) };
+		victory.menuItems = new[] { HubPrefabs.ScaleItem("Banner", victory.transform) };
 		victory.particleSound = victory.gameObject.AddComponent<AudioSource>();
 		victory.victorySound = victory.gameObject.AddComponent<AudioSource>();
 		victory.winFlash = B.Node<ParticleSystem>("WinFlash", victory.transform);
 		ingame.challengeVictoryUI = victory;
 
 		var defeat = B.Node<ChallengeDefeatUI>("ChallengeDefeat", hud);
-		defeat.menuItems = new[] { B.Node<MenuScaleTween>("Banner", defeat.transform) };
+		defeat.menuItems = new[] { HubPrefabs.ScaleItem("Banner", defeat.transform) };
 		defeat.defeatSound = defeat.gameObject.AddComponent<AudioSource>();
 		ingame.challengeDefeatUI = defeat;
 
 		var spinner = B.Node<RewardSpinnerUI>("RewardSpinner", hud);
-		spinner.menuItems = new[] { B.Node<MenuScaleTween>("Frame", spinner.transform) };
+		spinner.menuItems = new[] { HubPrefabs.ScaleItem("Frame", spinner.transform) };
 		spinner.wheel = B.Node<RectTransform>("Wheel", spinner.menuItems[0].transform);
 		spinner.slots = Enumerable.Range(0, 4).Select(i => Slot(spinner.wheel, i)).ToArray();
 		spinner.spinButton = HubPrefabs.Tap(B.Node<RectTransform>("Spin", spinner.menuItems[0].transform).gameObject, spinner.Spin).gameObject;
@@ -32,7 +32,7 @@ public static class ChallengePanels
 		ingame.rewardSpinnerUI = spinner;
 
 		var popup = B.Node<ChallengeRewardPopup>("RewardPopup", hud);
-		popup.menuItems = new[] { B.Node<MenuScaleTween>("Frame", popup.transform) };
+		popup.menuItems = new[] { HubPrefabs.ScaleItem("Frame", popup.transform) };
 		popup.appearSound = popup.gameObject.AddComponent<AudioSource>();
 		popup.winFlash = B.Node<ParticleSystem>("WinFlash", popup.transform);
 		popup.rewardImage = B.Node<Image>("Reward", popup.menuItems[0].transform);

@@ -1,4 +1,4 @@
-// Credits: CreditsEvents, its menu items and the transition back to Settings.
+// Credits: CreditsEvents, its menu items, and the back button's transition back to Settings.
 using UnityEngine;
 
 public static class CreditsScene
@@ -11,5 +11,6 @@ public static class CreditsScene
 		credits.transitionPanel = HubPrefabs.TransitionPanel(canvas);
 		credits.menuItems = new[] { HubPrefabs.Item("Title", canvas), HubPrefabs.Item("Names", canvas) };
 		ExtrasPrefabs.Label("Label", credits.menuItems[0].transform, LocaleKey.CreditsTitle);
+		ExtrasPrefabs.Button("BackButton", canvas, credits.StartPlayership);
 	}
 }

@@ -20,7 +20,8 @@ public static class DescentScene
 
 		var calendar = global::Build.Add<CalendarUI>("Calendar", canvas);
 		calendar.menuItems = new[] { calendar.gameObject.AddComponent<MenuTween>() };
-		calendar.dayImages = Enumerable.Range(1, 31).Select(day => global::Build.Add<Image>("Day" + day, calendar.transform)).ToArray();
+		// Each day cell is a button that selects its day.
+		calendar.dayImages = Enumerable.Range(1, 31).Select(day => HubPrefabs.Button("Day" + day, calendar.transform, () => calendar.SelectDay(day)).gameObject.AddComponent<Image>()).ToArray();
 		calendar.yearLabel = HubPrefabs.Label("Year", calendar.transform);
 		calendar.monthLabel = HubPrefabs.Label("Month", calendar.transform);
 		calendar.dayLabel = HubPrefabs.Label("Day", calendar.transform);

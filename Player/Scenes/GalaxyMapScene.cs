@@ -31,7 +31,7 @@ public static class GalaxyMapScene
 		map.transitionPanel = global::Build.Add<TransitionPanel>("TransitionPanel", canvas.transform);
 		map.menuItems = new[] { global::Build.Add<MenuTween>("BackButton", canvas.transform), global::Build.Add<MenuTween>("Title", canvas.transform) };
 		HubPrefabs.Tap(map.menuItems[0].gameObject, map.ToShip);
-		map.touchIcon = global::Build.Add<MenuScaleTween>("TouchIcon", canvas.transform);
+		map.touchIcon = HubPrefabs.ScaleItem("TouchIcon", canvas.transform);
 		map.scrollRect = scroll;
 		map.energyBack = global::Build.Object("EnergyBack", canvas.transform, false);
 		map.bananaQuest = global::Build.Object("BananaQuest", scroll.transform, false);
@@ -78,6 +78,7 @@ public static class GalaxyMapScene
 		quest.rewardsPanel = global::Build.Add<RectTransform>("Rewards", go.transform);
 		quest.rewardsPanel.gameObject.AddComponent<HorizontalLayoutGroup>();
 		quest.menuItems = new[] { quest.rewardsPanel.gameObject.AddComponent<MenuScaleTween>() };
+		quest.menuItems[0].endScale = Vector3.one;
 		quest.rewardsTitle = global::Build.Add<TextMeshProUGUI>("Title", quest.rewardsPanel);
 		// Its start buttons, named after the challenge, so a tap can choose the quest.
 		HubPrefabs.Button("Start" + name, quest.rewardsPanel, quest.StartChallenge);

@@ -193,6 +193,8 @@ public static class GameScene
 			HubPrefabs.Tap(made.endButtons.menuItems[2].gameObject, ingame.GoToGarage);
 			made.endButtons.doubleReward = HubPrefabs.Button("DoubleReward", made.endButtons.transform, game.TryGetCoinInEnd, false).gameObject;
 			ingame.endBuyPanel = BuyButtons(hud, car);
+			// The checkpoint's garage keeps the race, as the shop row's does.
+			HubPrefabs.Tap(ingame.checkpointUI.unlockItems[3].gameObject, ingame.endBuyPanel.GoToGarage);
 			ingame.reviveUI = B.Node<ReviveUI>("Revive", hud);
 			ingame.reviveUI.menuItems = Tweens(ingame.reviveUI.transform, "ReviveButton");
 			HubPrefabs.Tap(ingame.reviveUI.menuItems[0].gameObject, ingame.reviveUI.Revive);
@@ -279,7 +281,6 @@ public static class GameScene
 			HubPrefabs.Tap(check.menuItems[2].gameObject, check.UnlockByCoins);
 			check.unlockItems = Tweens(t, "Continue", "Skipped", "Shop", "Garage");
 			HubPrefabs.Tap(check.unlockItems[0].gameObject, check.EndCheckPoint);
-			HubPrefabs.Tap(check.unlockItems[3].gameObject, ingame.GoToGarage);
 			check.checkPointTitle = Label("TitleLabel", check.menuItems[1].transform);
 			check.stopwatchText = Label("Stopwatch", check.menuItems[1].transform);
 			check.checkpointCostLabel = Label("Cost", check.menuItems[2].transform);

@@ -69,7 +69,7 @@ public static class GarageScene
 		ge.equipButton = B.Add<GarageEquipButton>("EquipButton", t);
 		ge.equipButton.myTween = ge.equipButton.gameObject.AddComponent<MenuTween>();
 		ge.equipButton.gameObject.AddComponent<Button>().onClick.AddListener(ge.EquipPart);
-		ge.upgradeButton = B.Add<MenuScaleTween>("UpgradeButton", t);
+		ge.upgradeButton = HubPrefabs.ScaleItem("UpgradeButton", t);
 		ge.upgradeButton.gameObject.AddComponent<Button>().onClick.AddListener(ge.ShowUpgradeModal);
 		ge.menuScaleItems = new MenuScaleTween[0];
 
@@ -86,7 +86,7 @@ public static class GarageScene
 		modal.freeUpgradeButton = B.Add<Button>("FreeUpgradeButton", modal.transform);
 		modal.closeButton = B.Add<Button>("CloseButton", modal.transform);
 		modal.dimmerPanel = modalDimmer;
-		modal.menuItems = new[] { B.Add<MenuScaleTween>("Frame", modal.transform) };
+		modal.menuItems = new[] { HubPrefabs.ScaleItem("Frame", modal.transform) };
 		ge.dimmerPanel = HubPrefabs.Dimmer(modal.freeUpgradeButton.transform).gameObject;
 		ge.freeGiftLabel = B.Add<TextMeshProUGUI>("Countdown", ge.dimmerPanel.transform);
 

@@ -1,6 +1,7 @@
-// Settings: its menu music, the transition panel, whose TransitionTo is the way back to the ship
-// and on to the credits, the audio panel: the AudioSystem's music and sound mute buttons, and the
-// other panel: SettingsEvents' battery saver and reset buttons, and the modal that asks first.
+// Settings: its menu music, the transition panel, whose TransitionTo the back and credits buttons
+// call (to the ship, to the credits), the audio panel: the AudioSystem's music and sound mute
+// buttons, and the other panel: SettingsEvents' battery saver and reset buttons, and the modal
+// that asks first.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,8 +11,10 @@ public static class SettingsScene
 	{
 		var canvas = global::Build.Object("Canvas").transform;
 		ExtrasPrefabs.MenuMusic();
-		global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
+		var transition = global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
 		ExtrasPrefabs.Label("Title", canvas, LocaleKey.SettingsTitle);
+		ExtrasPrefabs.Button("BackButton", canvas, () => transition.TransitionTo(R.Scene.PlayerShip));
+		ExtrasPrefabs.Label("Label", ExtrasPrefabs.Button("CreditsButton", canvas, () => transition.TransitionTo(R.Scene.Credits)).transform, LocaleKey.CreditsButtonLabel);
 
 		var panel = global::Build.Object("AudioPanel", canvas).transform;
 		ExtrasPrefabs.Label("Title", panel, LocaleKey.SettingsAudioTitle);

@@ -1,10 +1,11 @@
-// The tavern: no script of its own in the game; the transition panel, whose TransitionTo is the
-// way back to the ship.
+// The tavern: no script of its own in the game; the transition panel, whose TransitionTo the back
+// button calls (to the ship).
 public static class TavernScene
 {
 	public static void Build()
 	{
 		var canvas = global::Build.Object("Canvas").transform;
-		global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
+		var transition = global::Build.Add<TransitionPanel>("TransitionPanel", canvas, false);
+		ExtrasPrefabs.Button("BackButton", canvas, () => transition.TransitionTo(R.Scene.PlayerShip));
 	}
 }

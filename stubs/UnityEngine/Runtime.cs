@@ -79,10 +79,15 @@ namespace UnityEngine
 
 	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
 
-	/// <summary>No keys here: the phone's back button (Escape) is never pressed.</summary>
+	/// <summary>The keys the host presses (the phone's back button is Escape): a key reads as
+	/// pressed during the next frame only.</summary>
 	public static class Input
 	{
-		public static bool GetKeyDown(KeyCode key) { return false; }
+		static KeyCode pressed;
+		static int pressedFrame;
+
+		public static void PressKey(KeyCode key) { pressed = key; pressedFrame = Time.frameCount + 1; }
+		public static bool GetKeyDown(KeyCode key) { return key == pressed && Time.frameCount == pressedFrame; }
 	}
 
 	public static class Debug

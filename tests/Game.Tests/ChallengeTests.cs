@@ -156,6 +156,7 @@ public class ChallengeTests : EngineTest
 		Assert.Equal(new[] { true, false, false, false }, wheel.slots.Select(s => s.gameObject.activeSelf));
 		Assert.False(wheel.spinButton.activeSelf);
 		int coins = UserData.Coins;
+		Engine.Frames(2);
 		Host.Call("RewardSpinnerUI.TrySpinByAd");
 		Engine.Frames(400);
 		Assert.Equal(coins + duck.coinReward, UserData.Coins);

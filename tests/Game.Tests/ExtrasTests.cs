@@ -23,6 +23,9 @@ public class ExtrasTests : EngineTest
 	{
 		StartOnTheHub();
 		Engine.Frames(1);
+		// The tutorial's line is read first: under it no button answers.
+		Host.Call("Dialog.Tap");
+		Host.Call("Dialog.Tap");
 		Host.Call("ButtonFeedback.ClickMe");
 		var feedback = Live<ButtonFeedback>();
 		Assert.Same(ResourceSystem.singleton.buttonPressClip, feedback.audioSource.lastOneShot);
@@ -74,7 +77,7 @@ public class ExtrasTests : EngineTest
 		StartOnTheHub();
 		Assert.Equal("Today's race", Live<PlayerShipEvents>().menuScaleTweens[0].GetComponentInChildren<SuperTextMesh>().Text);
 		Host.Load(R.Scene.Settings);
-		Assert.Equal(new[] { "Settings", "Audio", "Other", "Battery saver", "Reset progress" }, Object.FindObjectsOfType<LocalizeTMP>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
+		Assert.Equal(new[] { "Settings", "Credits", "Audio", "Other", "Battery saver", "Reset progress" }, Object.FindObjectsOfType<LocalizeTMP>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
 	}
 
 	[Fact]
@@ -83,7 +86,7 @@ public class ExtrasTests : EngineTest
 		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		PlayerPrefs.SetInt("cross_promo_rollover_index", 12);
 		Host.Start(false);
-		Engine.Frames(1);
+		Engine.Frames(2);
 		// The hub asks when due.
 		var rate = Any<DoYouLikeUsUI>();
 		Assert.True(rate.gameObject.activeSelf);
@@ -94,6 +97,7 @@ public class ExtrasTests : EngineTest
 		UserData.LastReviewRequestDate = DateTime.UtcNow.AddHours(-25).ToBinary();
 		Assert.True(rate.TimeToAskForReview());
 		rate.ShowReview();
+		Engine.Frames(2);
 		Host.Call("DoYouLikeUsUI.MeLike");
 		Engine.Frames(30);
 		Assert.Equal(3, UserData.ReviewAttempt);
@@ -109,6 +113,7 @@ public class ExtrasTests : EngineTest
 		Host.Call("CrossPromoUI.ShowModal");
 		var promo = Any<CrossPromoUI>();
 		Assert.True(promo.IsVisible);
+		Engine.Frames(2);
 		Host.Call("CrossPromoUI.Close");
 		Engine.Frames(30);
 		Assert.False(promo.IsVisible || promo.gameObject.activeSelf);

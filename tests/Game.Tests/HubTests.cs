@@ -28,6 +28,13 @@ public class HubTests : EngineTest
 		Assert.Equal("20/20", ship.currentEnergy.text);
 		Assert.False(ship.everydayReward.activeSelf);
 		Assert.Same(ResourceSystem.singleton.trophyImages[(int)Trophy.None], ship.todaysRaceImage.sprite);
+		// Under the tutorial's line no button answers; read, it lets them through.
+		Host.Call("PlayerShipEvents.startShop");
+		Engine.Frames(90);
+		Assert.Equal(R.Scene.PlayerShip, Scene);
+		Host.Call("Dialog.Tap");
+		Host.Call("Dialog.Tap");
+		Engine.Frames(2);
 
 		foreach (var button in new[] { "startShop", "startSettings", "startTavern", "startRace" })
 		{
