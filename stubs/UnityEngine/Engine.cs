@@ -64,6 +64,7 @@ namespace UnityEngine
 			assets.Clear();
 			deferDepth = 0; pendingScene = null; currentScene = ""; fixedAccumulator = 0; inFrame = false;
 			Time.Reset();
+			Input.pressed = KeyCode.None;
 			Random.InitState(Environment.TickCount);
 			Physics2D.Reset();
 			SceneManager.Reset();

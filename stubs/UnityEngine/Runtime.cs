@@ -83,7 +83,7 @@ namespace UnityEngine
 	/// pressed during the next frame only.</summary>
 	public static class Input
 	{
-		static KeyCode pressed;
+		internal static KeyCode pressed;
 		static int pressedFrame;
 
 		public static void PressKey(KeyCode key) { pressed = key; pressedFrame = Time.frameCount + 1; }

@@ -139,7 +139,7 @@ public class ExtrasTests : EngineTest
 		Assert.Equal(new[] { "1. Player 01:01.234", "", "", "", "" }, board.rowLabels.Select(l => l.text));
 
 		if (today.Day == 1) return;
-		Host.Call("CalendarUI.SelectDay", "1");
+		Host.Command("tap Day1");
 		Assert.All(board.rowLabels, l => Assert.Empty(l.text));
 	}
 

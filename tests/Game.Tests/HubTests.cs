@@ -154,7 +154,7 @@ public class HubTests : EngineTest
 		Assert.Equal(DateTime.DaysInMonth(today.Year, today.Month), calendar.dayImages.Count(d => d.gameObject.activeSelf));
 		Assert.Same(ResourceSystem.singleton.trophyImages[(int)Trophy.Gold], calendar.dayImages[day - 1].sprite);
 
-		Host.Call("CalendarUI.SelectDay", day.ToString());
+		Host.Command("tap Day" + day);
 		Assert.Equal(day, RaceManager.singleton.DayNumber());
 		Assert.Equal(day == today.Day, Live<Descent>().uinextbtn.activeSelf);
 		Assert.Equal("1. Player 01:23.456", Live<MiniLeaderboardsUI>().rowLabels[0].text);
@@ -207,14 +207,19 @@ public class HubTests : EngineTest
 	}
 
 	[Fact]
-	public void CreditsGoBackToSettings()
+	public void SettingsOpenTheCreditsWhichGoBackToSettings_SettingsAndTheTavernGoBackToTheShip()
 	{
 		Host.Start(false);
-		Host.Load(R.Scene.Credits);
-		Engine.Frames(2);
-		Host.Call("CreditsEvents.StartPlayership");
-		Engine.Frames(60);
-		Assert.Equal(R.Scene.Settings, Scene);
+		// Settings, its credits and back twice; then the tavern and back.
+		foreach (var (open, button, next) in new[] { (R.Scene.Settings, "CreditsButton", R.Scene.Credits), (null, "BackButton", R.Scene.Settings),
+			(null, "BackButton", R.Scene.PlayerShip), (R.Scene.Tavern, "BackButton", R.Scene.PlayerShip) })
+		{
+			if (open != null) Host.Load(open);
+			Engine.Frames(2);
+			Host.Command("tap " + button);
+			Engine.Frames(60);
+			Assert.Equal(next, Scene);
+		}
 	}
 
 	[Fact]

@@ -150,7 +150,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void TheFinishAwardsTheTrophyByPositionAndShowsTheFinishScreen()
+	public void TheFinishAwardsTheTrophyByPositionAndShowsTheFinishScreen_ADayIsCountedOnce()
 	{
 		OpenRace();
 		UserData.Coins = 1000;
@@ -184,6 +184,34 @@ public class RaceTests : EngineTest
 		Assert.Equal(Localisation.OrdinalForNumber(position), game.inGameUI.finishUI.positionText.text);
 		Assert.True(game.endGameUI.gameObject.activeSelf);
 		Assert.Empty(Engine.errors);
+
+		// Retried and finished again, a day already won at Bronze or better adds no trophy.
+		var today = RaceManager.singleton.AlwaysTodaysDate();
+		bool counted;
+		RaceData.SetTrophy(Trophy.Bronze, today.Day, today.Month, today.Year, out counted);
+		int total = UserData.TotalTrophies;
+		Host.Call("IngameUI.RestartScene");
+		Engine.Frames(60);
+		Host.Call("Game.Finish");
+		Engine.Frames(300);
+		Assert.True(game.endGameUI.gameObject.activeSelf);
+		Assert.Equal(total, UserData.TotalTrophies);
+	}
+
+	[Fact]
+	public void ThePhonesBackKeyPausesTheRaceAndLeavesTheGarage()
+	{
+		OpenRace();
+		Play(() => car.position.x > 100, 30);
+		Host.Command("key Escape");
+		Engine.Frames(1);
+		Assert.Equal(MenuState.Menu, game.menuState);
+
+		Host.Load(R.Scene.Garage);
+		Engine.Frames(60);
+		Host.Command("key Escape");
+		Engine.Frames(60);
+		Assert.Equal(R.Scene.PlayerShip, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
