@@ -70,6 +70,7 @@ public static class HubPrefabs
 		return Build.Add<MenuTween>(name, parent);
 	}
 
+	/// <summary>A scale tween that grows to full size (its reverse shrinks it to nothing).</summary>
 	public static MenuScaleTween ScaleItem(string name, Transform parent)
 	{
 		var item = Build.Add<MenuScaleTween>(name, parent);
