@@ -87,6 +87,11 @@ public class GarageTests : EngineTest
 		for (int i = 0; i <= GameValues.MAX_UPGRADE_LEVEL; i++) garage.UpgradePart();
 		Assert.Equal(GameValues.MAX_UPGRADE_LEVEL, Level(Parts.Back.Race));
 		Assert.Equal(10000 - GameValues.COINS_PER_UPGRADE_LEVEL * 10, UserData.Coins);
+		// At the top level the upgrade button shrinks to nothing: a tap can't reach it.
+		Host.Load(R.Scene.Garage);
+		Engine.Frames(60);
+		Host.Call("GarageEvents.ShowUpgradeModal");
+		Assert.False(Object.FindObjectOfType<GarageEvents>().upgradeModalUI.IsVisible);
 	}
 
 	[Fact]

@@ -56,7 +56,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void ACheckpointChargesItsCostOrRefusesThenSavesTheSplitAndBanksTheCoins()
+	public void ACheckpointChargesItsCostOrRefusesThenSavesTheSplitAndBanksTheCoins_ItsGarageAndBackKeepTheRace()
 	{
 		OpenRace();
 		ReachCheckpoint();
@@ -77,6 +77,12 @@ public class RaceTests : EngineTest
 		Assert.Equal((long)(game.time * 1000), game.splitTimes[0]);
 		Assert.Equal(game.time, UserData.SavedCheckpoint.checkPointTime, 3);
 
+		// Its own garage button, and back from the garage: the same race, at this checkpoint.
+		Host.Command("tap Garage");
+		Engine.Frames(60);
+		Host.Call("GarageEvents.backToShip");
+		Engine.Frames(90);
+		Assert.True(Play(() => game.menuState == MenuState.CheckPoint && game.inGameUI.checkpointUI.gameObject.activeSelf, 10));
 		Host.Call("CheckPointUI.EndCheckPoint");
 		Assert.True(Play(() => game.menuState == MenuState.Game, 5));
 		Assert.True(car.body.velocity.x > 10);
