@@ -6,6 +6,8 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
+		// The app's own quit (the back key on the ship) ends the Player, as it ends the app on a phone.
+		UnityEngine.Application.quitting += () => Environment.Exit(0);
 		Host.Start(Array.IndexOf(args, "--editor") >= 0);
 		string line;
 		while ((line = Console.ReadLine()) != null)

@@ -175,8 +175,9 @@ public class CarControl : MonoBehaviour {
 		float gear = gearTime > 0 ? Mathf.Lerp(0.5f, 1f, gearTimeProgress / gearTime) : 1;
 		float speed = TopSpeed() * gear * (currentBoostTime > 0 ? boostMultiplier : 1);
 		if (targetTransform != null) {
-			// Slows down on the way in and holds the car once it is there.
+			// Slows down on the way in and holds the car once it is there, however fast it came in.
 			speed = Mathf.Clamp((targetTransform.position.x - body.position.x) * 1.5f, 0, speed);
+			body.velocity = new Vector2(Mathf.Min(body.velocity.x, speed), body.velocity.y);
 		}
 		SetMotor(frontWheelJoint, speed);
 		SetMotor(backWheelJoint, speed);

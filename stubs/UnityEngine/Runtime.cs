@@ -66,7 +66,9 @@ namespace UnityEngine
 		/// <summary>Every URL the game asked to open (no browser here).</summary>
 		public static readonly List<string> openedURLs = new List<string>();
 		public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
-		public static void Quit() { PlayerPrefs.Save(); }
+		/// <summary>Raised once Quit has saved the prefs; the host ends on it.</summary>
+		public static event Action quitting;
+		public static void Quit() { PlayerPrefs.Save(); if (quitting != null) quitting(); }
 	}
 
 	public static class Screen

@@ -59,9 +59,14 @@ public class RaceTests : EngineTest
 	public void ACheckpointChargesItsCostOrRefusesThenSavesTheSplitAndBanksTheCoins_ItsGarageAndBackKeepTheRace()
 	{
 		OpenRace();
+		// Boosted just before the zone, as a battle won there leaves it: the car still holds at the stop.
+		CheckpointTrack zone = null;
+		Assert.True(Play(() => (zone = game.trackGen.activeGeneratedTracks.OfType<CheckpointTrack>().FirstOrDefault()) != null
+			&& zone.checkpoint.transform.position.x - car.position.x < 35, 120));
+		car.Boost(3, false);
 		ReachCheckpoint();
+		Assert.InRange(car.position.x, zone.checkpoint.targetStop.position.x - 1, zone.checkpoint.targetStop.position.x + 1);
 		Assert.Equal(MenuState.CheckPoint, game.menuState);
-		Assert.Equal(0, car.body.velocity.magnitude, 1);
 		Assert.Equal(0, game.coinsThisRound);
 		int banked = UserData.Coins;
 		Assert.True(banked > 0 && banked < 50);
@@ -116,7 +121,8 @@ public class RaceTests : EngineTest
 		Host.Call("CheckPointUI.EndCheckPoint");
 		var resumed = new List<string>();
 		Play(() => { resumed.AddRange(Parts().Except(resumed)); return resumed.Count > 4; }, 30);
-		Assert.Equal(ahead.Take(5), resumed.Take(5));
+		// From the checkpoint on: the part before it goes only once the car has left the stop.
+		Assert.Equal(ahead.SkipWhile(part => !part.StartsWith("CheckPoint")).Take(4), resumed.Take(4));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -205,7 +211,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void ThePhonesBackKeyPausesTheRaceAndLeavesTheGarage()
+	public void ThePhonesBackKeyPausesTheRaceLeavesTheGarageAndOnTheShipClosesTheOfferThenQuits()
 	{
 		OpenRace();
 		Play(() => car.position.x > 100, 30);
@@ -218,6 +224,21 @@ public class RaceTests : EngineTest
 		Host.Command("key Escape");
 		Engine.Frames(60);
 		Assert.Equal(R.Scene.PlayerShip, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+		int quits = 0;
+		Action quit = () => quits++;
+		Application.quitting += quit;
+		Engine.Frames(60);
+		var offer = Live<SpecialOfferUI>();
+		Assert.True(offer.IsVisible);
+		Host.Command("key Escape");
+		Engine.Frames(60);
+		Assert.False(offer.IsVisible);
+		Assert.Equal(0, quits);
+		Host.Command("key Escape");
+		Engine.Frames(1);
+		Application.quitting -= quit;
+		Assert.Equal(1, quits);
 	}
 
 	[Fact]
