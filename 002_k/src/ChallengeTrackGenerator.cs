@@ -34,7 +34,9 @@ public class ChallengeTrackGenerator : TrackGenerator
 		{
 			coinCache = new List<int>();
 		}
+		coinIndex = 0;
 
+		trackParts.Clear();
 		trackParts.AddRange(challenge.track);
 		// Caching every part up front keeps Prefab from loading during play.
 		foreach(TrackPart tp in trackParts) tp.CachePrefab();

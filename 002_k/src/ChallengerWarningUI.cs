@@ -59,7 +59,7 @@ public class ChallengerWarningUI : MonoBehaviour {
         {
             item.reverseTween();
         }
-        // Deactivation waits 1 s so the reverse tweens can finish.
-        Utils.DelayedBlock(Disable, 1f);
+        // Deactivation waits 1 s so the reverse tweens can finish, unless it was shown again meanwhile.
+        Utils.DelayedBlock(() => { if (!visible) Disable(); }, 1f);
     }
 }

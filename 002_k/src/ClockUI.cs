@@ -28,8 +28,8 @@ public class ClockUI : MonoBehaviour {
     {
         DateTime nowUtc = DateTime.UtcNow;
 
-        // The countdown target is 23:59:59 UTC on the current UTC day.
-        dateTimeTarget = new DateTime (nowUtc.Year, nowUtc.Month, nowUtc.Day, 23, 59, 59);
+        // The countdown target is midnight UTC at the end of the current UTC day, when the day changes.
+        dateTimeTarget = new DateTime (nowUtc.Year, nowUtc.Month, nowUtc.Day).AddDays(1);
 
         Trophy trophyToday = RaceManager.singleton.TrophyToday ();
 

@@ -92,6 +92,7 @@ public class ComputerControl : MonoBehaviour
     // Rival top speed follows the player's current upgrades rather than a fixed value.
     car.motorspeedValue = Game.singleton.playerCar.motorspeedValue * GameValues.CAR_CPU_MOTORSPEED_MULTIPLIER;
     firstBoost = true;
+    flipState = FlipState.None;
   }
 
   public void TriggerBattleEncounter(CarControl enemyCarControl)

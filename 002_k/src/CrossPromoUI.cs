@@ -45,8 +45,8 @@ public class CrossPromoUI : MonoBehaviour
 
     public bool CrossPromoAvailable()
     {
-        // Reports false only when the stored rollover index is -1.
-        return rolloverIndex != -1;
+        // Reports false when the stored rollover index is -1, or when Awake picked no promo.
+        return rolloverIndex != -1 && activeCrossPromoObject != null;
     }
 
     private int DecideTargetPromo()

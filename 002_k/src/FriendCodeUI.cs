@@ -33,7 +33,11 @@ public class FriendCodeUI : MonoBehaviour
         // The link is rebuilt from the current token every time the panel is shown.
         inviteURL.text = "https://invite.example/?invite=" + UserData.InviteToken;
         this.Enable();
+#if UNITY_IOS
+        shareImage.sprite = iOSShareIcon;
+#else
         shareImage.sprite = androidShareIcon;
+#endif
         foreach (var scaleTween in this.menuItems)
         {
             scaleTween.startTween();

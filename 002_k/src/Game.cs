@@ -107,6 +107,7 @@ public class Game : MonoBehaviour {
 			gameTrackGen.gameObject.SetActive(!tutorial);
 			
 			challengeTrackGen.gameObject.SetActive(false);
+			bossTrackGen.gameObject.SetActive(false);
 		}
 	}
 

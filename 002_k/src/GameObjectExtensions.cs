@@ -4,7 +4,8 @@ using UnityEngine;
 
 public static class GameObjectExtensions {
     /// <summary>
-    /// The parent's own components come first, followed by GetComponentsInChildren's result.
+    /// The parent's own components come first, followed by those of each child and its
+    /// descendants, so each component is listed once.
     /// </summary>
     public static T[] FindComponents<T>(this GameObject parent)
 		where T : Component {
@@ -12,7 +13,7 @@ public static class GameObjectExtensions {
 		T[] componentsSelf = parent.GetComponents<T>();
 		list.AddRange(componentsSelf);
 		
-		T[] componentsChildren = parent.GetComponentsInChildren<T>();
+		T[] componentsChildren = parent.transform.Cast<Transform>().SelectMany(child => child.GetComponentsInChildren<T>()).ToArray();
 		list.AddRange(componentsChildren);
 		
 		return list.ToArray();

@@ -135,6 +135,7 @@ public class GameTrackGenerator : TrackGenerator {
 
             trackStartPosition = new Vector2(0, 0);
             checkpointIndex = 0;
+            coinIndex = 0;
             // The motor stays off until a delayed block enables it: after 0.5s on a replayed seed,
             // or after 8s, once the intro has run.
             playerCar.motorEnabled = false;

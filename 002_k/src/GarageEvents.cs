@@ -716,7 +716,7 @@ public class GarageEvents : MonoBehaviour
     {
         // Skips work while the object is inactive. OnEnable refreshes straight away.
         if (!gameObject.activeSelf) return;
-        var diff = System.DateTime.UtcNow.AddHours(-GameValues.FORCED_AD_INTERVAL_IN_MINUTES) - lastAdDateTime;
+        var diff = System.DateTime.UtcNow.AddMinutes(-GameValues.FORCED_AD_INTERVAL_IN_MINUTES) - lastAdDateTime;
         if (diff.TotalSeconds > 0)
         {
             if (dimmerPanel.activeSelf)

@@ -25,7 +25,8 @@ public class PhotoModeUI : MonoBehaviour {
     private float dpi;
     public UnityEngine.UI.Image watermarkRWSprite;
     public GameObject watermarkCanvas;
-    private Transform previousCameraTransform;
+    private Vector3 previousCameraLocalPosition;
+    private Quaternion previousCameraLocalRotation;
     private Transform previousCameraParent;
     public GameObject uiParentExceptPHotoMode;
 
@@ -147,8 +148,9 @@ public class PhotoModeUI : MonoBehaviour {
         photoModeParent.transform.position = screenshotCam.transform.position;
         photoModeParent.transform.rotation = Quaternion.identity;
 
-        previousCameraTransform = Camera.main.transform;
-        previousCameraParent = previousCameraTransform.parent;
+        previousCameraLocalPosition = Camera.main.transform.localPosition;
+        previousCameraLocalRotation = Camera.main.transform.localRotation;
+        previousCameraParent = Camera.main.transform.parent;
         Camera.main.transform.parent = photoModeParent.transform;
 
         // This must run after the parent is moved, since the rect is centred on it.
@@ -176,8 +178,8 @@ public class PhotoModeUI : MonoBehaviour {
         menuItems[0].reverseTween().setOnComplete(Disable);
 
         Camera.main.transform.parent = previousCameraParent;
-        Camera.main.transform.position = previousCameraTransform.position;
-        Camera.main.transform.rotation = previousCameraTransform.rotation;
+        Camera.main.transform.localPosition = previousCameraLocalPosition;
+        Camera.main.transform.localRotation = previousCameraLocalRotation;
     }
 
     private void Disable()

@@ -439,14 +439,14 @@ public class PlayerShipEvents : BaseBehavior {
 
     public void GetFreeCoinss()
     {
-        // This is UTC for the cooldown, while NextDay below uses local day of month only.
+        // This is UTC for the cooldown, while NextDay below uses the local date.
         lastAdDateTime = DateTime.UtcNow;
         UserData.LastAdShipFinishedDate = lastAdDateTime.ToBinary();
-        string now = System.DateTime.Now.ToString("dd-MM-yy").Split('-')[0];
+        string now = System.DateTime.Now.ToString("dd-MM-yy");
 
-        // The first ad on a day number different from the stored one pays 200, and later ones pay
-        // 80 to 150 since Next's upper bound is exclusive. E.g. stored "14", today "15" gives 200
-        // and stores "15".
+        // The first ad on a date different from the stored one pays 200, and later ones pay
+        // 80 to 150 since Next's upper bound is exclusive. E.g. stored "14-12-26", today "15-12-26"
+        // gives 200 and stores "15-12-26".
         if (PlayerPrefs.GetString("NextDay") == null || PlayerPrefs.GetString("NextDay") != now)
         {
             PlayerPrefs.SetString("NextDay", now);

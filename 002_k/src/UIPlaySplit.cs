@@ -37,7 +37,7 @@ public class UIPlaySplit : MonoBehaviour
 		}
 		else
 		{
-
+			galaxyButton.SetActive(true);
 			galaxyMapLock.SetActive(false);
 			galaxyMapImage.color = Color.white;
 		}

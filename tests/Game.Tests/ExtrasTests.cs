@@ -83,9 +83,13 @@ public class ExtrasTests : EngineTest
 	[Fact]
 	public void TheRateUsAsksThreeTimesADayApartTheCrossPromoTakesTurnsAndTheInviteShowsTheLink()
 	{
-		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
 		PlayerPrefs.SetInt("cross_promo_rollover_index", 12);
-		Host.Start(false);
+		StartOnTheHub();
+		// Before the tutorial is done no promo is picked.
+		Assert.False(Any<CrossPromoUI>().CrossPromoAvailable());
+		UserData.MetaTutorialStepProgress = UserData.MetaTutorialStep.Done;
+		Restart();
+		Assert.True(Any<CrossPromoUI>().CrossPromoAvailable());
 		Engine.Frames(2);
 		// The hub asks when due.
 		var rate = Any<DoYouLikeUsUI>();

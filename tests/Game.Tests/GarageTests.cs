@@ -107,7 +107,7 @@ public class GarageTests : EngineTest
 		Engine.Frames(60);
 		garage = Object.FindObjectOfType<GarageEvents>();
 		Assert.True(garage.dimmerPanel.activeSelf);
-		Assert.NotEmpty(garage.freeGiftLabel.text);
+		Assert.StartsWith("00:0" + (GameValues.FORCED_AD_INTERVAL_IN_MINUTES - 1) + ":", garage.freeGiftLabel.text);
 		int shown = Advertisement.shown.Count;
 		garage.ShowUpgradeModal();
 		Tap(garage.upgradeModalUI.freeUpgradeButton);

@@ -27,6 +27,8 @@ public class RaceTests : EngineTest
 		OpenRace();
 		// The rival placed ahead counts as a racer: the race opens last, and a wrecked one is passed.
 		Engine.Frames(2);
+		// Only today's generator is left on.
+		Assert.Equal(new TrackGenerator[] { game.gameTrackGen }, UnityEngine.Object.FindObjectsOfType<TrackGenerator>());
 		Assert.Equal(GameValues.NUMBER_OF_OPPONENTS + 1, game.trackGen.position);
 		var rival = game.trackGen.raceCars.Single();
 		rival.car.combatTarget.Crash(DamageSource.Bullet);
@@ -304,6 +306,17 @@ public class RaceTests : EngineTest
 		Assert.True(coin.activeSelf);
 		Engine.Frames(20);
 		Assert.False(coin.activeSelf);
+
+		// Released twice, it is handed out once; a delayed release left over from an earlier use
+		// doesn't take it from its next user.
+		PoolSystem.singleton.Release(coin);
+		Assert.Same(coin, PoolSystem.resource(Resource.Coin));
+		Assert.NotSame(coin, PoolSystem.resource(Resource.Coin));
+		PoolSystem.singleton.Release(coin, 0.5f);
+		PoolSystem.singleton.Release(coin);
+		Assert.Same(coin, PoolSystem.resource(Resource.Coin));
+		Engine.Frames(40);
+		Assert.True(coin.activeSelf);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -133,6 +133,9 @@ namespace Pooling {
 			/// </summary>
 			private Stack<GameObject> available = new Stack<GameObject>();
             private HashSet<GameObject> inUse = new HashSet<GameObject>();
+            /// <summary>How many times each object was handed out, so a delayed release can tell a
+            /// later use apart.</summary>
+            private Dictionary<GameObject, int> timesTaken = new Dictionary<GameObject, int>();
 
             private int growStepSize;
 
@@ -199,6 +202,9 @@ namespace Pooling {
 
                 obj = available.Pop();
                 inUse.Add(obj);
+                int taken;
+                timesTaken.TryGetValue(obj, out taken);
+                timesTaken[obj] = taken + 1;
 
 				if(info != null) {
 					// The parent is set first. Position and rotation are world-space, so the final
@@ -242,8 +248,12 @@ namespace Pooling {
             }
 
 			System.Collections.IEnumerator ReleaseDelayed(GameObject obj, float delay) {
+				int taken, takenNow;
+				timesTaken.TryGetValue(obj, out taken);
 				yield return new WaitForSeconds(delay);
-				Release(obj);
+				// An object released and handed out again meanwhile belongs to its new user.
+				timesTaken.TryGetValue(obj, out takenNow);
+				if (takenNow == taken) Release(obj);
 			}
 
 			/// <summary>Releases a gameobject from the pool set to be reused later
@@ -257,6 +267,8 @@ namespace Pooling {
                     Debug.LogError("Gameobject " + obj + " is NOT managed by this (" + prefab.name + ") Pool! Invalid Release call.");
                     return;
                 }
+                // An object already back in the pool stays there once, so no two Gets share it.
+                if (available.Contains(obj)) return;
 				
 				var reference = obj.GetComponent<PoolReference>();
 				// The handler runs once before deactivation, then is reset so the next spawn
