@@ -269,9 +269,9 @@ public class RaceTests : EngineTest
 		Assert.NotNull(photo.polaroidImage.texture);
 		photo.GoBackToPause();
 		photo.GoBackToPause();
-		Engine.Frames(2);
 		Assert.Same(parent, camera.parent);
 		Assert.Equal(Vector3.zero, camera.localPosition);
+		Engine.Frames(2);
 		Assert.Equal(MenuState.Menu, game.menuState);
 		Assert.Equal(0, Time.timeScale);
 
