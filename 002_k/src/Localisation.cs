@@ -19,9 +19,9 @@ public class Localisation : MonoBehaviour {
     public static Localisation singleton {
         get {
             if (_singleton == null) {
-                var obj = new GameObject("Localisation");
-                DontDestroyOnLoad(obj);
-                _singleton = obj.AddComponent<Localisation>();
+                var localisationObject = new GameObject("Localisation");
+                DontDestroyOnLoad(localisationObject);
+                _singleton = localisationObject.AddComponent<Localisation>();
                 // Setup runs only after _singleton is assigned, because Setup reads singleton
                 // itself. Calling it earlier would recurse and build a second object.
                 _singleton.Setup();
