@@ -172,8 +172,8 @@ public class Localisation : MonoBehaviour {
     /// the cast throw.
     /// </summary>
     public static string StringForKey(LocaleKey key) {
-        var casted = key.ToString();
-        if (singleton.localisation.ContainsKey(casted)) {
+        var keyName = key.ToString();
+        if (singleton.localisation.ContainsKey(keyName)) {
             return (string)singleton.localisation[key.ToString()];
         } else {
             return "missing";
