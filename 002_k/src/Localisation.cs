@@ -200,13 +200,13 @@ public class Localisation : MonoBehaviour {
 
         string composite = string.Empty;
         // Removes ASCII letters, digits and the markup characters {}<>=#/".
-        string pre = "[{}<>=#/A-Za-z0-9\"]+";
+        string pattern = "[{}<>=#/A-Za-z0-9\"]+";
 
         foreach (var str in singleton.localisation.Values) {
             composite += str;
         }
 
-        composite = Regex.Replace(composite, pre, string.Empty);
+        composite = Regex.Replace(composite, pattern, string.Empty);
         // Removes emoji, dingbats, arrows and other symbol ranges, plus any surrogate pair.
         composite = Regex.Replace(composite, "[\u2700-\u27BF]|(?:\uD83C[\uDDE6-\uDDFF]){2}|[\uD800-\uDBFF][\uDC00-\uDFFF]|[\u0023-\u0039]\uFE0F?\u20E3|\u3299|\u3297|\u303D|\u3030|\u24C2|\uD83C[\uDD70-\uDD71]|\uD83C[\uDD7E-\uDD7F]|\uD83C\uDD8E|\uD83C[\uDD91-\uDD9A]|\uD83C[\uDDE6-\uDDFF]|[\uD83C[\uDE01-\uDE02]|\uD83C\uDE1A|\uD83C\uDE2F|[\uD83C[\uDE32-\uDE3A]|[\uD83C[\uDE50-\uDE51]|\u203C|\u2049|[\u25aa-\u25ab]|\u25b6|\u25c0|[\u25fb-\u25fe]|\u00a9|\u00ae|\u2122|\u2139|\uD83C\uDC04|[\u2600-\u26FF]|\u2b05|\u2b06|\u2b07|\u2b1b|\u2b1c|\u2b50|\u2b55|\u231a|\u231b|\u2328|\u23cf|[\u23e9-\u23f3]|[\u23f8-\u23fa]|\uD83C\uDCCF|\u2934|\u2935|[\u2190-\u21ff]", string.Empty);
         string distinct = new string(composite.ToCharArray().Distinct().ToArray());
