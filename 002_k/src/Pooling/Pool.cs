@@ -65,9 +65,7 @@ namespace Pooling {
 		/// </summary>
 		public static GameObject Get(GameObject prefab, PoolSpawnInfo info) {
 
-			GameObject obj = sets[prefab].Get(info);
-
-			return obj;
+			return sets[prefab].Get(info);
 		}
 
 		/// <summary>Releases <prefab> back into the pool  /// </summary>
