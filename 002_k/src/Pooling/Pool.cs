@@ -190,15 +190,13 @@ namespace Pooling {
 
             /// <summary> Gets a managed object from the pool, make it once if needed</summary>
             public GameObject Get(PoolSpawnInfo info = null) {
-                GameObject obj = null;
-
                 // An empty pool grows by growStepSize. If that is 0 or less, Pop throws
                 // InvalidOperationException.
                 if (available.Count < 1) {
                     GrowPool();
                 }
 
-                obj = available.Pop();
+                GameObject obj = available.Pop();
                 inUse.Add(obj);
                 int taken;
                 timesTaken.TryGetValue(obj, out taken);
