@@ -28,7 +28,7 @@ public static class GameObjectExtensions {
 		foreach (Transform tr in t) {
 			GameObject go = FindGameObjectInChildWithTag(tr.gameObject, tag);
 			if (go != null)
-				return go.gameObject;
+				return go;
 			if (tr.CompareTag(tag))
 				return tr.gameObject;
 		}
