@@ -162,8 +162,8 @@ public class Assembler : MonoBehaviour
         SetPart(PartType.Middle, () => GameObject.Instantiate(Resources.Load<GameObject>(Parts.Middle.AllUnlockables[randomMiddle].prefabPath)), true);
 
         // A single index is used for both wheels, since SetPart calls the block twice.
-        var r = random.Next(0, Parts.Wheel.AllUnlockables.Length);
-        SetPart(PartType.Wheel , () => GameObject.Instantiate(Resources.Load<GameObject>(Parts.Wheel.AllUnlockables[r].prefabPath)), true);
+        var randomWheel = random.Next(0, Parts.Wheel.AllUnlockables.Length);
+        SetPart(PartType.Wheel , () => GameObject.Instantiate(Resources.Load<GameObject>(Parts.Wheel.AllUnlockables[randomWheel].prefabPath)), true);
 
         if (sort)
         {
