@@ -242,13 +242,13 @@ public class Assembler : MonoBehaviour
                 {
                     if (fillConnectablesRandom)
                     {
-                        var gun = GameObject.Instantiate(Resources.Load<GameObject>(Parts.Decoration.All[UnityEngine.Random.Range(0, Parts.Decoration.All.Length)].prefabPath));
-                        ConnectConnectable(gun.GetComponent<Connectable>(), c);
+                        var decorationObject = GameObject.Instantiate(Resources.Load<GameObject>(Parts.Decoration.All[UnityEngine.Random.Range(0, Parts.Decoration.All.Length)].prefabPath));
+                        ConnectConnectable(decorationObject.GetComponent<Connectable>(), c);
                     }
                     else
                     {
-                        var gun =  GameObject.Instantiate(Resources.Load<GameObject>(decoration.prefabPath));
-                        ConnectConnectable(gun.GetComponent<Connectable>(), c);
+                        var decorationObject =  GameObject.Instantiate(Resources.Load<GameObject>(decoration.prefabPath));
+                        ConnectConnectable(decorationObject.GetComponent<Connectable>(), c);
                     }
                 }
             }
