@@ -213,8 +213,7 @@ public class Unlocked {
 		
 		var unlockedType = unlockedParts[type];
 		foreach (var part in Parts.collectionEverything[type]) {
-			var data = part;
-			var filtered = unlockedType.Where(a => a.id == data.id);
+			var filtered = unlockedType.Where(a => a.id == part.id);
 			var unlocked = filtered.FirstOrDefault();
 			if (unlocked != null)
 				unlockedPartData.Add(new UnlockedPartData(unlocked, part));
