@@ -145,10 +145,10 @@ public class Unlocked {
 	/// </summary>
 	public static PartPathData RandomLockedPart(out bool alreadyUnlocked) {
 		var unlockedParts = UserData.Unlocked.parts;
-		List<PartType> availableParts = Parts.collection.Keys.ToList();
-		availableParts.Remove(PartType.Decoration);
-		availableParts.Remove(PartType.Paint);
-		availableParts.Remove(PartType.Character);
+		List<PartType> availableTypes = Parts.collection.Keys.ToList();
+		availableTypes.Remove(PartType.Decoration);
+		availableTypes.Remove(PartType.Paint);
+		availableTypes.Remove(PartType.Character);
 		
 		bool allMissing = UserData.MetaTutorialStepProgress == UserData.MetaTutorialStep.Ship2;
 		
@@ -163,15 +163,15 @@ public class Unlocked {
 		while (part == null) {
 			// Every type has been dropped as fully owned. The list is rebuilt and any part is
 			// allowed, so the loop still ends.
-			if (availableParts.Count == 0) {
+			if (availableTypes.Count == 0) {
 				allMissing = false;
-				availableParts = Parts.collection.Keys.ToList();
-				availableParts.Remove(PartType.Decoration);
-				availableParts.Remove(PartType.Paint);
-				availableParts.Remove(PartType.Character);
+				availableTypes = Parts.collection.Keys.ToList();
+				availableTypes.Remove(PartType.Decoration);
+				availableTypes.Remove(PartType.Paint);
+				availableTypes.Remove(PartType.Character);
 			}
 
-			var targetType = availableParts[UnityEngine.Random.Range(0, availableParts.Count)];
+			var targetType = availableTypes[UnityEngine.Random.Range(0, availableTypes.Count)];
 
 			List <PartPathData> allPartsOfType = _Utils_Array.ToList<PartPathData>(Parts.collection[targetType]);
 			if (allMissing) {
@@ -182,7 +182,7 @@ public class Unlocked {
 
 				// A fully owned type is dropped and another type is drawn.
 				if (allPartsOfType.Any() == false)
-					availableParts.Remove(targetType);
+					availableTypes.Remove(targetType);
 				else 
 					part = allPartsOfType[UnityEngine.Random.Range(0, allPartsOfType.Count)];
 			} else {
@@ -242,9 +242,9 @@ public class Unlocked {
 	/// UnlockPart, so owned parts are not added twice.
 	/// </summary>
 	public static void UnlockEverything() {
-		List<PartType> availableParts = Parts.collection.Keys.ToList();
-		availableParts.Remove(PartType.Decoration);
-		foreach (var type in availableParts)
+		List<PartType> availableTypes = Parts.collection.Keys.ToList();
+		availableTypes.Remove(PartType.Decoration);
+		foreach (var type in availableTypes)
 			foreach (var part in Parts.collectionEverything[type])
 				UnlockPart(part);
 	}
