@@ -344,8 +344,8 @@ public class GarageEvents : MonoBehaviour
             equipButton.HideEquip();
             return;
         }
-        UnlockedPartData apart = carouselData[page];
-        if (!apart.partData.type.SupportsStats())
+        UnlockedPartData part = carouselData[page];
+        if (!part.partData.type.SupportsStats())
         {
             ResetModifiers();
             upgradeButton.reverseTween();
@@ -364,12 +364,12 @@ public class GarageEvents : MonoBehaviour
 
             // The preview shows candidate minus equipped. With 5 speed equipped and a candidate of
             // 8, the bar shows +3.
-            if (apart.partData.id != apart.partData.type.SavedId())
+            if (part.partData.id != part.partData.type.SavedId())
             {
-                var alreadyEquiped = Unlocked.UnlockedPartForId(apart.partData.type, apart.partData.type.SavedId());
-                speedStatBar.SetModifier(-alreadyEquiped.totalSpeed + apart.totalSpeed);
-                flipStatBar.SetModifier(-alreadyEquiped.totalFlip + apart.totalFlip);
-                armorStatBar.SetModifier(-alreadyEquiped.totalArmor + apart.totalArmor);
+                var alreadyEquiped = Unlocked.UnlockedPartForId(part.partData.type, part.partData.type.SavedId());
+                speedStatBar.SetModifier(-alreadyEquiped.totalSpeed + part.totalSpeed);
+                flipStatBar.SetModifier(-alreadyEquiped.totalFlip + part.totalFlip);
+                armorStatBar.SetModifier(-alreadyEquiped.totalArmor + part.totalArmor);
             }
             else
             {
@@ -485,10 +485,10 @@ public class GarageEvents : MonoBehaviour
         //load existing parts
         foreach (var i in Enumerable.Range(0, carouselData.Length))
         {
-            PartPathData apart = carouselData[i].partData;
+            PartPathData part = carouselData[i].partData;
             var newButton = Instantiate(garagePartPrefab).GetComponent<GaragePartButton>();
 
-            if (apart.rarity == Rarity.Legendary)
+            if (part.rarity == Rarity.Legendary)
             {
                 newButton.panelImage.sprite = goldenPlate;
             }
@@ -509,19 +509,19 @@ public class GarageEvents : MonoBehaviour
             }
         );
 
-            if (apart.type == PartType.Paint)
+            if (part.type == PartType.Paint)
             {
                 newButton.partImage.sprite = paintIcon;
-                newButton.partImage.material = Resources.Load<Material>(apart.imagePath);
+                newButton.partImage.material = Resources.Load<Material>(part.imagePath);
             }
-            else if (apart.type == PartType.Character)
+            else if (part.type == PartType.Character)
             {
-                newButton.partImage.sprite = Resources.Load<Sprite>(apart.imagePath);
+                newButton.partImage.sprite = Resources.Load<Sprite>(part.imagePath);
                 newButton.partImage.material = null;
             }
             else
             {
-                newButton.partImage.sprite = Resources.Load<Sprite>(apart.imagePath);
+                newButton.partImage.sprite = Resources.Load<Sprite>(part.imagePath);
                 newButton.partImage.material = paintmaterial;
             }
 
@@ -537,7 +537,7 @@ public class GarageEvents : MonoBehaviour
 
             // The equipped part becomes the starting page. If no part matches, the carousel starts
             // at page 0.
-            if (apart.type.SavedId() == apart.id)
+            if (part.type.SavedId() == part.id)
             {
                 initialIndex = i;
                 lastEquipedButton = newButton;
