@@ -126,7 +126,7 @@ public class GarageEvents : MonoBehaviour
         {
             Utils.DelayedBlock(() =>
             {
-                EquipPart1();
+                EquipChicken();
                 PlayerPrefs.SetInt("ChangeCharacter", 0);
             }, 1f);
         }
@@ -206,7 +206,7 @@ public class GarageEvents : MonoBehaviour
         },0.2f);
     }
 
-    public void EquipPart1()
+    public void EquipChicken()
     {
         print("1111111");
         Utils.DelayedBlock(() =>
