@@ -54,16 +54,14 @@ public class GetNetTime : MonoBehaviour {
 		else
 		{
 			
-			int needAdd=360;//需添加的体力值数量默认1点/360s
-			DateTime time1 = new DateTime();
-			time1 = time;
+			int secondsPerEnergy=360;//需添加的体力值数量默认1点/360s
 			
-			TimeSpan dvalue = time1.Subtract(Convert.ToDateTime(PlayerPrefs.GetString ("timeInvterval")));//当前时间与贮存时间的间隔
-			PlayerPrefs.SetString ("timeInvterval",time1.AddSeconds (-((int)dvalue.TotalSeconds % needAdd)).ToString ());
-			int m_totalSec = (int)dvalue.TotalSeconds;
-			int num = (int)(m_totalSec/needAdd);
-			PlayerPrefs.SetInt ("needAddStrength",num);
-			Debug.Log ("需添加的体力值："+num);
+			TimeSpan elapsed = time.Subtract(Convert.ToDateTime(PlayerPrefs.GetString ("timeInvterval")));//当前时间与贮存时间的间隔
+			PlayerPrefs.SetString ("timeInvterval",time.AddSeconds (-((int)elapsed.TotalSeconds % secondsPerEnergy)).ToString ());
+			int elapsedSeconds = (int)elapsed.TotalSeconds;
+			int energyToAdd = elapsedSeconds/secondsPerEnergy;
+			PlayerPrefs.SetInt ("needAddStrength",energyToAdd);
+			Debug.Log ("需添加的体力值："+energyToAdd);
 			
 			addWithTime.AddLeaveEnergy();//将离开期间的体力值补充
 		}
