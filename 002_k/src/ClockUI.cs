@@ -47,9 +47,9 @@ public class ClockUI : MonoBehaviour {
         TimeSpan timeDifference = dateTimeTarget - DateTime.UtcNow;
        
 
-        int hoursCockie = timeDifference.Hours;
-        int minuteCockie = timeDifference.Minutes;
-        int secondsCockie = timeDifference.Seconds;
+        int hours = timeDifference.Hours;
+        int minutes = timeDifference.Minutes;
+        int seconds = timeDifference.Seconds;
 
         // Past the target, the digits are left as they are and the day change runs instead.
         if(timeDifference.TotalSeconds < 0)
@@ -60,12 +60,12 @@ public class ClockUI : MonoBehaviour {
 
         // Hours stay below 24, so each tens digit is at most 5 and numbers needs 10 sprites.
         // Example: 5 h 7 m 9 s shows 0 5 0 7 0 9.
-        times [0].sprite = numbers [hoursCockie / 10];
-        times [1].sprite = numbers [hoursCockie % 10];
-        times [2].sprite = numbers [minuteCockie / 10];
-        times [3].sprite = numbers [minuteCockie%10];
-        times [4].sprite = numbers [secondsCockie / 10];
-        times [5].sprite = numbers [secondsCockie % 10];
+        times [0].sprite = numbers [hours / 10];
+        times [1].sprite = numbers [hours % 10];
+        times [2].sprite = numbers [minutes / 10];
+        times [3].sprite = numbers [minutes%10];
+        times [4].sprite = numbers [seconds / 10];
+        times [5].sprite = numbers [seconds % 10];
     }
 
     void CelebrateLevelChange()
