@@ -20,7 +20,7 @@ public class GalaxyMapUI : BaseBehavior
     public GameObject camera2;
     public HedgehogTeam.EasyTouch.EasyTouchInput ez;
 
-    private bool active;
+    private bool touchIconHidden;
     public GameObject GalaxyMapQuestPrefab;
 
     public ChallengeData challenge;
@@ -149,9 +149,9 @@ public class GalaxyMapUI : BaseBehavior
     public void HideTouchIcon()
     {
         // The icon is hidden at most once per instance.
-        if (!active)
+        if (!touchIconHidden)
         {
-            active = true;
+            touchIconHidden = true;
             touchIcon.reverseTween();
         }
     }
