@@ -42,7 +42,7 @@ public class GalaxyMapQuest : MonoBehaviour
     /// Counts Update frames up to 10. The appear sound plays only once 10 frames have passed, so
     /// overlaps at load stay silent.
     /// </summary>
-    private int cd;
+    private int updateFrames;
 
     /// <summary>
     /// State dependant objects
@@ -149,22 +149,22 @@ public class GalaxyMapQuest : MonoBehaviour
         float x = rewardsFrame.sizeDelta.x;
         // Width is the frame width plus 90. A 200-wide frame gives a 290 x 105 panel.
         rewardsPanel.sizeDelta = new Vector2(90f + x, 105);
-        int num = 0;
+        int shownRewards = 0;
         foreach (Transform transform in rewardsFrame)
         {
             
             if (transform.gameObject.activeSelf)
             {
-                num++;
+                shownRewards++;
             }
         }
         // With no active reward children, the empty layout of 145 x 104 replaces the size set
         // above.
-        if (num <= 0)
+        if (shownRewards <= 0)
         {
             SetChallengeEmpty();
         }
-        if (cd == 10)
+        if (updateFrames == 10)
         {
             this.appearSound.PlayDelayed(0.2f);
         }
@@ -243,9 +243,9 @@ public class GalaxyMapQuest : MonoBehaviour
 
     private void Update()
     {
-        if (cd < 10)
+        if (updateFrames < 10)
         {
-            cd++;
+            updateFrames++;
         }
     }
     
