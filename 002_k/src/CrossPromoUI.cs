@@ -54,18 +54,18 @@ public class CrossPromoUI : MonoBehaviour
         // rolloverIndex/showsPerPromo is already integer division. With 3 per promo, indices 0-2
         // pick promo 0 and 9-11 pick promo 3. Index 12 gives 4, which is past the last entry, so
         // the count restarts at promo 0.
-        int num = Mathf.FloorToInt((float) (rolloverIndex/showsPerPromo));
-        if (num > crossPromos.Count - 1)
+        int promoIndex = Mathf.FloorToInt(rolloverIndex/showsPerPromo);
+        if (promoIndex > crossPromos.Count - 1)
         {
             this.rolloverIndex = 0;
-            num = 0;
+            promoIndex = 0;
         }
         rolloverIndex++;
         // Saved right away, so the rotation still advances if the app is closed during this
         // session.
         PlayerPrefs.SetInt("cross_promo_rollover_index", rolloverIndex);
         PlayerPrefs.Save();
-        return num;
+        return promoIndex;
     }
 
     private void Awake()
@@ -78,8 +78,8 @@ public class CrossPromoUI : MonoBehaviour
         {
             return;
         }
-        int num = this.DecideTargetPromo();
-        this.activeCrossPromoObject = this.crossPromos[num];
+        int promoIndex = this.DecideTargetPromo();
+        this.activeCrossPromoObject = this.crossPromos[promoIndex];
         this.visible = false;
         // Any language not listed keeps the "en" set in the constructor.
         switch (Application.systemLanguage)
