@@ -134,7 +134,7 @@ public class PlayerShipEvents : BaseBehavior {
 
 		UpdateTodaysRacePanel();
 
-		if ((int)UserData.MetaTutorialStepProgress < (int)UserData.MetaTutorialStep.Done)
+		if (UserData.MetaTutorialStepProgress < UserData.MetaTutorialStep.Done)
 			StartCoroutine(ShowTutorial());
 
 		if (UserData.MetaTutorialStepProgress == UserData.MetaTutorialStep.Done)
@@ -166,9 +166,9 @@ public class PlayerShipEvents : BaseBehavior {
 		Rondom r = new Rondom(new System.Random(RaceManager.singleton.seed.GetHashCode()));
 		// The pick is seeded from the race seed, so it depends only on that seed. planetMaterials
 		// needs an entry for every TrackEnvironment, or the lookup throws.
-		TrackEnvironment temporaryChose = (TrackEnvironment)levels.GetValue(r.RangeNoIndexKnowWhatYouAreDoing(0, levels.Length));
+		TrackEnvironment planetEnvironment = (TrackEnvironment)levels.GetValue(r.RangeNoIndexKnowWhatYouAreDoing(0, levels.Length));
 		
-		bigPlanetRenderer.sharedMaterial = planetMaterials[temporaryChose];
+		bigPlanetRenderer.sharedMaterial = planetMaterials[planetEnvironment];
 		TrophyUnlocks.UnlockTrophies();
 
 		UnityDeeplinks.singleton.Boo();
@@ -176,7 +176,7 @@ public class PlayerShipEvents : BaseBehavior {
 		UnlockedPartData part = Unlocked.UnlockedPartForId(PartType.Character, Parts.Character.shibe.id);
 		DateTime now = DateTime.Now;
 		if (now.Day >= 16 && now.Month == 2 && now.Year == 2018 && Unlocked.IsLocked(part.partData) &&
-		    (int)UserData.MetaTutorialStepProgress >= (int)UserData.MetaTutorialStep.Done)
+		    UserData.MetaTutorialStepProgress >= UserData.MetaTutorialStep.Done)
 		{
 			Utils.DelayedBlock(() =>
 			{
@@ -196,7 +196,7 @@ public class PlayerShipEvents : BaseBehavior {
 
 	void UnlockGiftAnimation (PartPathData reward)
 	{
-		TrophyGiftUI tg = ((GameObject)Instantiate(giftPrefab)).GetComponent<TrophyGiftUI>();
+		TrophyGiftUI tg = Instantiate(giftPrefab).GetComponent<TrophyGiftUI>();
 		tg.GetComponent<Canvas>().worldCamera = uiCamera;
 		tg.SetGift(reward);
 		StartCoroutine(tg.GiftSequence());
@@ -229,7 +229,7 @@ public class PlayerShipEvents : BaseBehavior {
 	{
 		List<string> dialogText = new List<string>();
 
-		if ((int)UserData.MetaTutorialStepProgress <= (int) UserData.MetaTutorialStep.Ship1) {
+		if (UserData.MetaTutorialStepProgress <= UserData.MetaTutorialStep.Ship1) {
             dialogText.Add(Localisation.StringForKey(LocaleKey.TutorialShip1));
 		    yield return StartCoroutine(dialog.ShowDialog(dialogText));
 			// Progress is saved before the button is forced, so it is already stored if the tap
