@@ -177,10 +177,9 @@ public GameObject nextAdButton;
     private IEnumerator DescentEndSequence()
     {
         // DescentEndSequence and DescentBack differ only in the target scene.
-        MenuTween[] array = this.menuTweens; 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < this.menuTweens.Length; i++)
         {
-            array[i].reverseTween();
+            this.menuTweens[i].reverseTween();
         }
         this.calendarPanel.HideCalendar();
         this.leaderboardPanel.HideLeaderboard();
@@ -192,10 +191,9 @@ public GameObject nextAdButton;
     }
 	private IEnumerator DescentBack()
     {
-		 MenuTween[] array = this.menuTweens; 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < this.menuTweens.Length; i++)
         {
-            array[i].reverseTween();
+            this.menuTweens[i].reverseTween();
         }
         this.calendarPanel.HideCalendar();
         this.leaderboardPanel.HideLeaderboard();
