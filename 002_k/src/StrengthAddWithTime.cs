@@ -8,7 +8,7 @@ public class StrengthAddWithTime : MonoBehaviour
 	
 	private int currentStrength;
 	private float timeLast;
-	private float spinTime = 0;
+	private float secondsSinceRefill = 0;
 	
 
 	void Start () 
@@ -45,14 +45,14 @@ public class StrengthAddWithTime : MonoBehaviour
 		currentStrength = PlayerPrefs.GetInt("Strength");
 		if(currentStrength<20)
 		{
-			if(spinTime<=360)
+			if(secondsSinceRefill<=360)
 			{
-				spinTime += Time.deltaTime;
+				secondsSinceRefill += Time.deltaTime;
 			}
 			else
 			{
 				currentStrength++;
-				spinTime =0;
+				secondsSinceRefill =0;
 				PlayerPrefs.SetInt("Strength", currentStrength);
 			}
 			if (PlayerPrefs.GetInt("Strength") < 0)
