@@ -32,9 +32,9 @@ public class TrophyUnlocks
 	/// <summary>
 	/// Levels are 1 based: level 1 gives Throne, and 0 throws.
 	/// </summary>
-	public static PartPathData RewardForLevel(int i)
+	public static PartPathData RewardForLevel(int level)
 	{
-		return trophyLevelRewards[i-1];
+		return trophyLevelRewards[level-1];
 	}
 
 	/// <summary>
