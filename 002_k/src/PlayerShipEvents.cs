@@ -161,12 +161,12 @@ public class PlayerShipEvents : BaseBehavior {
 				doYouLikeUsUI.ShowReview();
 		}
 
-		Array levels = Enum.GetValues(typeof(TrackEnvironment));
+		Array environments = Enum.GetValues(typeof(TrackEnvironment));
 		
 		Rondom r = new Rondom(new System.Random(RaceManager.singleton.seed.GetHashCode()));
 		// The pick is seeded from the race seed, so it depends only on that seed. planetMaterials
 		// needs an entry for every TrackEnvironment, or the lookup throws.
-		TrackEnvironment planetEnvironment = (TrackEnvironment)levels.GetValue(r.RangeNoIndexKnowWhatYouAreDoing(0, levels.Length));
+		TrackEnvironment planetEnvironment = (TrackEnvironment)environments.GetValue(r.RangeNoIndexKnowWhatYouAreDoing(0, environments.Length));
 		
 		bigPlanetRenderer.sharedMaterial = planetMaterials[planetEnvironment];
 		TrophyUnlocks.UnlockTrophies();
