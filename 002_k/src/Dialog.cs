@@ -160,12 +160,12 @@ public class Dialog : MonoBehaviour
     }
 
     /// <summary>
-    /// The float named dialog is the delay in seconds passed to ShowText.
+    /// The float named delay is the delay in seconds passed to ShowText.
     /// </summary>
-    public IEnumerator ShowDialog(List<string> dialogText, float dialog = 0f)
+    public IEnumerator ShowDialog(List<string> dialog, float delay = 0f)
     {
         Enable();
-        StartCoroutine(ShowText(dialogText, dialog));
+        StartCoroutine(ShowText(dialog, delay));
         // Returns only after Dismiss. If ShowText returned early, this waits on the dialog that
         // was already showing.
         yield return new WaitUntil(() => this.finished);
