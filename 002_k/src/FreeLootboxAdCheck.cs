@@ -35,8 +35,8 @@ public class FreeLootboxAdCheck: MonoBehaviour
 
         // delta turns positive once the interval has passed since the last ad. With 30 minutes and
         // an ad 10 minutes ago, delta is -20 minutes.
-        var minutesNow = DateTime.UtcNow.AddMinutes(-GameValues.AD_INTERVAL_IN_MINUTES);
-        var delta = minutesNow - lastAdDateTime;
+        var intervalAgo = DateTime.UtcNow.AddMinutes(-GameValues.AD_INTERVAL_IN_MINUTES);
+        var delta = intervalAgo - lastAdDateTime;
         
         if(delta.TotalSeconds > 0)
         {
