@@ -67,7 +67,7 @@ public class ProgressBarUI : MonoBehaviour {
         RaceDayData rdd = RaceManager.singleton.RaceDayDataToday();
 
         // The split shows only when today's trophy value is above zero.
-        if((int)rdd.trophy > 0)
+        if(rdd.trophy > Trophy.None)
         {
             // The split is in ms against the previous checkpoint's record, and checkpointIndex
             // must be at least 1. E.g. 62.5 s against 64000 ms gives -1500, shown as a
