@@ -4,10 +4,6 @@ public class DebugUI : MonoBehaviour
 {
     public SuperTextMesh text;
 
-    public DebugUI()
-    {
-    }
-
     private void Start()
     {
         // Waits 0.5 s, then shows the track seed in debug builds; in other builds the object

@@ -6,10 +6,6 @@ public class EndGameButtonsUI : MonoBehaviour
     public GameObject doubleReward;
     private bool visible;
 
-    public EndGameButtonsUI()
-    {
-    }
-
     private void Awake()
     {
         this.Disable();
