@@ -37,7 +37,7 @@ public class EndGameButtonsUI : MonoBehaviour
         foreach (var tween in this.menuItems)
         {
             // Every tween's completion calls Disable.
-            tween.reverseTween().setOnComplete(new System.Action(this.Disable));
+            tween.reverseTween().setOnComplete(this.Disable);
         }
     }
 
