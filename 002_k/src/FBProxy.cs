@@ -38,7 +38,7 @@ public class FireBaseFriend
 public class FBProxy : MonoBehaviour {
 
 	string apiURL = "https://api.example";
-	static readonly ObscuredString _solt = "SALT_PLACEHOLDER";
+	static readonly ObscuredString _salt = "SALT_PLACEHOLDER";
 	ObscuredString wottong = "wotongforrovow";
 	static FBProxy _singleton;
 
@@ -66,7 +66,7 @@ public class FBProxy : MonoBehaviour {
 	/// </summary>
 	static ObscuredString CalculateScore (ObscuredString clearpwd) {
 		using (SHA256 sha = SHA256.Create()) {
-			var hash = sha.ComputeHash(Encoding.UTF8.GetBytes((string)clearpwd + (string)_solt));
+			var hash = sha.ComputeHash(Encoding.UTF8.GetBytes((string)clearpwd + (string)_salt));
 			return Convert.ToBase64String(hash);
 		}
 	}
