@@ -160,7 +160,7 @@ public class Dialog : MonoBehaviour
     }
 
     /// <summary>
-    /// The float named delay is the delay in seconds passed to ShowText.
+    /// delay, in seconds, is passed to ShowText.
     /// </summary>
     public IEnumerator ShowDialog(List<string> dialog, float delay = 0f)
     {
