@@ -313,23 +313,23 @@ public class PlayerControl : MonoBehaviour
     // Called after initialHealth is set, so the restore uses the new value.
     car.combatTarget.RestoreHealth();
     car.tiltSpeed = GameValues.CAR_TILTSPEED + CarSetup.totalBonusFlip() * ((GameValues.CAR_TILTSPEED_FINAL - GameValues.CAR_TILTSPEED) / GameValues.MAX_UPGRADE);
-    car.driver.sprite = Resources.Load<Sprite>(Unlocked.UnlockedPartForId(PartType.Character, (string)UserData.CarSetup.characterId).partData.imagePath);
+    car.driver.sprite = Resources.Load<Sprite>(Unlocked.UnlockedPartForId(PartType.Character, UserData.CarSetup.characterId).partData.imagePath);
     car.assembler.SprayPaintId(UserData.CarSetup.paintId);
     car.assembler.SetPart(PartType.Back, () =>
     {
-      return (GameObject)Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Back, (string)UserData.CarSetup.backId).partData.prefabPath));
-    }, false, Unlocked.UnlockedPartForId(PartType.Decoration, (string)UserData.CarSetup.backDecorationId).partData);
+      return Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Back, UserData.CarSetup.backId).partData.prefabPath));
+    }, false, Unlocked.UnlockedPartForId(PartType.Decoration, UserData.CarSetup.backDecorationId).partData);
     car.assembler.SetPart(PartType.Front, () =>
     {
-      return (GameObject)Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Front, (string)UserData.CarSetup.frontId).partData.prefabPath));
-    }, false, Unlocked.UnlockedPartForId(PartType.Decoration, (string)UserData.CarSetup.frontDecorationId).partData);
+      return Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Front, UserData.CarSetup.frontId).partData.prefabPath));
+    }, false, Unlocked.UnlockedPartForId(PartType.Decoration, UserData.CarSetup.frontDecorationId).partData);
     car.assembler.SetPart(PartType.Middle, () =>
     {
-      return (GameObject)Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Middle, (string)UserData.CarSetup.midId).partData.prefabPath));
-    }, false, Unlocked.UnlockedPartForId(PartType.Decoration, (string)UserData.CarSetup.midDecorationId).partData);
+      return Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Middle, UserData.CarSetup.midId).partData.prefabPath));
+    }, false, Unlocked.UnlockedPartForId(PartType.Decoration, UserData.CarSetup.midDecorationId).partData);
     car.assembler.SetPart(PartType.Wheel, () =>
     {
-      return (GameObject)Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Wheel, (string)UserData.CarSetup.wheelId).partData.prefabPath));
+      return Instantiate(Resources.Load<GameObject>(Unlocked.UnlockedPartForId(PartType.Wheel, UserData.CarSetup.wheelId).partData.prefabPath));
     }, true);
     car.Sort();
     // Set after all parts are attached, so the gun gets the colliders of the finished car.
