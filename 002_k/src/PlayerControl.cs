@@ -128,15 +128,15 @@ public class PlayerControl : MonoBehaviour
 
       // Both rays slant forward and down, so the car levels to the slope it is about to land on.
       // The target is 5° nose-up.
-      RaycastHit2D direct = Physics2D.Raycast(car.body.transform.position + Vector3.right * 0.5f, new Vector2(0.5f, -1f), 20, autoTiltLayerMask);
-      RaycastHit2D etc = Physics2D.Raycast(car.body.transform.position - Vector3.right * 0.5f, new Vector2(0.5f, -1f), 20, autoTiltLayerMask);
-      if (etc.distance == 0f || direct.distance == 0f)
+      RaycastHit2D frontHit = Physics2D.Raycast(car.body.transform.position + Vector3.right * 0.5f, new Vector2(0.5f, -1f), 20, autoTiltLayerMask);
+      RaycastHit2D rearHit = Physics2D.Raycast(car.body.transform.position - Vector3.right * 0.5f, new Vector2(0.5f, -1f), 20, autoTiltLayerMask);
+      if (rearHit.distance == 0f || frontHit.distance == 0f)
       {
         targetAngle = 0f;
       }
       else
       {
-        targetAngle = Mathf.Repeat(MathUtils.Vector2RealAngle(Vector2.right, direct.point - etc.point), 360f) + 5f;
+        targetAngle = Mathf.Repeat(MathUtils.Vector2RealAngle(Vector2.right, frontHit.point - rearHit.point), 360f) + 5f;
       }
 
       float diff = Mathf.Repeat(targetAngle - currentAngle, 360f);
@@ -351,10 +351,10 @@ public class PlayerControl : MonoBehaviour
     // skipRedirectCount starts at 2, so the first two landings never redirect.
     if (!disabledRedirect && skipRedirectCount <= 0)
     {
-      float aDif = Mathf.Abs(preLandVelocity.magnitude - car.body.velocity.magnitude);
+      float speedChange = Mathf.Abs(preLandVelocity.magnitude - car.body.velocity.magnitude);
       // Redirect only when the landing changed speed by more than 0.2, or when a ground hit forced
       // it.
-      if (aDif > 0.2f || nextForcedRedirect)
+      if (speedChange > 0.2f || nextForcedRedirect)
       {
         nextForcedRedirect = false;
         car.RedirectVelocityAlongTrackWithSpeed(preLandVelocity.magnitude);
