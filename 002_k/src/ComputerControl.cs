@@ -171,21 +171,21 @@ public class ComputerControl : MonoBehaviour
     // Three downward probes from 15 above, at 0, 10 and 20 ahead. All three must find ground
     // within 20, or the landing is unknown.
     RaycastHit2D directHit = Physics2D.Raycast((Vector2)car.body.transform.position + Vector2.up * 15f, -Vector2.up, 20, R.Layer.GroundMask);
-    RaycastHit2D etcHit0 = Physics2D.Raycast((Vector2)car.body.transform.position + Vector2.right * 10f + Vector2.up * 15f, -Vector2.up, 20, R.Layer.GroundMask);
-    RaycastHit2D etcHit1 = Physics2D.Raycast((Vector2)car.body.transform.position + Vector2.right * 20f + Vector2.up * 15f, -Vector2.up, 20, R.Layer.GroundMask);
+    RaycastHit2D aheadHit10 = Physics2D.Raycast((Vector2)car.body.transform.position + Vector2.right * 10f + Vector2.up * 15f, -Vector2.up, 20, R.Layer.GroundMask);
+    RaycastHit2D aheadHit20 = Physics2D.Raycast((Vector2)car.body.transform.position + Vector2.right * 20f + Vector2.up * 15f, -Vector2.up, 20, R.Layer.GroundMask);
 
-    if (directHit.distance == 0f || etcHit0.distance == 0f || etcHit1.distance == 0f)
+    if (directHit.distance == 0f || aheadHit10.distance == 0f || aheadHit20.distance == 0f)
     {
       return false;
     }
 
     float angleBetweenDirectHit = MathUtils.Vector2RealAngle(Vector2.up, directHit.normal);
-    float angleBetweenEtcHit0 = MathUtils.Vector2RealAngle(Vector2.up, etcHit0.normal);
-    float angleBetweenEtcHit1 = MathUtils.Vector2RealAngle(Vector2.up, etcHit1.normal);
+    float angleBetweenAheadHit10 = MathUtils.Vector2RealAngle(Vector2.up, aheadHit10.normal);
+    float angleBetweenAheadHit20 = MathUtils.Vector2RealAngle(Vector2.up, aheadHit20.normal);
 
     // Jump only from a gentle ramp (1–10° from level) onto ground that is flat 10 and 20 units
     // ahead.
-    return angleBetweenDirectHit > 1f && angleBetweenDirectHit < 10f && angleBetweenEtcHit0 < 0.1f && angleBetweenEtcHit1 < 0.1f;
+    return angleBetweenDirectHit > 1f && angleBetweenDirectHit < 10f && angleBetweenAheadHit10 < 0.1f && angleBetweenAheadHit20 < 0.1f;
   }
 
   private void Release()
