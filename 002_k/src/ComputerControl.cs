@@ -401,7 +401,7 @@ public class ComputerControl : MonoBehaviour
       gun.locationSet = true;
       gun.fireLocation = car.combatTarget.aggroTarget.position;
       // Holds fire when the target is within 2 units of the car.
-      if (Vector2.Distance(gun.fireLocation, (Vector2)car.position) < 2f)
+      if (Vector2.Distance(gun.fireLocation, car.position) < 2f)
       {
         gun.fireInput = false;
       }
