@@ -110,25 +110,25 @@ public class GunControl : MonoBehaviour
     /* Defines the physical bullet being thrown from the muzzle of the gun. */
     public virtual void SpawnBullet()
     {
-        var gos = PoolSystem.resource(gunSettings.projectile, new PoolSpawnInfo(bulletSpawnPoint.transform));
-        var c = gos.GetComponent<BulletControl>();
+        var bulletObject = PoolSystem.resource(gunSettings.projectile, new PoolSpawnInfo(bulletSpawnPoint.transform));
+        var bullet = bulletObject.GetComponent<BulletControl>();
 
-        var cc = c.GetComponent<Collider2D>();
+        var bulletCollider = bullet.GetComponent<Collider2D>();
 
         // Stops the new bullet from colliding with the colliders in colliders.
         for (var i = 0; i < colliders.Length; i++)
         {
-            Physics2D.IgnoreCollision(cc, colliders[i], true);
+            Physics2D.IgnoreCollision(bulletCollider, colliders[i], true);
         }
 
         // Set after spawning; OnEnable leaves these fields alone, and listeners below see the
         // final values.
-        c.damage = gunSettings.damagePerBullet;
-        c.speed = gunSettings.bulletSpeed;
+        bullet.damage = gunSettings.damagePerBullet;
+        bullet.speed = gunSettings.bulletSpeed;
 
         if (OnFireProjectileEvent != null)
         {
-            OnFireProjectileEvent(c);
+            OnFireProjectileEvent(bullet);
         }
     }
 
