@@ -27,7 +27,7 @@ public class GroundHitCheck : MonoBehaviour
 	    RaycastHit2D hit = Physics2D.Raycast(circleCollider.transform.position, 
                                              car.body.transform.down(), 
                                              circleCollider.radius * 2, 
-                                             (int)R.Layer.GroundMask);
+                                             R.Layer.GroundMask);
 
 	    Debug.DrawLine(circleCollider.transform.position, 
                         circleCollider.transform.position + car.body.transform.down()
@@ -35,7 +35,7 @@ public class GroundHitCheck : MonoBehaviour
                         Color.green);
 
 	    // Uses the implicit bool of the Unity object, which is false when nothing was hit.
-	    bool hitGround = (bool)hit.collider;
+	    bool hitGround = hit.collider;
 		
 		// The velocity is only recorded while in the air, so Landed gets the last airborne
 		// velocity and not the one after contact.
