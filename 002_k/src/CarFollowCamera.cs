@@ -93,9 +93,7 @@ public class CarFollowCamera : MonoBehaviour
         }
 
         // Moves 10% of the way each frame, so the smoothing depends on frame rate.
-        Vector3 resultPosition = Vector3.Lerp(transform.localPosition, targetPosition, 0.1f);
-        
-        transform.localPosition = resultPosition;
+        transform.localPosition = Vector3.Lerp(transform.localPosition, targetPosition, 0.1f);
     }
 
     /// <summary>
