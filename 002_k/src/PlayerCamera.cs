@@ -32,9 +32,9 @@ public class PlayerCamera : MonoBehaviour
         // current viewport height should be scaled by this amount
         if (!Mathf.Approximately(targetaspect, windowaspect))
         {
-            var scalHeight = targetaspect / windowaspect;
+            var distanceScale = targetaspect / windowaspect;
             
-            cameraObjectFollow.distance *= scalHeight;
+            cameraObjectFollow.distance *= distanceScale;
         } 
     }
 
