@@ -81,7 +81,7 @@ public class Shakr : MonoBehaviour
         }, 0.005f);
     }
 
-    public static void Shake(float Xstrenght, float Ystrenght, float speed, float rotationStrength)
+    public static void Shake(float xStrength, float yStrength, float speed, float rotationStrength)
     {
         // Does nothing until a Shakr has run Awake.
         if (singleton == null)
@@ -89,8 +89,8 @@ public class Shakr : MonoBehaviour
             return;
         }
         // Strengths add up across calls. Speed and rotation take the latest values.
-        singleton.shakeStrenghtX += Xstrenght;
-        singleton.shakeStrenghtY += Ystrenght;
+        singleton.shakeStrenghtX += xStrength;
+        singleton.shakeStrenghtY += yStrength;
 
         singleton.lerpSpeed = speed;
         singleton.rotationMultiplier = rotationStrength;
