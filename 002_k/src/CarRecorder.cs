@@ -45,14 +45,14 @@ public class CarRecorder : MonoBehaviour {
             _targetCar.body.transform.position = position;
 
             // Both wheels get the same angle.
-            _targetCar.frontWheel.transform.rotation = Quaternion.AngleAxis(rotationFw, new Vector3(0, 0, 1));
-            _targetCar.backWheel.transform.rotation = Quaternion.AngleAxis(rotationFw, new Vector3(0, 0, 1));
+            _targetCar.frontWheel.transform.rotation = Quaternion.AngleAxis(wheelAngle, new Vector3(0, 0, 1));
+            _targetCar.backWheel.transform.rotation = Quaternion.AngleAxis(wheelAngle, new Vector3(0, 0, 1));
 
             // Turns 40 degrees per played frame, whatever the speed. The sequence is 0, -40 …
             // -320, then -360 % 360 = 0.
-            rotationFw -= 40;
+            wheelAngle -= 40;
 
-            rotationFw %= 360;
+            wheelAngle %= 360;
         } else {
             // Outside the recorded intervals, physics is restored and the car drives on by itself.
             MakeNormal();
@@ -91,7 +91,7 @@ public class CarRecorder : MonoBehaviour {
     /// <summary>
     /// Current wheel angle during playback, in degrees.
     /// </summary>
-    int rotationFw = 0;
+    int wheelAngle = 0;
 
     /// <summary>
     /// Rebuilds the car from the recorded setup, sets the lerp methods, and turns off physics,
