@@ -151,8 +151,7 @@ public class RaceManager : MonoBehaviour
 
 	public DateTime TodaysDate()
 	{
-		var time = DateTime.FromBinary((long)_todaysRaceDate);
-		return time;
+		return DateTime.FromBinary((long)_todaysRaceDate);
 	}
 	
 	/// <summary>
