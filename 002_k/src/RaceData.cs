@@ -90,7 +90,7 @@ public class RaceData {
 		return monthData.RaceDayDataForDay(day).coinCache;
 	}
 	
-	public static RaceDayData RaceDayDateForDay(int day, int month, int year) {
+	public static RaceDayData RaceDayDataForDay(int day, int month, int year) {
 		var data = UserData.RaceData;
 		var monthData = data.RaceMonth(month, year);
 		

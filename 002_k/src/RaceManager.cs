@@ -196,7 +196,7 @@ public class RaceManager : MonoBehaviour
 	public RaceDayData RaceDayDataToday()
 	{
 		DateTime date = DateTime.FromBinary((long)_todaysRaceDate);
-		return RaceData.RaceDayDateForDay(date.Day,date.Month,date.Year);
+		return RaceData.RaceDayDataForDay(date.Day,date.Month,date.Year);
 	}
 
 
