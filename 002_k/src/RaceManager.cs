@@ -69,7 +69,7 @@ public class RaceManager : MonoBehaviour
 		_todaysRaceDate = DateTime.UtcNow.ToBinary();
 		// Today's race seed is the UTC date as yyyy-MM-dd, so every player gets the same track on
 		// the same day.
-		_seed = DateTime.FromBinary((long)_todaysRaceDate).ToString("yyyy-MM-dd",Localisation.singleton.culture);
+		_seed = DateTime.FromBinary(_todaysRaceDate).ToString("yyyy-MM-dd",Localisation.singleton.culture);
 		_challenge = null;
 	}
 
@@ -86,7 +86,7 @@ public class RaceManager : MonoBehaviour
 			now = new DateTime(now.Year,now.Month, day);
 		}
 		_todaysRaceDate = now.ToBinary();
-		_seed = DateTime.FromBinary((long)_todaysRaceDate).ToString("yyyy-MM-dd",Localisation.singleton.culture);
+		_seed = DateTime.FromBinary(_todaysRaceDate).ToString("yyyy-MM-dd",Localisation.singleton.culture);
 	}
 	
 	/// <summary>
@@ -100,58 +100,58 @@ public class RaceManager : MonoBehaviour
 	
 	public List<bool> CoinCacheToday()
 	{
-		DateTime date = DateTime.FromBinary((long)_todaysRaceDate);
+		DateTime date = DateTime.FromBinary(_todaysRaceDate);
 		return RaceData.CoinCacheForDay(date.Day,date.Month,date.Year);
 	}
 	
 	public void SetCoinCacheToday(List<bool> cache)
 	{
-		DateTime date = DateTime.FromBinary((long)_todaysRaceDate);
+		DateTime date = DateTime.FromBinary(_todaysRaceDate);
 		RaceData.SetCoinCache(cache, date.Day,date.Month,date.Year);
 	}
 
 	public string YearTitle()
 	{
-		var time = DateTime.FromBinary((long)_todaysRaceDate);
+		var time = DateTime.FromBinary(_todaysRaceDate);
 		// A stored year Y is shown as Y + 1000.
 		return time.AddYears(1000).ToString("yyyy",Localisation.singleton.culture);
 	}
 
 	public string MonthTitle()
 	{
-		return DateTime.FromBinary((long)_todaysRaceDate).ToString("MMMM",Localisation.singleton.culture);
+		return DateTime.FromBinary(_todaysRaceDate).ToString("MMMM",Localisation.singleton.culture);
 	}
 
 	public string DayTitle()
 	{
-		return DateTime.FromBinary((long)_todaysRaceDate).ToString("dddd",Localisation.singleton.culture);
+		return DateTime.FromBinary(_todaysRaceDate).ToString("dddd",Localisation.singleton.culture);
 	}
 
 	public int DayNumber()
 	{
-		return DateTime.FromBinary((long)_todaysRaceDate).Day;
+		return DateTime.FromBinary(_todaysRaceDate).Day;
 	}
 
 	public RaceMonthData MonthRaceData()
 	{
-		var time = DateTime.FromBinary((long)_todaysRaceDate);
+		var time = DateTime.FromBinary(_todaysRaceDate);
 		return UserData.RaceData.RaceMonth(time.Month, time.Year);
 	}
 
 	public int MonthNumberOfDays()
 	{
-		var time = DateTime.FromBinary((long)_todaysRaceDate);
+		var time = DateTime.FromBinary(_todaysRaceDate);
 		return DateTime.DaysInMonth(time.Year,time.Month);
 	}
 
 	public int Today()
 	{
-		return DateTime.FromBinary((long)_todaysRaceDate).Day;
+		return DateTime.FromBinary(_todaysRaceDate).Day;
 	}
 
 	public DateTime TodaysDate()
 	{
-		return DateTime.FromBinary((long)_todaysRaceDate);
+		return DateTime.FromBinary(_todaysRaceDate);
 	}
 	
 	/// <summary>
@@ -175,7 +175,7 @@ public class RaceManager : MonoBehaviour
 	
 	public Trophy AwardTrophyToCurrentRace(Trophy trophy, long time, long[] splittimes, out bool alreadyHadWorthyTrophy)
 	{
-		DateTime date = DateTime.FromBinary((long)_todaysRaceDate);
+		DateTime date = DateTime.FromBinary(_todaysRaceDate);
 		Trophy existingTrophy = RaceData.SetTrophy(trophy, date.Day,date.Month,date.Year, out alreadyHadWorthyTrophy);
 		RaceDayData raceData = RaceDayDataToday();
 		// A time of 0 means none recorded yet. Lower times are better, so only a new best is
@@ -189,13 +189,13 @@ public class RaceManager : MonoBehaviour
 	
 	public Trophy TrophyToday()
 	{
-		DateTime date = DateTime.FromBinary((long)_todaysRaceDate);
+		DateTime date = DateTime.FromBinary(_todaysRaceDate);
 		return RaceData.TrophyForDay(date.Day,date.Month,date.Year);
 	}
 	
 	public RaceDayData RaceDayDataToday()
 	{
-		DateTime date = DateTime.FromBinary((long)_todaysRaceDate);
+		DateTime date = DateTime.FromBinary(_todaysRaceDate);
 		return RaceData.RaceDayDataForDay(date.Day,date.Month,date.Year);
 	}
 
