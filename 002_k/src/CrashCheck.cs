@@ -59,7 +59,7 @@ public class CrashCheck : MonoBehaviour
 
 		//	normal = the unit vector perpendicular to the contact, pointing toward the outside/positive direction [of 'collider']
 		//	transform.up is the local y axis of the car body in world space
-		Vector2 LocalUpNormalCollDotProduct = _Utils_Vector.Multiply(coll.contacts[0].normal, (Vector2)(car.body.transform.up));
+		Vector2 LocalUpNormalCollDotProduct = _Utils_Vector.Multiply(coll.contacts[0].normal, car.body.transform.up);
 		// Adding the parts of the per-axis product gives the dot product of two unit vectors, and
 		// Acos turns it into the angle between the normal and the car's up. For example, a dot of
 		// -0.5 gives 120°, which counts as a crash.
