@@ -558,11 +558,11 @@ public class Game : MonoBehaviour {
 					// TRACK_SIZE.
 					float checkpointCount = GameValues.CHECKPOINT_COUNT + 1;
 					float previous = (UserData.SavedCheckpoint.index) / checkpointCount;
-					float upcomingHalway = gameTrackGen.checkpointCurve.Evaluate(previous);
+					float savedCheckpointPosition = gameTrackGen.checkpointCurve.Evaluate(previous);
 					float next = (UserData.SavedCheckpoint.index + 1) / checkpointCount;
-					float upcomingHalway2 = gameTrackGen.checkpointCurve.Evaluate(next);
+					float nextCheckpointPosition = gameTrackGen.checkpointCurve.Evaluate(next);
 					float position = playerCar.followTarget.position.x / GameValues.TRACK_SIZE;
-					if (position > (upcomingHalway2 + upcomingHalway) / 2) {
+					if (position > (nextCheckpointPosition + savedCheckpointPosition) / 2) {
 						pastHalfway = true;
 					}
 				}
