@@ -167,8 +167,8 @@ public class Game : MonoBehaviour {
 			// The replay is BSON and is deserialized before the ghost car starts playing.
 			using (var reader = new BsonReader(memoryStream)) {
 				JsonSerializer serializer = new JsonSerializer();
-				ReplayData obj = serializer.Deserialize<ReplayData>(reader);
-				recorder.Play(obj);
+				ReplayData replayData = serializer.Deserialize<ReplayData>(reader);
+				recorder.Play(replayData);
 			}
 			
 			inGameUI.ghostLabelUI.FollowTarget(challengeCar.body.transform, RaceManager.singleton.Challenge.challengeName, RaceManager.singleton.Challenge.challenger);
