@@ -250,8 +250,7 @@ public class Game : MonoBehaviour {
 			inGameUI.EndGame(Trophy.None, finishPosition, false, 0, 0, 0);
 		} else {
 		
-			Trophy trophy = Trophy.None;
-			trophy = RaceManager.singleton.TrophyForPosition(finishPosition);
+			Trophy trophy = RaceManager.singleton.TrophyForPosition(finishPosition);
 
 			long oldTime = RaceManager.singleton.RaceDayDataToday().time;
 			// The cast truncates, so 61.2345 s becomes 61234 ms.
