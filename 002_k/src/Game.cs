@@ -80,7 +80,7 @@ public class Game : MonoBehaviour {
 
 		battleSystem = FindObjectOfType<BattleSystem>();
 		
-		tutorial = (int)UserData.MetaTutorialStepProgress < 2;
+		tutorial = UserData.MetaTutorialStepProgress < UserData.MetaTutorialStep.Finish;
 
 		// Only the chosen generator is left active.
 		if (RaceManager.singleton.IsChallenge) {
