@@ -266,7 +266,7 @@ public class Game : MonoBehaviour {
 			int fromTrophy = UserData.TotalTrophies;
 			// Only trophies whose value is above 1 add to the total, and only when leaderboard
 			// data was present. Tutorial finishes always add one.
-			if (((int)trophy > 1 && !leaderboardMissing) || tutorial) {
+			if ((trophy > Trophy.Participation && !leaderboardMissing) || tutorial) {
 				UserData.TotalTrophies += 1;
 			}
 
