@@ -302,8 +302,8 @@ public class GameTrackGenerator : TrackGenerator {
         // TRACK_SIZE. With 3 checkpoints, the curve is sampled at 0.25, 0.5 and 0.75. At most one
         // checkpoint is placed per part, so none is skipped.
         if (checkpointIndex < GameValues.CHECKPOINT_COUNT) {
-            var oneish = 1f / (GameValues.CHECKPOINT_COUNT + 1);
-            var point = oneish * (checkpointIndex + 1);
+            var checkpointSpacing = 1f / (GameValues.CHECKPOINT_COUNT + 1);
+            var point = checkpointSpacing * (checkpointIndex + 1);
             var value = Mathf.Floor(checkpointCurve.Evaluate(point) * GameValues.TRACK_SIZE);
             if (Mathf.FloorToInt(currentMaxX) > value) {
                 checkpointIndex++;
