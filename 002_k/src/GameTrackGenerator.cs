@@ -315,9 +315,7 @@ public class GameTrackGenerator : TrackGenerator {
             return TrackPart.Finish;
         }
 
-        var pick = _trackPartPool.PickEntry(Mathf.FloorToInt(currentMaxX), null);
-
-        return pick;
+        return _trackPartPool.PickEntry(Mathf.FloorToInt(currentMaxX), null);
     }
 
     public override GeneratedTrack NextGeneratedTrack(PathPoint startPoint, GameObject parent = null) {
