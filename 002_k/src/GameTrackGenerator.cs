@@ -284,7 +284,7 @@ public class GameTrackGenerator : TrackGenerator {
         var trackScript = go.GetComponent<GeneratedTrack>();
         // Eased progress, floored to two decimals. For a standard sine ease, a quarter of the
         // track gives 0.146, which becomes 0.14. The clamp covers currentMaxX beyond TRACK_SIZE.
-        float smooth = Mathf.Floor(TweenFunc.easeInOutSine(0f, 1f, (float)currentMaxX / GameValues.TRACK_SIZE) * 100) / 100;
+        float smooth = Mathf.Floor(TweenFunc.easeInOutSine(0f, 1f, currentMaxX / GameValues.TRACK_SIZE) * 100) / 100;
         trackScript.difficulty = Mathf.Clamp(smooth, 0.0f, 1.0f);
 
         trackScript.interactivePool = interactivePool;
