@@ -187,22 +187,22 @@ public class ChallengeTrackGenerator : TrackGenerator
 	/// </summary>
 	public bool CoinAvailable(out int index)
 	{
-		int val = 0;
+		int slotValue = 0;
 		
 		if(coinIndex > coinCache.Count - 1)
 		{
 			coinCache.Add(1);
 			
-			val = 1;
+			slotValue = 1;
 		}
 		else
 		{
-			val = coinCache[coinIndex];
+			slotValue = coinCache[coinIndex];
 		}
 
 		index = coinIndex;
 		coinIndex++;
-		return val == 1;
+		return slotValue == 1;
 	}
 
 	public void SetCoinCache()
