@@ -25,7 +25,7 @@ public class TutorialCombatTrack : GeneratedTrack {
         // The ray starts 16 units into the 28-unit piece. The ground mask keeps it from hitting
         // cars or props.
         RaycastHit2D hit = Physics2D.Raycast (new Vector2(startPathPoint.position.x + 16f, GameValues.TRACK_MAX_Y), 
-                                                                                                    Vector2.down, 500f, (int) R.Layer.GroundMask);
+                                                                                                    Vector2.down, 500f, R.Layer.GroundMask);
 
         CarControl car = PoolSystem.resource (Resource.Car).GetComponent<CarControl> ();
         // Player input is turned off so that only ComputerControl drives this car.

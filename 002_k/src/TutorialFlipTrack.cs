@@ -56,7 +56,7 @@ public class TutorialFlipTrack : GeneratedTrack {
 
         // Place obstacle on ground
         RaycastHit2D hit = Physics2D.Raycast (new Vector2 (lastPositionPoint.x -20f, GameValues.TRACK_MAX_Y), 
-                                                                                                                   Vector2.down, 500f, (int) R.Layer.GroundMask);
+                                                                                                                   Vector2.down, 500f, R.Layer.GroundMask);
         // The rock sits 20 units before the last point, on the descent. With the start at x 0,
         // that is x 60. It is parented to the track and created inactive.
         obstacle = pooledResource (Resource.RockObstacle);

@@ -24,7 +24,7 @@ public class TutorialObstacleTrack : GeneratedTrack {
 
         // Place obstacle on ground
         RaycastHit2D hit = Physics2D.Raycast (new Vector2 (startPathPoint.position.x + 1f, GameValues.TRACK_MAX_Y), 
-                                                                                                                   Vector2.down, 500f, (int) R.Layer.GroundMask);
+                                                                                                                   Vector2.down, 500f, R.Layer.GroundMask);
         // The rock sits 1 unit past the start, aligned to the ground normal and parented to the
         // track so it moves with it.
         obstacle = pooledResource (Resource.RockObstacle);
