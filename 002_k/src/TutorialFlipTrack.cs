@@ -38,7 +38,7 @@ public class TutorialFlipTrack : GeneratedTrack {
         }
         // This is the absolute y, not the rise, so the subtraction below puts the last point at
         // world y 0. Example: start y 3, flipCount 0, gives points at y 8, 8, 0.
-        var originalHeight = position.y;
+        var topHeight = position.y;
         positions.Add (position);
 
         topPointPosX = position.x;
@@ -47,7 +47,7 @@ public class TutorialFlipTrack : GeneratedTrack {
         positions.Add (position);
 
         position.x += 40f;
-        position.y -= originalHeight;
+        position.y -= topHeight;
         positions.Add (position);
 
         Vector2 lastPositionPoint = position;
