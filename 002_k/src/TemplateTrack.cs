@@ -25,7 +25,7 @@ public class TemplateTrack : GeneratedTrack {
 
         // The coin's x is taken from the first point, before any random height is added. With the
         // start at x 0, the points sit at x 20, 40, 60 and 90.
-        Vector2 lastPosition = position;
+        Vector2 firstPosition = position;
         position.x += 20f;
         position.y += random.NextFloat (-5f, 5f);
         positions.Add (position);
@@ -44,7 +44,7 @@ public class TemplateTrack : GeneratedTrack {
         var coin = pooledResource (Resource.Coin);
         // This must run after BuildMainTrack so the new ground exists for the ray to hit. The coin
         // sits 0.5 above the hit point.
-        RaycastHit2D hit = Physics2D.Raycast (new Vector2 (lastPosition.x, GameValues.TRACK_MAX_Y), Vector2.down);
+        RaycastHit2D hit = Physics2D.Raycast (new Vector2 (firstPosition.x, GameValues.TRACK_MAX_Y), Vector2.down);
         coin.transform.position = hit.point + new Vector2 (0f, 0.5f);
     }
 
