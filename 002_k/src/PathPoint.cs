@@ -24,21 +24,21 @@ public class PathPoint : ICloneable
     }
 
     /// <summary>
-    /// cp1 fills whichever handle stays enabled: the out handle when the in handle is disabled,
+    /// controlPoint fills whichever handle stays enabled: the out handle when the in handle is disabled,
     /// otherwise the in handle, and the other is disabled.
     /// </summary>
-    public PathPoint(Vector2 position, Vector2 cp1, bool disableInControlPoint)
+    public PathPoint(Vector2 position, Vector2 controlPoint, bool disableInControlPoint)
     {
         this.position = position;
         if (disableInControlPoint)
         {
             this.disableInControlPoint = true;
-            outControlPoint = cp1;
+            outControlPoint = controlPoint;
         }
         else
         {
             disableOutControlPoint = true;
-            inControlPoint = cp1;
+            inControlPoint = controlPoint;
         }
     }
 
