@@ -597,8 +597,8 @@ public class Game : MonoBehaviour {
 					// Atan2(x, y) gives the normal's tilt from vertical. Flat ground gives 0, and
 					// a normal of (0.5, 0.866) gives 30, so slopes tilted up to 60 one way or 10
 					// the other are accepted.
-					float cameraAngle = Mathf.Atan2(hit.normal.x, hit.normal.y) * Mathf.Rad2Deg;
-					if (cameraAngle >= -10 && cameraAngle <= 60) {
+					float groundAngle = Mathf.Atan2(hit.normal.x, hit.normal.y) * Mathf.Rad2Deg;
+					if (groundAngle >= -10 && groundAngle <= 60) {
 						angleGood = true;
 						revivalRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
 						revivalPosition = hit.point;
