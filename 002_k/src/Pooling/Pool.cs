@@ -263,8 +263,8 @@ namespace Pooling {
                     Debug.LogError("Gameobject " + obj + " is NOT managed by this (" + prefab.name + ") Pool! Invalid Release call.");
                     return;
                 }
-                // An object already back in the pool stays there once, so no two Gets share it.
-                if (available.Contains(obj)) return;
+                // An object already back in the pool (not in use) stays there once, so no two Gets share it.
+                if (!inUse.Contains(obj)) return;
 				
 				var reference = obj.GetComponent<PoolReference>();
 				// The handler runs once before deactivation, then is reset so the next spawn
