@@ -174,7 +174,7 @@ public class Localisation : MonoBehaviour {
     public static string StringForKey(LocaleKey key) {
         var keyName = key.ToString();
         if (singleton.localisation.ContainsKey(keyName)) {
-            return (string)singleton.localisation[key.ToString()];
+            return (string)singleton.localisation[keyName];
         } else {
             return "missing";
         }
